@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+
+namespace SkillConfig
+{
+	[global::System.Serializable]
+	[SkillClassSetup]
+	public class Skill_O002 : SkillBase
+	{
+		public override void setInfo()
+		{
+			this.id = "O002";
+			this.type = SkillBase.SkillType.Passive0;
+			this.mode = SkillBase.SkillMode.Skill;
+			this.name = "戦術補助";
+			this.power = 0;
+			this.hierarchy = this.Hierarchy;
+			this.timing = SkillBase.SkillTiming.無し;
+			this.comment = "自軍師団の戦術スキルのフォース消費量が、スキル性能値の数だけ軽減される。（0～500）";
+			this.count = SkillBase.MAXCOUNT;
+			this.dominion = -1;
+			this.index = -1;
+		}
+
+		public override List<string> execCalac()
+		{
+			if (this.execActive)
+			{
+				DataSetDef.SetList2Val<int>(this.divFrom.work.CalcO002, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
+				{
+					this.power,
+					this.value
+				});
+			}
+			return null;
+		}
+	}
+}

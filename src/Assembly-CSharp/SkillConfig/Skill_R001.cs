@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace SkillConfig
+{
+	[global::System.Serializable]
+	[SkillClassSetup]
+	public class Skill_R001 : SkillBase
+	{
+		public override void setInfo()
+		{
+			this.id = "R001";
+			this.type = SkillBase.SkillType.Passive0;
+			this.mode = SkillBase.SkillMode.Skill;
+			this.name = "エリート";
+			this.power = 0;
+			this.hierarchy = this.Hierarchy;
+			this.timing = SkillBase.SkillTiming.報酬;
+			this.comment = "戦闘終了時の取得経験値が２倍になる。";
+			this.count = SkillBase.MAXCOUNT;
+			this.dominion = -1;
+			this.index = -1;
+		}
+
+		public override List<string> execCalac()
+		{
+			List<string> result = new List<string>();
+			if (this.execActive)
+			{
+			}
+			return result;
+		}
+	}
+}

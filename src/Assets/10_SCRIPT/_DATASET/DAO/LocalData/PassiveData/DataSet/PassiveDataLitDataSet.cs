@@ -1,0 +1,9 @@
+namespace  DataSet{
+	public class LDPassiveDataSet : LDDataSetBase<LDPassiveDataSet, PassiveDataSet>
+	{
+			public  LDPassiveDataSet(){
+			}
+
+
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+namespace CoreSystem
+{
+    [DisallowMultipleComponent]
+    public class ListObjectCreator : MonoBehaviour
+    {
+    }
+
+}

@@ -1,0 +1,35 @@
+namespace SkillConfig
+{
+    using System.Collections.Generic;
+
+    [System.Serializable]
+	[SkillClassSetup]
+    public class Skill_M061 : SkillBase 
+    {
+        public Skill_M061() : base ()  {}
+
+        public override void setInfo()
+		{
+            id 			= "M061";
+            type 		= SkillType.Passive0;
+			mode 		= SkillMode.Skill;
+            name 		= "夜行生物";
+            power 		= 0;
+            hierarchy   = Hierarchy;   
+            timing  	= SkillTiming.オール;
+			comment     = "夜戦中は４種ステータスがスキル性能値％増加。昼戦中は４種ステータスがスキル性能値％減少";
+			count		= MAXCOUNT;
+			dominion	= -1;
+			index		= -1;
+		}
+
+        public override List<string> execCalac()  
+		{
+            if (execActive)  
+			{
+				DataSetDef.SetList2Val(unitFrom.work.CalcM061, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]{power, value});
+			}
+			return null; 
+		}
+    }
+}

@@ -1,0 +1,35 @@
+namespace SkillConfig
+{
+    using System.Collections.Generic;
+
+    [System.Serializable]
+	[SkillClassSetup]
+    public class Skill_M063 : SkillBase 
+    {
+        public Skill_M063() : base ()  {}
+
+        public override void setInfo()
+		{
+            id 			= "M063";
+            type 		= SkillType.Passive0;
+			mode 		= SkillMode.Skill;
+            name 		= "日中適応";
+            power 		= 0;
+            hierarchy   = Hierarchy;   
+            timing  	= SkillTiming.オール;
+			comment     = "種族｢夜｣がある場合で、地形効果補正を昼戦時のマイナス効果を受けない。昼戦中における【夜行生物】のステータス減少効果を無効。";
+			count		= MAXCOUNT;
+			dominion	= -1;
+			index		= -1;
+		}
+
+        public override List<string> execCalac()  
+		{
+            if (execActive)  
+			{
+				DataSetDef.SetList2Val(unitFrom.work.CalcM063, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]{1, 0});
+			}
+			return null; 
+		}
+    }
+}

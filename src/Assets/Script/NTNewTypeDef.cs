@@ -1,0 +1,10 @@
+using UnityEngine;
+
+	
+
+//==============================================================================
+// Definitions for the rounded numeric types.
+//------------------------------------------------------------------------------
+public class NTNewTypeDef {
+	public static readonly int RATE = 1000;
+}

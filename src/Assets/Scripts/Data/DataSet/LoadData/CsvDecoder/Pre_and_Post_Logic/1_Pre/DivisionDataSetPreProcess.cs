@@ -1,0 +1,8 @@
+namespace DataSet
+{
+	[CsvPreDecoderEvent("LDDivisionDataSet")]
+	public class DivisionDataSetPreProcess : DivisionDataSetPreProcessProc
+	{
+		public DivisionDataSetPreProcess() {}
+	}
+}

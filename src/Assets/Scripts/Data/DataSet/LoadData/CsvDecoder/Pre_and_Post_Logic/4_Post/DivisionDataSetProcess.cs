@@ -1,0 +1,8 @@
+namespace DataSet
+{
+	[CsvPostDecoderEvent("LDDivisionDataSet")]
+	public class DivisionDataSetProcess : DivisionDataSetProcessProc
+	{
+		public DivisionDataSetProcess() {}
+	}
+}

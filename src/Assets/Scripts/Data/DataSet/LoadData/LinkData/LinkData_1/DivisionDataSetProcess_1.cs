@@ -1,0 +1,8 @@
+namespace DataSet
+{
+	[CsvPostDecoderEvent("LDDivisionDataSet_1")]
+	public class DivisionDataSetProcess_1 : DivisionDataSetProcessProc
+	{
+		public DivisionDataSetProcess_1() {}
+	}
+}

@@ -1,0 +1,8 @@
+namespace DataSet
+{
+	[CsvPostDecoderEvent("LDDivisionDataSet_2")]
+	public class DivisionDataSetProcess_2 : DivisionDataSetProcessProc
+	{
+		public DivisionDataSetProcess_2() {}
+	}
+}

@@ -1,0 +1,8 @@
+namespace DataSet
+{
+	[CsvPostDecoderEvent("LDDivisionDataSet_5")]
+	public class DivisionDataSetProcess_5 : DivisionDataSetProcessProc
+	{
+		public DivisionDataSetProcess_5() {}
+	}
+}

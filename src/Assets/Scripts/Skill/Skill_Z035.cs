@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using DataSet;
+using UnityEngine;
+using Debug = UnityEngine.Debug;
+
+//=====================================================
+// 自身の所属する師団の攻撃系の[SkillSupportPrm:防御弱体値]を加算する
+//=====================================================
+namespace SkillConfig {
+    [Serializable, SkillClassSetup()]
+    public class Skill_Z035 : SkillBase {
+        public Skill_Z035() {
+        }
+        // ●初期情報登録処理
+        public override void setInfo() {
+            id = "Z035";
+            type = SkillType.Passive1;
+            mode = SkillMode.Assist;
+            name = "防御弱体";
+            power = 0;//スキル計算値
+            hierarchy = Hierarchy;
+            timing = SkillTiming.オール;//戦闘直前に実行
+            comment = "(スキル値＋√支援師団知力合計※上限25)を【防御弱体】として敵師団全員に付与する。";
+            count = MAXCOUNT;
+            dominion = -1; // WorkLandShipID指定用
+            index = -1;// SvcSkill.csで自動設定する。
+        }
+
+        // ●スキル処理メイン処理
+        // 戻り値：状態異常にかかった兵科名一覧
+        //         (nullを返して場合、実行後画面更新をしない)
+        public override List<string> execCalac() {
+            List<string> rList = new List<string>();
+            if (execActive) {
+                // 防御弱体は師団のCalc配列に情報を置く
+                if (assistDiv > DataSetDef.NONINDEX) {
+                    GetBattleCalcObj();//ここに作成
+                    divFrom.work.CalcZ035[0] = power;//power
+                    DOUBLE w = (DOUBLE)(float)divFrom.WISALIVE;
+                    int val = divFrom.work.CalcZ035[0] + (int)((w.Sqrt));
+                    val = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z_TOTAL, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z_TOTAL, val));
+                    List<DivisionData> tdivList = divFrom.PLAYER ? btlCalc.BTL_Enemy : btlCalc.BTL_Player;
+                    for (int i = 0; i < tdivList.Count; i++) {
+                        if (tdivList[i].ENABLE && btlCalc.CheckAssistSkillExec(dominion, tdivList[i], assistDiv)) {
+                            btlCalc.SkillExecN2(tdivList[i], unitFrom, 1, val, value);
+                        }
+                    }
+                }
+                assistDiv = DataSetDef.NONINDEX;   // 支援師団はリセットしておく
+            }
+            return rList;
+        }
+    }
+}

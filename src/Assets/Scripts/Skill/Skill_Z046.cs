@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using DataSet;
+using UnityEngine;
+using Debug = UnityEngine.Debug;
+
+//=====================================================
+// 自身が受けた【麻痺】状態を完治させるのスキルを付与する
+//=====================================================
+namespace SkillConfig {
+    [Serializable, SkillClassSetup()]
+    public class Skill_Z046 : SkillBase {
+        public Skill_Z046() {
+        }
+        // ●初期情報登録処理
+        public override void setInfo() {
+            id = "Z046";
+            type = SkillType.Passive1;
+            mode = SkillMode.Assist;
+            name = "麻痺治療";
+            power = 0;//スキル計算値
+            hierarchy = Hierarchy;
+            timing = SkillTiming.初期;//画面更新直前に実行
+            comment = "【麻痺治療】を師団に付与。";
+            count = MAXCOUNT;
+            dominion = -1; // WorkLandShipID指定用
+            index = -1;// SvcSkill.csで自動設定する。
+        }
+        // ●スキル処理メイン処理
+        // 戻り値：状態異常にかかった兵科名一覧
+        //         (nullを返して場合、実行後画面更新をしない)
+        public override List<string> execCalac() {
+            if (execActive) {
+                if (assistDiv > DataSetDef.NONINDEX) {
+                    GetBattleCalcObj();
+                    divFrom.work.CalcZ046[0] = power;
+                    List<DivisionData> tdivList = divFrom.PLAYER ? btlCalc.BTL_Player : btlCalc.BTL_Enemy;
+                    for (int i = 0; i < tdivList.Count; i++) {
+                        if (tdivList[i].ENABLE && btlCalc.CheckAssistSkillExec(dominion, tdivList[i], assistDiv)) {
+                            SkillBase skill2 = tdivList[i].LEADER.skills.AddSkillsId("G003", new int[] { divFrom.work.CalcZ046[0], 0, tdivList[i].LEADER.index, divFrom.dominion, MAXCOUNT });
+                            skill2.setBase(divFrom, divTo, unitFrom, new List<UnitData> { unitFrom });
+                            skill2.assistDiv = btlCalc.GetDivisionLocation(divFrom);
+                            skill2.assistUnit = unitFrom.location;
+                        }
+                    }
+                }
+                assistDiv = DataSetDef.NONINDEX;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+
+namespace SkillConfig
+{
+    [Serializable]
+    [SkillClassSetup]
+    public class Skill_L045 : SkillBase
+    {
+        public Skill_L045()
+        {
+        }
+
+        public override void setInfo()
+        {
+            id = "L045";
+            type = SkillBase.SkillType.Passive0;
+            mode = SkillBase.SkillMode.Skill;
+            name = "闇属活性";
+            power = 0;
+            hierarchy = Hierarchy;
+            timing = SkillBase.SkillTiming.オール;
+            comment = "加護「闇」を持つ味方の各能力値をスキル値分強化する。（所持者が生存している場合のみ、本人は効果がない）";
+            count = SkillBase.MAXCOUNT;
+            dominion = -1;
+            index = -1;
+        }
+
+        public override List<string> execCalac()
+        {
+            if (execActive)
+            {
+                GetBattleCalcObj(null);
+                btlCalc.SkillExecL3(divFrom, unitFrom, SkillBase.CHR_ADD.闇, power, value);
+            }
+
+            return null;
+        }
+    }
+}

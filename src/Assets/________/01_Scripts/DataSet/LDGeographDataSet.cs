@@ -1,0 +1,10 @@
+namespace DataSet
+{
+    public class LDGeographDataSet : LDDataSetBase<LDGeographDataSet, GeographDataSet>
+    {
+        public LDGeographDataSet()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(menuName = "Example/Create HelpImageData Instance")]
+public class HelpImageData : ScriptableObject
+{
+	public string [] helpfile;
+
+}

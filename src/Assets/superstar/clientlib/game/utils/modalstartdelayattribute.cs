@@ -1,0 +1,10 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Class)]
+class ModalStartDelayAttribute : Attribute
+{
+    public ModalStartDelayAttribute()
+    {
+        
+    }
+}

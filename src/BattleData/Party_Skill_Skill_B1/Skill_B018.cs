@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace SkillConfig {
+    /// <summary>
+    /// 超雷撃陣
+    /// </summary>
+    [Serializable]
+    [SkillClassSetup]
+    public class Skill_B018 : SkillBase {
+        public Skill_B018() { }
+
+        public override void setInfo() {
+            id         = "B018";
+            type       = SkillType.Passive2;
+            mode       = SkillMode.Skill;
+            name       = "超雷撃陣";
+            power      = 0;
+            hierarchy  = Hierarchy;
+            timing     = SkillTiming.継続;
+            comment    = "敵師団に雷属性の継続ダメージ。種族「雷」は効果がない。障壁、結界、吸収、反射で効果が軽減される";
+
+            count      = MAXCOUNT;
+            dominion   = -1;
+            index      = -1;
+        }
+
+
+        public override List<string> execCalac() {
+            if (!execActive) return null;
+
+            GetBattleCalcObj();
+
+            btlCalc.SkillExecEndDawnSuper(
+                divFrom, index, timing,
+                unitFrom, id, name,
+                power, false, new string[] { DataSetDef.ENUM_UNIT_TRIBE.雷.ToString() }
+            );
+
+            return null;
+        }
+
+    }
+
+
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace CoreSystem
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public class DebugDataMonitorAttribute : Attribute
+    {
+        public DebugDataMonitorAttribute()
+        {
+        }
+    }
+}

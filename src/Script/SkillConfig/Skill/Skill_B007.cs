@@ -1,0 +1,47 @@
+namespace SkillConfig
+{
+	using UnityEngine;
+	using System;
+	using System.Collections.Generic;
+
+	[Serializable]
+	[SkillClassSetup]
+	public class Skill_B007:SkillBase
+	{
+		public Skill_B007()
+		{
+		}
+
+		/// <summary>
+		/// Skills the information.
+		/// </summary>
+		public override void setInfo()
+		{
+			id = "B007";
+			type = SkillType.Passive2;
+			mode = SkillMode.Skill;
+			name = "魔術放射";
+			power = 0;
+			hierarchy = Hierarchy;
+			timing = SkillTiming.継続;
+			comment = "敵目標に魔属性の継続ダメージ。障壁、結界、吸収、反射で効果が軽減される";
+			count = MAXCOUNT;
+			dominion = -1;
+			index = -1;
+		}
+
+		/// <summary>
+		/// 追加スキル効果計算
+		/// </summary>
+		/// <returns>The calac.</returns>
+		public override List<string> execCalac()
+		{
+			if (execActive) {
+				GetBattleCalcObj (null);
+				btlCalc.SkillExecEndDawnRadiation (divFrom, index, timing, unitFrom, id, name, power, false);
+			}
+
+			return null;
+		}
+	}
+}

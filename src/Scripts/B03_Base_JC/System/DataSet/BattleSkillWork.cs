@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using UnityEngine;
+
+// 戦闘スキルで使用するワーク
+
+namespace DataSet
+{
+    public partial class BattleSkillWork : DataSetBase
+    {
+        // 処理間計算用ワーク
+        [IgnoreDataMember] public List<int> CalcZ037 { get { _CalcZ037                       = DataSetDef.SetList(_CalcZ037, 2); _CalcZ037[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ037[0])); _CalcZ037[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ037[1]));
+                return _CalcZ037; } set { _CalcZ037 = value;                       } }
+        [IgnoreDataMember] public List<int> CalcZ038 { get { _CalcZ038              = DataSetDef.SetList(_CalcZ038, 2); _CalcZ038[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z038, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z038, _CalcZ038[0]));   _CalcZ038[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z038, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z038, _CalcZ038[1]));
+                return _CalcZ038; } set { _CalcZ038 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ039 { get { _CalcZ039                       = DataSetDef.SetList(_CalcZ039, 2); _CalcZ039[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z039, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z039, _CalcZ039[0])); _CalcZ039[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z039, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z039, _CalcZ039[1]));
+                return _CalcZ039; } set { _CalcZ039 = value;                       } }
+        [IgnoreDataMember] public List<int> CalcZ040 { get { _CalcZ040              = DataSetDef.SetList(_CalcZ040, 2); _CalcZ040[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ040[0]));   _CalcZ040[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ040[1]));
+                return _CalcZ040; } set { _CalcZ040 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ041 { get { _CalcZ041              = DataSetDef.SetList(_CalcZ041, 2); _CalcZ041[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ041[0]));   _CalcZ041[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ041[1]));
+                return _CalcZ041; } set { _CalcZ041 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ042 { get { _CalcZ042              = DataSetDef.SetList(_CalcZ042, 2); _CalcZ042[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ042[0]));   _CalcZ042[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ042[1]));
+                return _CalcZ042; } set { _CalcZ042 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ043 { get { _CalcZ043              = DataSetDef.SetList(_CalcZ043, 2); _CalcZ043[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ043[0]));   _CalcZ043[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ043[1]));
+                return _CalcZ043; } set { _CalcZ043 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ044 { get { _CalcZ044              = DataSetDef.SetList(_CalcZ044, 2); _CalcZ044[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z044, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z044, _CalcZ044[0]));   _CalcZ044[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z044, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z044, _CalcZ044[1]));
+                return _CalcZ044; } set { _CalcZ044 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ045 { get { _CalcZ045              = DataSetDef.SetList(_CalcZ045, 2); _CalcZ045[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z045, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z045, _CalcZ045[0]));   _CalcZ045[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z045, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z045, _CalcZ045[1]));
+                return _CalcZ045; } set { _CalcZ045 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ046 { get { _CalcZ046              = DataSetDef.SetList(_CalcZ046, 2); _CalcZ046[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z046, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z046, _CalcZ046[0]));   _CalcZ046[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z046, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z046, _CalcZ046[1]));
+                return _CalcZ046; } set { _CalcZ046 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ047 { get { _CalcZ047              = DataSetDef.SetList(_CalcZ047, 2); _CalcZ047[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z047, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z047, _CalcZ047[0]));   _CalcZ047[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z047, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z047, _CalcZ047[1]));
+                return _CalcZ047; } set { _CalcZ047 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ048 { get { _CalcZ048              = DataSetDef.SetList(_CalcZ048, 2); _CalcZ048[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z048, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z048, _CalcZ048[0]));   _CalcZ048[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z048, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z048, _CalcZ048[1]));
+                return _CalcZ048; } set { _CalcZ048 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ049 { get { _CalcZ049              = DataSetDef.SetList(_CalcZ049, 2); _CalcZ049[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ049[0]));   _CalcZ049[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ049[1]));
+                return _CalcZ049; } set { _CalcZ049 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ050 { get { _CalcZ050              = DataSetDef.SetList(_CalcZ050, 2); _CalcZ050[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ050[0]));   _CalcZ050[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ050[1]));
+                return _CalcZ050; } set { _CalcZ050 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ051 { get { _CalcZ051              = DataSetDef.SetList(_CalcZ051, 2); _CalcZ051[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ051[0]));   _CalcZ051[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ051[1]));
+                return _CalcZ051; } set { _CalcZ051 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ052 { get { _CalcZ052              = DataSetDef.SetList(_CalcZ052, 2); _CalcZ052[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ052[0]));   _CalcZ052[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ052[1]));
+                return _CalcZ052; } set { _CalcZ052 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ053 { get { _CalcZ053              = DataSetDef.SetList(_CalcZ053, 2); _CalcZ053[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ053[0]));   _CalcZ053[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ053[1]));
+                return _CalcZ053; } set { _CalcZ053 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ054 { get { _CalcZ054              = DataSetDef.SetList(_CalcZ054, 2); _CalcZ054[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ054[0]));   _CalcZ054[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ054[1]));
+                return _CalcZ054; } set { _CalcZ054 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ055 { get { _CalcZ055              = DataSetDef.SetList(_CalcZ055, 2); _CalcZ055[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ055[0]));   _CalcZ055[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ055[1]));
+                return _CalcZ055; } set { _CalcZ055 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ056 { get { _CalcZ056              = DataSetDef.SetList(_CalcZ056, 2); _CalcZ056[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ056[0]));   _CalcZ056[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ056[1]));
+                return _CalcZ056; } set { _CalcZ056 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ057 { get { _CalcZ057              = DataSetDef.SetList(_CalcZ057, 2); _CalcZ057[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ057[0]));   _CalcZ057[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ057[1]));
+                return _CalcZ057; } set { _CalcZ057 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ058 { get { _CalcZ058              = DataSetDef.SetList(_CalcZ058, 2); _CalcZ058[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ058[0]));   _CalcZ058[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ058[1]));
+                return _CalcZ058; } set { _CalcZ058 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcZ059 { get { _CalcZ059              = DataSetDef.SetList(_CalcZ059, 2); _CalcZ059[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ059[0]));   _CalcZ059[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_Z, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_Z, _CalcZ059[1]));
+                return _CalcZ059; } set { _CalcZ059 = value;                              } }
+        [IgnoreDataMember] public List<int> CalcTCS000 { get { _CalcTCS000          = DataSetDef.SetList(_CalcTCS000, 2); _CalcTCS000[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS000, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS000, _CalcTCS000[0]));   _CalcTCS000[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS000, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS000, _CalcTCS000[1]));
+                return _CalcTCS000; }   set { _CalcTCS000    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS010 { get { _CalcTCS010          = DataSetDef.SetList(_CalcTCS010, 2); _CalcTCS010[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS010, _CalcTCS010[0]));   _CalcTCS010[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS010, _CalcTCS010[1]));
+                return _CalcTCS010; }   set { _CalcTCS010    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS011 { get { _CalcTCS011          = DataSetDef.SetList(_CalcTCS011, 2); _CalcTCS011[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS010, _CalcTCS011[0]));   _CalcTCS011[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS010, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS010, _CalcTCS011[1]));
+                return _CalcTCS011; }   set { _CalcTCS011    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCSTribe { get { _CalcTCSTribe      = DataSetDef.SetList(_CalcTCSTribe, DataSetDef.STR_TRIBE.Count * 2, 0);                                                                                                                                                                                               int[] aWk1 = new int[] { DataSetDef.MIN_BATTLESKILLWORK_TCS020, DataSetDef.MAX_BATTLESKILLWORK_TCS020, DataSetDef.MIN_BATTLESKILLWORK_TCS020, DataSetDef.MAX_BATTLESKILLWORK_TCS020 };
+                DataSetDef.CompListInt(_CalcTCSTribe, 2, aWk1); 
+                return _CalcTCSTribe; }   set { _CalcTCSTribe    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS040 { get { _CalcTCS040          = DataSetDef.SetList(_CalcTCS040, 2); _CalcTCS040[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS020, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS020, _CalcTCS040[0]));   _CalcTCS040[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS020, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS020, _CalcTCS040[1]));
+                return _CalcTCS040; }   set { _CalcTCS040    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS050 { get { _CalcTCS050          = DataSetDef.SetList(_CalcTCS050, 2); _CalcTCS050[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS050, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS050, _CalcTCS050[0]));   _CalcTCS050[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS050, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS050, _CalcTCS050[1]));
+                return _CalcTCS050; }   set { _CalcTCS050    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS051 { get { _CalcTCS051          = DataSetDef.SetList(_CalcTCS051, 2); _CalcTCS051[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS050, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS050, _CalcTCS051[0]));   _CalcTCS051[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS050, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS050, _CalcTCS051[1]));
+                return _CalcTCS051; }   set { _CalcTCS051    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS052 { get { _CalcTCS052          = DataSetDef.SetList(_CalcTCS052, 2); _CalcTCS052[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS050, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS050, _CalcTCS052[0]));   _CalcTCS052[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS050, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS050, _CalcTCS052[1]));
+                return _CalcTCS052; }   set { _CalcTCS052    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS060 { get { _CalcTCS060          = DataSetDef.SetList(_CalcTCS060, 2); _CalcTCS060[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS060, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS060, _CalcTCS060[0]));   _CalcTCS060[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS060, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS060, _CalcTCS060[1]));
+                return _CalcTCS060; }   set { _CalcTCS060    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS061 { get { _CalcTCS061          = DataSetDef.SetList(_CalcTCS061, 2); _CalcTCS061[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS061, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS061, _CalcTCS061[0]));   _CalcTCS061[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS061, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS061, _CalcTCS061[1]));
+                return _CalcTCS061; }   set { _CalcTCS061    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS062 { get { _CalcTCS062          = DataSetDef.SetList(_CalcTCS062, 2); _CalcTCS062[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS062, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS062, _CalcTCS062[0]));   _CalcTCS062[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS062, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS062, _CalcTCS062[1]));
+                return _CalcTCS062; }   set { _CalcTCS062    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS063 { get { _CalcTCS063          = DataSetDef.SetList(_CalcTCS063, 2); _CalcTCS063[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS063, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS063, _CalcTCS063[0]));   _CalcTCS063[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS063, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS063, _CalcTCS063[1]));
+                return _CalcTCS063; }   set { _CalcTCS063    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS064 { get { _CalcTCS064          = DataSetDef.SetList(_CalcTCS064, 2); _CalcTCS064[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS064, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS064, _CalcTCS064[0]));   _CalcTCS064[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS064, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS064, _CalcTCS064[1]));
+                return _CalcTCS064; }   set { _CalcTCS064    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS065 { get { _CalcTCS065          = DataSetDef.SetList(_CalcTCS065, 2); _CalcTCS065[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS065, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS065, _CalcTCS065[0]));   _CalcTCS065[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS065, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS065, _CalcTCS065[1]));
+                return _CalcTCS065; }   set { _CalcTCS065    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS066 { get { _CalcTCS066          = DataSetDef.SetList(_CalcTCS066, 2); _CalcTCS066[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS066, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS066, _CalcTCS066[0]));   _CalcTCS066[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS066, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS066, _CalcTCS066[1]));
+                return _CalcTCS066; }   set { _CalcTCS066    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS070 { get { _CalcTCS070          = DataSetDef.SetList(_CalcTCS070, 2); _CalcTCS070[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS070, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS070, _CalcTCS070[0]));   _CalcTCS070[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS070, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS070, _CalcTCS070[1]));
+                return _CalcTCS070; }   set { _CalcTCS070    = value;                    } }
+        [IgnoreDataMember] public List<int> CalcTCS071 { get { _CalcTCS071          = DataSetDef.SetList(_CalcTCS071, 2); _CalcTCS071[0] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS070, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS070, _CalcTCS071[0]));   _CalcTCS071[1] = Math.Min(DataSetDef.MAX_BATTLESKILLWORK_TCS070, Math.Max(DataSetDef.MIN_BATTLESKILLWORK_TCS070, _CalcTCS071[1]));
+                return _CalcTCS071; }   set { _CalcTCS071    = value;                    } }
+    }
+}
