@@ -221,7 +221,7 @@ public class SaveLoadControl : ControlBase, IScrollHandler
 		var b = _targetNumber;
 		var n = OptionSaveSet.Save.GetSaveNumber(b);
 
-		if (!ev.eventData.dragging && ev.eventData.button == PointerEventData.InputButton.Left)
+		if (ev.eventData is PointerEventData pe && !pe.dragging && pe.button == PointerEventData.InputButton.Left)
 		{
 			Debug.Log("OnDeletSaveLoad= " + ev.selectTarget.name + " = " + b);
 			DialogControl.QueueDialog(string.Empty, "消去しますか?", (x) =>

@@ -5,7 +5,7 @@ using System.Linq;
 /// <summary>
 /// データセットにて使用する固定データの定義
 /// </summary>
-public class DataSetDef
+public partial class DataSetDef
 {
     /// <summary>
     /// 天候属性

@@ -1,12 +1,9 @@
-using Destructives;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Datas;
 using DataSet;
 using SkillConfig;
 using System.Runtime.Serialization;
-using OptionDataSetDef;
 using UnityEngine;
 
 namespace DataSet
@@ -1673,7 +1670,7 @@ namespace DataSet
                         count = TargetCheckSkill(defdd[tDivNo[0]], myno, count, DataSetDef.SetInitialize<bool>(3, true));
                     }
                     // 必ず選択される攻撃対象
-                    retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.防御側, tDivNo[0], count, targetStr));
+                    retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.防御側, tDivNo[0], count, targetStr, DataSetDef.NULL));
                 }
 
                 if (targetStr == DataSetDef.STR_EFFECT_TARGET[1])
@@ -1714,7 +1711,7 @@ namespace DataSet
 
                         defdd[i].work.targetBackUp = DataSetDef.NONINDEX;
                         defdd[i].work.changeTargetSkill = DataSetDef.NONINDEX;
-                        retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.防御側, i, DataSetDef.NONINDEX, targetStr));
+                        retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.防御側, i, DataSetDef.NONINDEX, targetStr, DataSetDef.NULL));
 
                         for (int j = 0; j < DataSetDef.DIVISIONDATASET_DIVS; j++)
                         {
@@ -1739,7 +1736,7 @@ namespace DataSet
                     {
                         count = TargetCheckSkill(attdd[tDivNo[0]], myno, count, DataSetDef.SetInitialize<bool>(3, true));
                     }
-                    retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.攻撃側, tDivNo[0], count, targetStr));
+                    retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.攻撃側, tDivNo[0], count, targetStr, DataSetDef.NULL));
                 }
 
                 if (targetStr == DataSetDef.STR_EFFECT_TARGET[5])
@@ -1780,7 +1777,7 @@ namespace DataSet
 
                         attdd[i].work.targetBackUp = DataSetDef.NONINDEX;
                         attdd[i].work.changeTargetSkill = DataSetDef.NONINDEX;
-                        retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.攻撃側, i, DataSetDef.NONINDEX, targetStr));
+                        retList.Add(new BattleSelectTarget(DataSetDef.ENUM_BATTLE_SIDE_ATTDEF.攻撃側, i, DataSetDef.NONINDEX, targetStr, DataSetDef.NULL));
 
                         for (int j = 0; j < DataSetDef.DIVISIONDATASET_DIVS; j++)
                         {
@@ -2586,7 +2583,7 @@ namespace DataSet
             if (CheckUnit(tactics.user))
             {
                 TacticsDataSet tcs = tacticsDS.Find(a => a.id == tactics.id);
-                SkillBase.SkillTiming st = (SkillBase.SkillTiming)((tactics.timing == 0) ? SkillBase.SkillTiming.ラウンド : (tactics.timing == 1) ? SkillBase.SkillTiming.ラウンド終了 : SkillBase.SkillTiming.ターン終了);
+                SkillBase.SkillTiming st = tactics.ExchangeTiming();
 
                 UnitData ud = unit[tactics.user];
                 for (int eft = 0; eft < tcs.effect.Count; eft++)
@@ -2627,7 +2624,7 @@ namespace DataSet
             if (CheckUnit(tactics.user))
             {
                 TacticsDataSet tcs = tacticsDS.Find(a => a.id == tactics.id);
-                SkillBase.SkillTiming st = (SkillBase.SkillTiming)((tactics.timing == 0) ? SkillBase.SkillTiming.ラウンド : (tactics.timing == 1) ? SkillBase.SkillTiming.ラウンド終了 : SkillBase.SkillTiming.ターン終了);
+                SkillBase.SkillTiming st = tactics.ExchangeTiming();
 
                 UnitData ud = unit[tactics.user];
                 for (int eft = 0; eft < tcs.effect.Count; eft++)

@@ -1,5 +1,4 @@
 using CoreSystem;
-using Util;
 using UnityEngine;
 using UnityEngine.UI;
 using DataSet;

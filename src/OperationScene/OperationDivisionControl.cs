@@ -4,7 +4,6 @@ using CoreSystem;
 using CoreSystem.Expander;
 using DataSet;
 using FunctionSets;
-using StateLoader;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1273,7 +1273,7 @@ namespace BattleSystem
 
                 calc.InitTactics();
 
-								tagCode.AddRange(exec.SetFieldTag());
+								tagCode.AddRange(exec.SetFieldTag(null));
 								for (int i = 0; i < calc.tacticsEffectPanel.Count; i++) calc.tacticsEffectPanel[i].Remove("治");
 								tagCode.Add(exec.CreateTacticsEffectTag(calc.tacticsEffectPanel, false) );
 								tagCode.AddRange(exec.TagMake(true));

@@ -30,7 +30,7 @@ namespace SkillConfig
 				{
 					return null;
 				}
-				DataSetDef.SetList2Val<int>(this.unitFrom.work.CalcP010, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
+				DataSetDef.SetList2Val(this.unitFrom.work.CalcP010, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
 				{
 					1,
 					0

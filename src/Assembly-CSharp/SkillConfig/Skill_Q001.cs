@@ -41,7 +41,7 @@ namespace SkillConfig
 				}));
 				if (divisionLocation > DataSetDef.NONINDEX)
 				{
-					DataSetDef.SetList2Val<int>((this.divFrom.dominion != 0) ? this.btlCalc.BTL_Player[divisionLocation].work.CalcQ001 : this.btlCalc.BTL_Enemy[divisionLocation].work.CalcQ001, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
+					DataSetDef.SetList2Val((this.divFrom.dominion != 0) ? this.btlCalc.BTL_Player[divisionLocation].work.CalcQ001 : this.btlCalc.BTL_Enemy[divisionLocation].work.CalcQ001, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
 					{
 						this.power,
 						this.value

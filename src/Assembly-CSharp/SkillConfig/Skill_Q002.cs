@@ -27,7 +27,7 @@ namespace SkillConfig
 			if (this.execActive)
 			{
 				UnityEngine.Debug.Log("Q002：奇襲警戒    " + this.unitFrom.unique + "    power = " + this.power);
-				DataSetDef.SetList2Val<int>(this.divFrom.work.CalcQ002, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
+				DataSetDef.SetList2Val(this.divFrom.work.CalcQ002, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
 				{
 					this.power,
 					this.value

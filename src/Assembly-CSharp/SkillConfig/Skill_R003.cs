@@ -26,7 +26,7 @@ namespace SkillConfig
 		{
 			if (this.execActive && !this.unitFrom.DEATH)
 			{
-				DataSetDef.SetList2Val<int>(this.divFrom.work.CalcR003, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
+				DataSetDef.SetList2Val(this.divFrom.work.CalcR003, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[]
 				{
 					this.power,
 					this.value

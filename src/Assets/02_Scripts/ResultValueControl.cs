@@ -6,9 +6,7 @@ using TMPro;
 using DG.Tweening;
 using CoreSystem;
 using CoreSystem.SoundManager;
-using CoreSystem.UserData;
 using DataSet;
-using PlayerSet;
 
 namespace BattleSystem
 {

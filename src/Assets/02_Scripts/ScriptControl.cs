@@ -22,7 +22,7 @@ namespace BattleSystem
         public Text  namePlate;
         public GameObject lines;
 
-        DataSet.GameData gamedata { get { return CoreSystem.UserData.UserDataSet.Save.gameData; } }
+        DataSet.GameData gamedata { get { return UserDataSet.Save.gameData; } }
 
 
         public override void ResetControlComponents()

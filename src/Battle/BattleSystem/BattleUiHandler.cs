@@ -5,8 +5,6 @@ using TMPro;
 using CoreSystem.Expander;
 using CoreSystem.SoundManager;
 using CoreSystem;
-using TutorialSystem;
-using HPWSkillSystem;
 
 namespace BattleSystem
 {

@@ -35,7 +35,7 @@ namespace SkillConfig {
             btlCalc.SkillExecEndDawnSuper(
                 divFrom, index, timing,
                 unitFrom, id, name,
-                power, false, new string[] { DataSetDef.ENUM_UNIT_TRIBE.氷.ToString() }
+                power, false, new string[] { DataSetDef.ENUM_TRIBE.氷.ToString() }
             );
 
             return null;

@@ -35,7 +35,7 @@ namespace SkillConfig {
             btlCalc.SkillExecEndDawnSuper(
                 divFrom, index, timing,
                 unitFrom, id, name,
-                power, true, new string[] { DataSetDef.ENUM_UNIT_TRIBE.毒.ToString(), DataSetDef.ENUM_UNIT_TRIBE.死.ToString() }
+                power, true, new string[] { DataSetDef.ENUM_TRIBE.毒.ToString(), DataSetDef.ENUM_TRIBE.死.ToString() }
             );
 
             return null;

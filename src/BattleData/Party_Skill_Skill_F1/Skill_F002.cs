@@ -53,12 +53,12 @@ namespace SkillConfig {
             }
             
 
-            var targetSel = divFrom.SetSelectTarget(UnitList, EnemyUnitList, DataSetDef.STR_EFFECT_TARGET[(int)DataSetDef.ENUM_EFFECT_TARGET.対PT編成先], fromDivIndex, fromSelect, toEnemyDivIndex, toEnemyUnitIndex, timing);
+            var targetSel = divFrom.SetSelectTarget(UnitList, EnemyUnitList, DataSetDef.STR_EFFECT_TARGET[(int)DataSetDef.ENUM_EFFECT_TARGET.自軍単体], fromDivIndex, fromSelect, toEnemyDivIndex, toEnemyUnitIndex, timing);
 
             foreach (var select in targetSel) {
                 var toUnits = select.GetTargetUnitData(UnitList, EnemyUnitList);
                 foreach (var to in toUnits) {
-                    if (to.tribe.NTCompareStr(DataSetDef.ENUM_UNIT_TRIBE.死.ToString())) continue;
+                    if (to.tribe.NTCompareStr(DataSetDef.ENUM_TRIBE.死.ToString())) continue;
                     if (to.DEATH) continue;
                     btlCalc.SkillHeeling(unitFrom, to, power, name);
                 }

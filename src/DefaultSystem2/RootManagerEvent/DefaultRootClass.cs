@@ -1,11 +1,8 @@
 using UnityEngine;
 using CoreSystem.RootManager;
-using CoreSystem.ConstData;
 using CoreSystem.AdvSystem;
 using DataSet;
-using CoreSystem.Core;
 using CoreSystem.GameScript;
-using CoreSystem.GameData;
 
 namespace CoreSystem.RootManager
 {

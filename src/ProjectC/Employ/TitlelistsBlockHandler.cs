@@ -8,7 +8,6 @@ using CoreSystem;
 using CoreSystem.Expander;
 
 using DataSet;
-using Extensions;
 
 namespace EmployScene
 {

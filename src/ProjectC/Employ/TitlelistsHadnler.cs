@@ -10,7 +10,6 @@ using CoreSystem;
 using CoreSystem.Expander;
 
 using DataSet;
-using Extensions;
 
 namespace EmployScene
 {

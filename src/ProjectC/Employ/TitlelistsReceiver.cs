@@ -6,7 +6,6 @@ using CoreSystem;
 using CoreSystem.Expander;
 
 using DataSet;
-using Extensions;
 
 namespace EmployScene
 {

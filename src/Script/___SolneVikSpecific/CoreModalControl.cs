@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using CoreSystem;
 using CoreSystem.Expander;
 using CoreSystem.RootManager;
 using CoreSystem.SoundManager;

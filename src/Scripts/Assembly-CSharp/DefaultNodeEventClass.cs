@@ -5,7 +5,6 @@ using UnityEngine;
 using Constants;
 using CoreSystem.AdvSystem;
 using ExtraScene;
-using DyTools;
 
 namespace CoreSystem.RootManager
 {
@@ -322,7 +321,7 @@ namespace CoreSystem.RootManager
                         );
                         for (int img = 1; img < 4; img++)
                         {
-                            CoreSystem.FunctionSet.Instance.division.AddPlayerDivision(UserDataSet.enemyDivisions[img]);
+                            FunctionSet.Instance.division.AddPlayerDivision(UserDataSet.enemyDivisions[img]);
                         }
                     }
                     message = "お待ちかね、編成と産卵が可能になりました！;";

@@ -4,9 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using DataSet;
-using AppUtil;
 using System;
-using UserDataSet;
+using static UserDataSet;
 using UnityEngine.EventSystems;
 using NCalc;
 

@@ -2813,7 +2813,7 @@ namespace BattleSystem {
 		private IEnumerator EncountedPlaySound(string fn)
 		{
 			yield return AssetLoad.AssetBundleMount("effectaudio / " + fn);
-			SoundManager.SoundManager5.Instance.PlaySound(string.Empty, "effectaudio/" + fn, 0f);
+			CoreSystem.SoundManager.SoundManager5.Instance.PlaySound(string.Empty, "effectaudio/" + fn, 0f);
 			yield break;
 		}
 		#endregion

@@ -198,7 +198,7 @@ namespace DataSet
         public System.Collections.Generic.List<DivisionData> GetDivision(int[] n, DataSetDef.ENUM_DIVISIONDATACONTROL_SIDE side)
         {
             System.Collections.Generic.List<DivisionData> ret = new System.Collections.Generic.List<DivisionData>();
-            System.Collections.Generic.List<DivisionData> d = side == DataSetDef.ENUM_DIVISIONDATACONTROL_SIDE.PLAYER ? this.player : this.enemy;
+            System.Collections.Generic.List<DivisionData> d = side == DataSetDef.ENUM_DIVISIONDATACONTROL_SIDE.自軍 ? this.player : this.enemy;
             for (int i = 0; i < n.Length; i++)
             {
                 DivisionData dd = d.Find(a => a.index == n[i]);

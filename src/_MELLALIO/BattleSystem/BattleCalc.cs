@@ -7,10 +7,7 @@ using DG.Tweening;
 using BattleSystem;
 using CoreSystem;
 using DataSet;
-using UserDataSet;
-using AssetsLoad;
-using SceneSelecter;
-using CameraOperation;
+using static UserDataSet;
 using NCalc;
 
 using Newtonsoft.Json;
@@ -545,13 +542,13 @@ namespace BattleSystem
 				Debug.Log("城壁設定:" + Save.forceData.resource[5].add);
 				if(gamedata.battleData.attacker == 0)
 				{
-					divisionField[1].wall += Save.geographDataSet[Save.gameData.battleData.battleField].GetWallEnemy(gamedata.difficulty, gamedata.difficulty2);
+					divisionField[1].wall += geographDataSet[Save.gameData.battleData.battleField].GetWallEnemy(gamedata.difficulty, gamedata.difficulty2);
 					divisionField[0].wall += Save.forceData.resource[5].add;
 				}
 				else
 				{
 					divisionField[1].wall += (int)((float)gamedata.difficulty * 2f * Mathf.Sqrt((float)gamedata.turn)) + gamedata.difficulty2 * 50;
-					divisionField[0].wall += Save.geographDataSet[Save.gameData.battleData.battleField].GetWallPlayer(Save.forceData.resource[5].add);
+					divisionField[0].wall += geographDataSet[Save.gameData.battleData.battleField].GetWallPlayer(Save.forceData.resource[5].add);
 				}
 			}
 			Debug.Log("城壁値Ｐ＝" + divisionField[0].wall);

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using DataSetDef;
-using FunctionExtensions;
-using BaseExtensions;
+using static DataSetDef;
 using LitJson;
 using System.Runtime.Serialization;
 
@@ -1173,7 +1171,7 @@ namespace DataSet
 
 		public void			SetSkillEquip(int idx, EquipData ed) {
 			if(ed.index > NONINDEX && ed.index < itemDS.Count) {
-				foreach(var sd in itemDS[ed.index].status) SetSkillData(sd, -1, (int)SkillConfig.SkillBase.SkillMode.Equip, -1);
+				foreach(var sd in itemDS[ed.index].status) SetSkillData(sd, -1, (int)SkillConfig.SkillBase.SkillMode.Item, -1);
 				for(int i = 0; i < itemDS[ed.index].attach.Count; i++) {
 					if(itemDS[ed.index].attach[i].name != NULL) {
 						SetSkillData(itemDS[ed.index].attach[i], -1, (int)SkillConfig.SkillBase.SkillMode.ItemSkill, -1);
@@ -1187,7 +1185,7 @@ namespace DataSet
 
 		public void			DelSkillEquip(int itemidx) {
 			if(equips[itemidx].index > NONINDEX) {
-				foreach(var sd in itemDS[equips[itemidx].index].status) skills.DelSkill(sd.id,  new int[]{index, (int)SkillConfig.SkillBase.SkillMode.Equip, sd.power});
+				foreach(var sd in itemDS[equips[itemidx].index].status) skills.DelSkill(sd.id,  new int[]{index, (int)SkillConfig.SkillBase.SkillMode.Item, sd.power});
 				for(int i = 0; i < itemDS[equips[itemidx].index].attach.Count; i++) {
 					skills.DelSkill(itemDS[equips[itemidx].index].attach[i].id,  new int[]{index, (int)SkillConfig.SkillBase.SkillMode.ItemSkill, itemDS[equips[itemidx].index].attach[i].power});
 					skillItem[itemidx * 2 + i] = new SkillData();
@@ -1212,7 +1210,7 @@ namespace DataSet
 				titles[idx].index		= t.index;
 				titles[idx].name		= t.name;
 				foreach(var sd in t.status) SetSkillData(sd, -1, (int)SkillConfig.SkillBase.SkillMode.Title, -1);
-				SetSkillData(t.attach, -1, (int)SkillConfig.SkillBase.SkillMode.Switch, -1);
+				SetSkillData(t.attach, -1, (int)SkillConfig.SkillBase.SkillMode.TitleSkill, -1);
 				skillTitle[idx].Set(t.attach);
 			}
 			AddTitleSpecial();
@@ -1226,7 +1224,7 @@ namespace DataSet
 				titles[idx].index		= NONINDEX;
 				titles[idx].name		= NULL;
 				foreach(var sd in t.status) skills.DelSkill(sd.id, new int[]{index, (int)SkillConfig.SkillBase.SkillMode.Title, sd.power});
-				if(t != null) skills.DelSkill(t.attach.id, new int[]{index, (int)SkillConfig.SkillBase.SkillMode.Switch, t.attach.power});
+				if(t != null) skills.DelSkill(t.attach.id, new int[]{index, (int)SkillConfig.SkillBase.SkillMode.TitleSkill, t.attach.power});
 				skillTitle[idx].Init();
 			}
 			AddTitleSpecial();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CoreSystem;
-using CoreSystem.Core;
 using CoreSystem.RootManager;
 
 [RootManagerEvent]

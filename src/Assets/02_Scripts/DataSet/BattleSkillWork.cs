@@ -1,4 +1,3 @@
-using Cute;
 
 namespace DataSet
 {

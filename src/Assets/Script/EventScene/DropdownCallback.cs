@@ -3,9 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
 using CoreSystem;
-using EventScene;
-using RealCircuit;
-using CoreSystem.Parameter;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

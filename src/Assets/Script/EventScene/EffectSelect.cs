@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using CoreSystem;
 using DataSet;
 using UnityEngine.UI;
-using RealCircuit;
-using CoreSystem.Parameter;
 using UnityEngine.EventSystems;
 
 namespace BattleSystem {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DataSet;
 using UnityEngine.UI;
-using RealCircuit;
 using UnityEngine.EventSystems;
 
 namespace BattleSystem {

@@ -4,10 +4,7 @@ using System;
 using System.Collections.Generic;
 using CoreSystem;
 using DataSet;
-using DualFactor;
 using UnityEngine.UI;
-using RealCircuit;
-using CoreSystem.Parameter;
 using UnityEngine.EventSystems;
 
 namespace BattleSystem {

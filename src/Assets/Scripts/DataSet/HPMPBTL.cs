@@ -17,7 +17,7 @@ namespace DataSet
 	    [IgnoreDataMember]
 	    public override int now{ get { return ( battleMax == 0 )? _now = Mathf.Min ( max , Mathf.Max ( DataSetDef.MIN_HP , _now ) ) : _now = Mathf.Min ( battleMax , Mathf.Max ( DataSetDef.MIN_HP , _now ) ) ; } set{ _now = value ; } }
 	    [IgnoreDataMember]
-	    public override float Per{ get { return (FLOAT) now / (FLOAT) ( ( battleMax == 0 )? max : battleMax ) ; } }
+	    public override float Per{ get { return (float)( (FLOAT) now / (FLOAT) ( ( battleMax == 0 )? max : battleMax ) ) ; } }
 	    [IgnoreDataMember]
 	    public override FLOAT PER{ get { return (FLOAT) ( Per * 100 ) ; } }
         public int SetBattleMax(){ return _battleMax = now ; }

@@ -21,7 +21,7 @@ namespace DataSet
         [IgnoreDataMember]
         public virtual int now { get { return _now ; } set { _now = value ;} }
         [IgnoreDataMember]
-        public virtual float Per { get { return (FLOAT)now / (FLOAT)max ; } }
+        public virtual float Per { get { return (float)((FLOAT)now / (FLOAT)max) ; } }
         [IgnoreDataMember]
         public virtual FLOAT PER { get { return (FLOAT)(Per*100) ; } }
 

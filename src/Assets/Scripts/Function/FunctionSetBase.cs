@@ -1,6 +1,5 @@
 using CoreSystem;
 using DataSet;
-using TweenNS;
 using UnityEngine;
 
 namespace FunctionSets

@@ -274,7 +274,7 @@ namespace SkillConfig
                 if (unitFrom == null)
                     return null;
 
-                int[] ary = unitFrom.work.CalcJ010;
+                List<int> ary = unitFrom.work.CalcJ010;
                 int aaa = ary[0];
                 DataSetDef.SetList2Val(unitFrom.work.CalcJ010, 2, 0, DataSetDef.ENUM_SETPOWVAL.加算, new int[] { power, value });
             }

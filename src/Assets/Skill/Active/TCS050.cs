@@ -20,7 +20,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "ＦＰ増加";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "自軍のフォースゲージを威力値分増加する。";
             this.count = MAXCOUNT;

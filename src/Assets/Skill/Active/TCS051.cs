@@ -20,7 +20,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "ＦＰ減少";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "敵軍のフォースゲージを威力値分減少させる。";
             this.count = MAXCOUNT;

@@ -22,7 +22,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "ＦＰ吸収";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "敵軍のフォースゲージを威力値分減少させ、同量を自軍のフォースゲージに加算する。";
             this.count = MAXCOUNT;

@@ -20,7 +20,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "毒化付与";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "対象に毒化の状態異常を威力値分付与する。異常治療で無効化可能。";
             this.count = MAXCOUNT;

@@ -20,7 +20,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "魅了付与";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "対象に魅了の状態異常を威力値分付与する。異常治療で無効化可能。";
             this.count = MAXCOUNT;

@@ -20,7 +20,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "治療付与";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "自軍陣営の全ての異常効果を無効化する。また、同ラウンド中は異常攻撃の全てを無効化する。";
             this.count = MAXCOUNT;

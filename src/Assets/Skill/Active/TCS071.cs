@@ -20,7 +20,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "城壁構築";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "対象陣営の城壁を増加させる。";
             this.count = MAXCOUNT;
@@ -37,7 +37,7 @@ namespace SkillConfig {
 
             if (execActive == true) {
                 GetBattleCalcObj();
-                btlCalc.Set2Target((ENUM_BATTLE_SIDE)((divFrom.DOMINIONS == 1) ? (int)ENUM_BATTLE_SIDE.Player : (int)ENUM_BATTLE_SIDE.Enemy),
+                btlCalc.Set2Target((ENUM_BATTLE_SIDE)((divFrom.DOMINIONS == 1) ? (int)ENUM_BATTLE_SIDE.プレイヤー側 : (int)ENUM_BATTLE_SIDE.敵側),
                     btlCalc.GetDivisionLocation(divFrom));
                 List<BattleSelectTarget> bst; 
                 List<UnitData> udf;

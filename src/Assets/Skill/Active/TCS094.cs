@@ -22,7 +22,7 @@ namespace SkillConfig {
             this.mode = SkillMode.Skill;
             this.name = "攻撃弱化";
             this.power = 0;
-            this.hierarchy = (int)Hierarchy;
+            this.hierarchy = Hierarchy;
             this.timing = SkillTiming.チャージ後即発動;
             this.comment = "対象陣営の攻撃値を威力値分％分減少させる。";
             this.count = MAXCOUNT;

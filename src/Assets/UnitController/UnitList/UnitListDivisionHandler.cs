@@ -9,9 +9,7 @@ using DG.Tweening;
 
 using DataSet;
 using CoreSystem.Expander;
-using CoreSystem.Extensions;
 using FunctionSets;
-using BattleFunction;
 using static UnitListHandler;
 
 public class UnitListDivisionHandler : CoreSystem.CoreMonoBehaviour, IUnitListHandler

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using CoreSystem.Expander;
-using Def = FunctionSets.Def;
 using DataSet;
 using static UnitListHandler;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GlobalEnum;
 using DataSet;
 
 namespace FunctionSets
@@ -136,7 +135,7 @@ namespace FunctionSets
 
         public void OnEndCheck(EndState st)
         {
-            Map mapData = _user.mapData;
+            MapDataControl mapData = _user.mapData;
 
             if (mapData.headData.mode == 1)
             {

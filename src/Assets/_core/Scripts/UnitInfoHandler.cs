@@ -11,7 +11,7 @@ using DataSet;
 using CoreSystem;
 using CoreSystem.Expander;
 
-public class UnitInfoHandler : InfoHandlerBase
+public class UnitInfoHandler : InfoHandlerBase, IShowInfo
 {
     [SerializeField]
     [SetComponent("info/panel")]
@@ -245,7 +245,7 @@ public class UnitInfoHandler : InfoHandlerBase
             if (d.unit != null)
             {
                 var path = "unitresource@bfs{0}:bs{0}".Params(e.unitDatas.image1[0]);
-                _image.UpdateImage(path);
+                AssetLoad.UpdateImage(_image, path);
                 var f = e.DIVISION;
                 if (e.EnemyDivision)
                 {
@@ -332,7 +332,7 @@ public class UnitInfoHandler : InfoHandlerBase
                 _cost.value1 = e.cost;
                 if (_pay != null)
                 {
-                    _pay.value1 = e.Payment();
+                    _pay.value1 = e.Payment((int)DataSetDef.PAYMENTS.INITIAL);
                     _pay.targetImage.sprite = _paysImage.sprites[e.pay + 4];
                 }
 
@@ -472,6 +472,13 @@ public class UnitInfoHandler : InfoHandlerBase
     public override void ViewClear()
     {
         _panel.SetActive(false);
+    }
+
+    // IShowInfo
+    public void InfomationDrawData(UnitData ud)
+    {
+        SetData(new FunctionSets.DivUnitData(ud));
+        OnShow();
     }
 
     public void SetSkillBlock2(ValueControl v, SkillData sk)

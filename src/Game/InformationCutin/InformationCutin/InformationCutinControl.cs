@@ -9,7 +9,6 @@ using System.Linq;
 using CoreSystem.Expander;
 using System.Reflection;
 using System.Runtime.Serialization;
-using Assets.Scripts.DataSet;
 
 [DataContract]
 public class InformationCutinQueueData
@@ -73,7 +72,7 @@ public class InformationCutinQueueDataQueue : List<InformationCutinQueueData>
 public class InformationCutinCallbackAttribute : Attribute
 { }
 
-public class InformationCutinControl : ControlBase
+public partial class InformationCutinControl : ControlBase
 {
 	public static bool Quiting = false;
 

@@ -90,7 +90,7 @@ namespace CoreSystem.AdvSystem {
 
 		public bool IsWindowShow { get { return this._CanvasWindow.gameObject.activeSelf; } }
 
-		public void windowShow(bool sk){
+		public void windowShow(bool sk = false){
 			this._CanvasWindow.canvasGroup.alpha = 1.0f;
 			if(!this._CanvasWindow.gameObject.activeSelf) {
 				if(sk) {

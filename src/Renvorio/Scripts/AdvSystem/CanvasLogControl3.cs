@@ -37,7 +37,7 @@ namespace CoreSystem.AdvSystem
 
 		}
 
-		public void SetLog(string nm, string tx, string vc, int ch)
+		public void SetLog(string nm, string tx, string vc, int ch = -1)
 		{
 			if (string.IsNullOrEmpty(tx) == false)
 			{

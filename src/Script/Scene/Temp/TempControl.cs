@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using CoreSystem;
-using CoreSystem.Expander.UnityUI;
 
 // テスト用コントロールクラス
 public class TempControl : ControlBase

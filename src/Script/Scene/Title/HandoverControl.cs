@@ -6,7 +6,7 @@ using CoreSystem;
 namespace TitleScene
 {
 	// シーン：ユーザ引継ぎシーン
-	public class HandoverControl : CoreSystem.ControlBase
+	public class HandoverControl : ControlBase
 	{
 
 		#region Private変数:

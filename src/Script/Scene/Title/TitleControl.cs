@@ -11,7 +11,7 @@ using ExtraScene;
 	namespace TitleScene
 	{
     // シーン：タイトルシーン
-	public class TitleControl : CoreSystem.ControlBase , CoreSystem.IModalStartDelay
+	public class TitleControl : ControlBase , CoreSystem.IModalStartDelay
 	{
 
 		public enum TitleMode { standby, setting, start, extra , tutorial, debug }   

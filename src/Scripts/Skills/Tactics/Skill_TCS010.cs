@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using DataSet;
-using Functions;
 
 using TMPro;
-using UITween;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Core.PathCore;
@@ -55,7 +53,7 @@ namespace SkillConfig
                 GetBattleCalcObj();
                 btlCalc.Set2Target((DataSetDef.ENUM_BATTLE_SIDE)(divFrom.DOMINIONS == 1 ? 0 : 1), btlCalc.GetDivisionLocation(divFrom), true);
 
-                string posUnit = btlCalc.BTL_Position(unitFrom);
+                int posUnit = btlCalc.BTL_Position(unitFrom);
                 if (divFrom.dominion == 0)
                 {
                     Debug.Log("自軍回復[" + posUnit + "]-セットターゲット(※敵軍目標参照)【" + btlCalc.Enemy2PlayerTarget[0] + "組" + btlCalc.Enemy2PlayerTarget[1] + "番】");

@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using DataSet;
-using Functions;
 
 using TMPro;
-using UITween;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Core.PathCore;
@@ -46,7 +44,7 @@ namespace SkillConfig
                 GetBattleCalcObj();
                 btlCalc.Set2Target((DataSetDef.ENUM_BATTLE_SIDE)(divFrom.DOMINIONS == 1 ? 0 : 1), btlCalc.GetDivisionLocation(divFrom), true);
 
-                string posUnit = btlCalc.BTL_Position(unitFrom);
+                int posUnit = btlCalc.BTL_Position(unitFrom);
 
                 if (divFrom.dominion == 0)
                 {

@@ -9,7 +9,7 @@ using SkillConfig;
 
 namespace SkillConfig {
 [DataContract]
-public abstract class SkillBase : DataSetBase
+public abstract partial class SkillBase : DataSetBase
 {
 	public enum DataType{ユニット, カード}
 	
@@ -357,7 +357,7 @@ public abstract class SkillBase : DataSetBase
 		return new List<string>();
     }
 
-	public void GetBattleCalcObj(UnitData from)
+	public void GetBattleCalcObj(UnitData from = null)
 	{
 		btl = btl ?? GameObject.Find(DataSetDef.STR_BATTLECALC);
 		
@@ -387,7 +387,7 @@ public abstract class SkillBase : DataSetBase
 	        bst[0].SetToBattleSelectTarget(unitFrom.dominion, btlCalc.BTL_Player, btlCalc.BTL_Enemy, ref toDiv, ref to, true);
 	        for(int i=1;i<bst.Count;i++)
 	        {
-	            bst[i].SetToBattleSelectTarget(unitFrom.dominion, btlCalc.BTL_Player, btlCalc.BTL_Enemy, ref toDiv, ref to);
+	            bst[i].SetToBattleSelectTarget(unitFrom.dominion, btlCalc.BTL_Player, btlCalc.BTL_Enemy, ref toDiv, ref to, false);
 	        }
 		}
 	}

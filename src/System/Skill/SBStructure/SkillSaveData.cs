@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Runtime.Serialization;
 using SkillConfig;
+using DataSet;
 
 namespace SkillConfig {
 //ユニットスキルのセーブ用データ設定

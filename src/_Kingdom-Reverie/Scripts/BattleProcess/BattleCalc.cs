@@ -56,13 +56,13 @@ namespace BattleSystem
                 {
                     inidat.unit.work.ClearH104();
                     bool i102flg = inidat.unit.skills.skills.Del("H104");
-                    actStr.AddRange(exec.TagUpdate(inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally ? inidat.dIdx : inidat.dIdx + 3, inidat.unit));                                                                                                       // 画面の更新
+                    actStr.AddRange(exec.TagUpdate(inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側 ? inidat.dIdx : inidat.dIdx + 3, inidat.unit, false));                                                                                                       // 画面の更新
                     Debug.Log("<color=#660033><b>" + inidat.unit.unique + "麻痺値２による攻撃停止(" + i102flg + ")</b></color>");
                     continue;
                 }
 
                 List<int> attackTarget = new List<int> { -1, -1 };
-                if (inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally)
+                if (inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側)
                 {
                     Debug.Log("Enemy2PlayerTargetList.Count:" + Enemy2PlayerTargetList.Count + " > inidat.dIdx:" + inidat.dIdx);
                     if (Enemy2PlayerTargetList.Count > inidat.dIdx)
@@ -78,7 +78,7 @@ namespace BattleSystem
                         attackTarget = ConvertLocalLocation(Player2EnemyTargetList[inidat.dIdx]);
                     }
                 }
-                List<int> target = ((inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? ConvertLocalLocation(Player2EnemyTargetList[inidat.dIdx]) : ConvertLocalLocation(Enemy2PlayerTargetList[inidat.dIdx]));
+                List<int> target = ((inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? ConvertLocalLocation(Player2EnemyTargetList[inidat.dIdx]) : ConvertLocalLocation(Enemy2PlayerTargetList[inidat.dIdx]));
 
                 // 師団毎攻撃TAG計算
                 if (this.battleDivision[target[0]].index != preDiv[1].index)
@@ -154,7 +154,7 @@ namespace BattleSystem
                     battleDivision[k].AssistSkillExecCalc(SkillConfig.SkillBase.SkillHierarchy.Passive1, SkillConfig.SkillBase.SkillTiming.ラウンド継続);
                 }
                 // ターゲットとなる師団と座標の判定
-                if (inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally)
+                if (inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側)
                 {
                     Debug.Log(string.Format("【自軍目標】 {0}組{1}番", Player2EnemyTarget[0], Player2EnemyTarget[1]));
                 }
@@ -166,7 +166,7 @@ namespace BattleSystem
                 if (attackCount == 1 || inidat.unit.work.CalcI005[0] == 0)
                 {
                     Debug.Log("//軍団攻撃ではないターゲット設定");
-                    Set2Target((inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? ENUM_BATTLE_SIDE.BattleSide_Ally : ENUM_BATTLE_SIDE.BattleSide_HostileForces, inidat.dIdx);
+                    Set2Target((inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? ENUM_BATTLE_SIDE.プレイヤー側 : ENUM_BATTLE_SIDE.敵側, inidat.dIdx);
                 }
                 else
                 {
@@ -176,7 +176,7 @@ namespace BattleSystem
                         continue;
                     }
                     Debug.Log("//軍団攻撃のターゲット設定");
-                    if (inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally)
+                    if (inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側)
                     {
                         if (attackCount > 1)
                         {
@@ -209,10 +209,10 @@ namespace BattleSystem
                     }
                 }
                 List<BattleSelectTarget> btls = this.battleDivision[inidat.gIdx].SetSelectTarget(inidat.uIdx,
-                    ((inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? BTL_Player : BTL_Enemy),
-                    ((inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? BTL_Enemy : BTL_Player),
-                    ((inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? Player2EnemyTarget[0] : Enemy2PlayerTarget[0]),
-                    ((inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? Player2EnemyTarget[1] : Enemy2PlayerTarget[1]),
+                    ((inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? BTL_Player : BTL_Enemy),
+                    ((inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? BTL_Enemy : BTL_Player),
+                    ((inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? Player2EnemyTarget[0] : Enemy2PlayerTarget[0]),
+                    ((inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? Player2EnemyTarget[1] : Enemy2PlayerTarget[1]),
                     true,
                     attackCount == 1 ? FlgJ007 : false);
                 for (int k = 0; k < btls.Count; k++)
@@ -229,7 +229,7 @@ namespace BattleSystem
                 if (inidat.unit.skills.skills.GetSkillIdActive(new string[] { "I005" }).Count > 0 && !FlgJ007)
                 {
                     Debug.Log("// 軍団攻撃の場合、target[0]に設定されてる師団とユニットをTargetに設定する");
-                    if (inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally)
+                    if (inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側)
                     {
                         List<UnitData> utDai = btls[0].GetTargetUnitData(BTL_Player, BTL_Enemy, out dui);
                         Player2EnemyTarget[0] = GetDivisionLocation(dui);
@@ -246,7 +246,7 @@ namespace BattleSystem
                 }
                 else
                 {
-                    dui = (inidat.side == (int)ENUM_BATTLE_SIDE.BattleSide_Ally) ? BTL_Enemy[Player2EnemyTarget[0]] : BTL_Player[Enemy2PlayerTarget[0]];
+                    dui = (inidat.side == (int)ENUM_BATTLE_SIDE.プレイヤー側) ? BTL_Enemy[Player2EnemyTarget[0]] : BTL_Player[Enemy2PlayerTarget[0]];
                 }
 
                 actStr.Insert(0, "modal");                                              // モーダル解除

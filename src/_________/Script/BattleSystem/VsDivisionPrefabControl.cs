@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using CoreSystem;
-using FinalResultBattleCode;
+using static BattleSystem.FinalResultBattleCode;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using CoreSystem;
 using DataSet;
-using FinalResultBattleCode;
+using static BattleSystem.FinalResultBattleCode;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

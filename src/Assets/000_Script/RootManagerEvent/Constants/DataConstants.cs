@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using NCalc;
-using CoreSystem.Core;
 
 namespace Constants
 {

@@ -65,7 +65,7 @@ static class ListExtensions
 	///
 	/// var list21 = ListExtensions.Copy(list20);
 	/// </summary>
-	public static List<T> Copy<T>(IList<T> list)
+	public static List<T> Copy<T>(this IList<T> list)
 	{
 		var result = new List<T>();
 

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using DataSet;
 using CoreSystem;
 using CoreSystem.Expander;
-using MissionScene.Module;
 
 namespace MissionScene
 {

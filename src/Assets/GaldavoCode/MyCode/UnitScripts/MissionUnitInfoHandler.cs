@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DataSet;
 using CoreSystem;
 using CoreSystem.Expander;
-using MissionScene.Module;
 namespace MissionScene
 {
     public class MissionUnitInfoHandler : CoreMonoBehaviour

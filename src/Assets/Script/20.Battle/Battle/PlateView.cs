@@ -4,7 +4,6 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 using CoreSystem;
-using CoreSystem.DataManager;
 
 namespace BattleSystem
 {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static CoreSystem.DataManager.DataSetDef;
+using static DataSetDef;
 using static UnityEngine.RectTransform;
 
 namespace BattleSystem

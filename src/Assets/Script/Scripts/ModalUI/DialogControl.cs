@@ -24,6 +24,7 @@ public class DialogControl : ControlBase, IDialogControl
 		public Mode mode;
 	    public float time;
 	    public bool freez;
+	    public bool center;
 
 	    public DialogQueueData()
 	    {
@@ -80,6 +81,8 @@ public class DialogControl : ControlBase, IDialogControl
 	[SetComponent("Panel/Frame/noButton")]
 	ButtonExpander _noButton;
     
+    Vector2 _framePosition;
+
     Queue<DialogQueueData> DialogQueue = new Queue<DialogQueueData>();
 
     public DialogQueueData execQueue = null;
@@ -102,6 +105,7 @@ public class DialogControl : ControlBase, IDialogControl
         _Panel.SetActive(false);
         _Panel.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         _Back.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+        _framePosition = _Frame.GetComponent<RectTransform>().anchoredPosition;
         IsShow = false;
         isDialog = false;
     }
@@ -119,18 +123,13 @@ public class DialogControl : ControlBase, IDialogControl
         return (DialogQueue.Count > 0) || (IsShow);
     }
 
-    public static void QueueDialog(string title, string text, UnityAction<bool> callback, DialogControl.Mode mode)
-	{
-		isDialog = true;
-        
-        Instance.DialogQueue.Enqueue(new DialogControl.DialogQueueData(title, text, callback, mode, 0f, false));
-        Debug.Log("QueueDialog({0}) title= {1} text= {2} callback= {3} mode= {4}".Params(Instance.DialogQueue.Count, title, text, callback, mode));
-    }
-    public static void QueueDialog(string title, string text, UnityAction<bool> callback, DialogControl.Mode mode,bool freez)
+    public static void QueueDialog(string title, string text, UnityAction<bool> callback, DialogControl.Mode mode,bool freez = false, bool ShowCenter = false)
     {
         isDialog = true;
 
-        Instance.DialogQueue.Enqueue(new DialogControl.DialogQueueData(title, text, callback, mode, 0f, freez));
+        var dq = new DialogControl.DialogQueueData(title, text, callback, mode, 0f, freez);
+        dq.center = ShowCenter;
+        Instance.DialogQueue.Enqueue(dq);
         Debug.Log("QueueDialog({0}) title= {1} text= {2} callback= {3} mode= {4}".Params(Instance.DialogQueue.Count, title, text, callback, mode));
     }
 
@@ -146,6 +145,7 @@ public class DialogControl : ControlBase, IDialogControl
         _Panel.SetActive(true);
         execQueue = eq;
 		IsShow = true;
+        _Frame.GetComponent<RectTransform>().anchoredPosition = execQueue.center ? Vector2.zero : _framePosition;
         _yesButton.gameObject.SetActive(false);
         _noButton.gameObject.SetActive(false);
         switch (execQueue.mode)

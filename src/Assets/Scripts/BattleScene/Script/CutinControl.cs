@@ -161,7 +161,7 @@ namespace BattleSystem
             title.GetComponents<TypefaceAnimator>()[0].delay = 0.5f * view.xWait;
             title.GetComponents<TypefaceAnimator>()[0].Play();
             //カットイン発動音
-            SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + DataSetDef.STR_BATTLE_SOUNDS[2], 0f);
+            CoreSystem.SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + DataSetDef.STR_BATTLE_SOUNDS[2], 0f);
             int flip = cc.divi < 3 ? 25 : -25;
             cutinBG.GetComponent<RectTransform>().DOLocalRotate(new Vector3(0f, flip, 0f), 0.25f * view.xWait);
             title.GetComponent<RectTransform>().DOLocalRotate(new Vector3(0f, flip, 0f), 0.25f * view.xWait);
@@ -220,7 +220,7 @@ namespace BattleSystem
             text2.GetComponents<TypefaceAnimator>()[0].duration = 2.5f * view.xWait;
             text2.GetComponents<TypefaceAnimator>()[0].Play();
             //カットイン発動音
-            SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + DataSetDef.STR_BATTLE_SOUNDS[2], 0f);
+            CoreSystem.SoundManager.SoundManager5.Instance.PlaySound("", "effectaudio/" + DataSetDef.STR_BATTLE_SOUNDS[2], 0f);
             Sequence _seq = DOTween.Sequence();
             _seq.Append(cutinGrp.GetComponent<Image>().DOFade(0f, 0.5f * view.xWait).From().SetEase(Ease.InExpo)).Join(cutinGrp.GetComponent<RectTransform>().DOAnchorPosX(25f, 2.5f * view.xWait).SetEase(Ease.OutExpo).OnStart(
                 () =>
@@ -252,7 +252,7 @@ namespace BattleSystem
             {
                 Debug.Log("カットイン音声再生：" + this.voice);
                 AudioClip _clip = AssetLoad.Load<AudioClip>("voiceaudio/" + this.voice);
-                SoundManager.SoundManager5.Instance.PlayVoice(_clip, this.voice, false);
+                CoreSystem.SoundManager.SoundManager5.Instance.PlayVoice(_clip, this.voice, false);
             }
             yield break;
         }

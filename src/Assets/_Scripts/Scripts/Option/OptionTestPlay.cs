@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Audio;
 using CoreSystem;
 using CoreSystem.SoundManager;
-using AdvKeyCircle;
 using System;
 
 public class OptionTestPlay : ComponentsBase

@@ -6,7 +6,7 @@ using DataSet;
 public class TargetInfoHandler : CoreMonoBehaviour {
 	[SerializeField]  [SetComponent("land")] private Image _land;
 	[SerializeField]  [SetAsset("LandImageObjects")] private LandImageObject _landImage;
-	[SerializeField]  [SetComponent("life")] private Expander.ValueControl _lifebar;
+	[SerializeField]  [SetComponent("life")] private CoreSystem.Expander.ValueControl _lifebar;
 	void Awake () {
 	}
 	void Start () {

@@ -502,7 +502,7 @@ namespace BattleSystem
         public int GetTacticsRecovery(UnitData attud, DivisionData defdd, UnitData defud, string atr, int skillpower)
         {
             List<int> ail = defud.skills.skills.GetAilment();
-            if (ail[(int)ENUM_BATTLE_AILMENT.属性肯定] == 1)
+            if (ail[(int)ENUM_TAGAILMENTNAME.呪の一撃] == 1)
             {
                 return 0;
             }

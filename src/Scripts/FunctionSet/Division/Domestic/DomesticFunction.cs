@@ -1,8 +1,6 @@
 using DataSet;
-using play_kanban;
 using System.Collections.Generic;
 using System.Linq;
-using Dominion;
 using Constants;
 using SkillConfig;
 using UnityEngine;

@@ -4,7 +4,6 @@ using UnityEngine.Video;
 using CoreSystem;
 using CoreSystem.Expander;
 using CoreSystem.SoundManager;
-using Save = CoreSystem.SystemDataSet.Save;
 
 public class MoviePlayControl : ControlBase, IModalStartDelay {
 	public static string movieName;
@@ -70,7 +69,7 @@ public class MoviePlayControl : ControlBase, IModalStartDelay {
 		IsShow = true;
 
         // ログ記録
-        Save.advDataControl.SetSceneLog(movieName);
+        SystemDataSet.Save.advDataControl.SetSceneLog(movieName);
 
         _FrontView.OpenFirst ();
 

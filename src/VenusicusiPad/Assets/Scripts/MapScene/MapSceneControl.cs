@@ -3,17 +3,14 @@ using MapScene;
 using DataSet;
 using UnityEngine.UI;
 using CoreSystem.SoundManager;
-using MessageEvent;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using DataSetDef;
+using static DataSetDef;
 using CoreSystem;
-using CoreSystem.Task;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using IdleScene;
 using FunctionSets;
 using CoreSystem.Expander;
 
@@ -654,13 +651,13 @@ namespace MapScene
                 _townInfo.OnShow(m,0f);
                 if (m.dominion == DataSetDef.PLYER_DOMINION)
                 {
-                    var dl = m.GetCorps2Div(null);
+                    var dl = m.GetCorps2Div();
                     _playeDivs.OnShow(dl.dest, n);
                     _playerList.OnHide();
                 }
                 else
                 {
-                    var dl = m.GetCorps2Div(null);
+                    var dl = m.GetCorps2Div();
                     _enemyDivs.OnShow(dl.dest, n);
                     _enemyList.OnHide();
                 }
@@ -702,12 +699,12 @@ namespace MapScene
         {
             if (_udat.selectTown.dominion == DataSetDef.PLYER_DOMINION)
             {
-                var dl = _udat.selectTown.GetCorps2Div(null);
+                var dl = _udat.selectTown.GetCorps2Div();
                 _playeDivs.OnShow(dl.dest, _udat.selectIndex);
             }
             else
             {
-                var dl = _udat.selectTown.GetCorps2Div(null);
+                var dl = _udat.selectTown.GetCorps2Div();
                 _enemyDivs.OnShow(dl.dest, _udat.selectIndex);
             }
         }
@@ -721,7 +718,7 @@ namespace MapScene
                 if (m.dominion == DataSetDef.PLYER_DOMINION)
                 {
                     var pl = UserDataSet.Save.divisions.player;
-                    var division = m.GetCorps2Div(null);
+                    var division = m.GetCorps2Div();
                     var dl = GetDivs(pl);
                     _playerList.OnShow(division.dest, dl.dest, 0f);
                     _playeDivs.OnHide();
@@ -734,7 +731,7 @@ namespace MapScene
                 else
                 {
                     var pl = UserDataSet.Save.divisions.enemy;
-                    var division = m.GetCorps2Div(null);
+                    var division = m.GetCorps2Div();
                     var dl = GetDivs(pl);
                     _enemyList.OnShow(division.dest, dl.dest, 0f);
                     _enemyDivs.OnHide();
@@ -904,7 +901,7 @@ namespace MapScene
         public void OnSelectTownShow()
         {
             _townInfo.OnShow(_udat.selectTown, 0f);
-            var dvTmp = _udat.selectTown.GetCorps2Div(null);
+            var dvTmp = _udat.selectTown.GetCorps2Div();
             var pl = UserDataSet.Save.divisions.enemy;
             var dl = GetDivs(pl);
             _enemyList.OnShow(dvTmp.dest, dl.dest, 0f);

@@ -5,7 +5,6 @@ using TMPro;
 
 using DataSet;
 using static DataSet.PlayerDataExtensions;
-using StatusView;
 using CoreSystem;
 
 

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using UtageExtensions;
-using DataSetDef;
+using static DataSetDef;
 using SkillConfig;
 
 namespace SkillConfig

@@ -4,8 +4,8 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using UtageExtensions;
-using DataSetDef;
-using UnitData;
+using static DataSetDef;
+using DataSet;
 using SkillConfig;
 
 namespace SkillConfig

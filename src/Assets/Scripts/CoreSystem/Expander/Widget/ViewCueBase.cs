@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using CoreSystem.Modules;
-using CoreSystem.Modules.Extension;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;

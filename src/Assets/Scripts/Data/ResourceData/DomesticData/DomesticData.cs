@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using DataSet;
 
 /// <summary>
 /// ドメスティックデータ

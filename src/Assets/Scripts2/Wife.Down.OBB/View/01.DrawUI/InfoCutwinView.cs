@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.DataSet;
 using CoreSystem;
 using CoreSystem.SoundManager;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using CoreSystem.Expander;
-using Sound;
 
 public class InfoCutwinView : ViewBase, ITnfoCutView
 {

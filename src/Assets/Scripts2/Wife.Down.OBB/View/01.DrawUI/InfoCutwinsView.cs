@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.DataSet;
 using CoreSystem;
 using CoreSystem.SoundManager;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using CoreSystem.Expander;
-using Sound;
 using UnityEngine.Networking.NetworkSystem;
 
 public class InfoCutwinsView : ViewBase, ITnfoCutView

@@ -29,7 +29,7 @@ public class ActiveLogControl
 
 	public void AddActiveLog(string s)
 	{
-
+		_ActiveLog.Insert(0, s);
 		if(_ActiveLog.Count > MaxLine)
 		{
 			_ActiveLog.RemoveAt(MaxLine);

@@ -259,7 +259,7 @@ namespace EmployScene {
 			}
 			for (int i = 0; i < 2; i++) {
 				if (em.titles[i] != null) {
-					_title_lists[i].SetData(em.titles[i]);
+					_title_lists[i].SetData(em.titles[i], false);
 				} else {
 					_title_lists[i].ResetDraw();
 				}

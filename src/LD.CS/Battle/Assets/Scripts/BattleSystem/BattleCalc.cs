@@ -6,9 +6,7 @@ using UnityEngine.UI;
 
 using TMPro;
 using DataSet;
-using UnitStatus;
 using SkillConfig;
-using BattleUnitStatus;
 
 namespace BattleSystem
 {
@@ -354,7 +352,7 @@ namespace BattleSystem
 
             List<int> target;
             List<DivisionData> targetData;
-            if (side == DataSetDef.ENUM_BATTLE_SIDE.PLAYER)
+            if (side == DataSetDef.ENUM_BATTLE_SIDE.プレイヤー側)
             {
                 Debug.Log("myDiv = " + myDiv + "    Player2EnemyTargetList.Count = " + Player2EnemyTargetList.Count);
                 for (var i = 0; i < Player2EnemyTargetList.Count; i++)

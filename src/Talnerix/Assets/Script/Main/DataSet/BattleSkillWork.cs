@@ -1,8 +1,3 @@
-using Toast;
-using Toast.Sound;
-using Extensions;
-using Manager;
-using BattleProduce;
 
 namespace DataSet
 {

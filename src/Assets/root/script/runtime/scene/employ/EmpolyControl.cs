@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 using CoreSystem;
 using CoreSystem.Expander;
 using UnityEngine.EventSystems;
-using Expander;
 using FunctionSets;
 using DataSet;
 
@@ -589,7 +588,7 @@ namespace EmployScene
 
 		public void OnRejectUnit(ButtonEventData e)
 		{
-			VariableDialogForm form = FunctionSet.Instance.employ.OnRejectUnitDialog;
+			string form = FunctionSet.Instance.employ.OnRejectUnitDialog;
 
 			DialogControl.QueueDialog(
 				string.Empty,

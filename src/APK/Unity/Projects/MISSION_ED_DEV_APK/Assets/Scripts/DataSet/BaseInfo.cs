@@ -86,7 +86,7 @@ namespace DataSet
 			{
 				_coefficient = DataSetDef.SetList<DOUBLE>(_coefficient, DataSetDef.BASEINFO_COEFFICIENT, (DOUBLE)0.0);
 				for (int i = 0; i < _coefficient.Count; i++)
-				{ _coefficient[i] = (DOUBLE)Math.Min(DataSetDef.MAX_BASEINFO_COEFFICIENT, Math.Max(DataSetDef.MIN_BASEINFO_COEFFICIENT, _coefficient[i])); }
+				{ _coefficient[i] = (DOUBLE)Math.Min(DataSetDef.MAX_BASEINFO_COEFFICIENT, Math.Max(DataSetDef.MIN_BASEINFO_COEFFICIENT, (double)_coefficient[i])); }
 				return _coefficient;
 			}
 			set { _coefficient = value; }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Runtime.Serialization;
+using DataSet;
 
 /// <summary>
 /// エフェクトデータ

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Runtime.Serialization;
+using DataSet;
 
 /// <summary>
 /// 装備データ

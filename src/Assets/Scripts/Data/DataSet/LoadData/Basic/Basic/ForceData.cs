@@ -1,6 +1,8 @@
 using UnityEngine;
+using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using DataSet;
 
 /// <summary>
 /// デフォルトの軍団データ
@@ -303,7 +305,7 @@ public class ForceData : DataSetBase
     /// </summary>
     public int GetLabLevel()
     {
-        return (int)(((float)(labExp / 10)).Sqrt() + 1);
+        return (int)(Mathf.Sqrt((float)(labExp / 10)) + 1);
     }
     #endregion
 

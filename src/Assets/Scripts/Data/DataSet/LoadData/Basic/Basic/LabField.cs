@@ -1,4 +1,5 @@
 using UnityEngine;
+using DataSet;
 
 
 #region クラス：研究エリアデータセット

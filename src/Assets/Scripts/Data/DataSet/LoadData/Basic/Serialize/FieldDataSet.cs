@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using DataSet;
 
 
 #region 構造体：研究エリアデータセット

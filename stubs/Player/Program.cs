@@ -1,0 +1,132 @@
+// The Unity player's part, not the game's code: boots the first scene, runs the frame loop at 60 frames a
+// second and takes typed input (commands on standard input, one a line; "help" lists them).
+// --debug runs it as a development build (the game then keeps its log on).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Player
+{
+    public static class Program
+    {
+        public const float FRAME = 1f / 60f;
+
+        const string HELP = @"commands:
+  show                  the active objects of the scenes, with their texts and buttons
+  click <name|path>     clicks the active object (e.g. click StartButton, click TitleScene/Menu/Button0)
+  key <KeyCode>         presses a key for one frame (e.g. key Return, key Escape)
+  wait [seconds]        lets the game run (default 2 seconds)
+  scene                 the loaded scenes
+  quit";
+
+        public static void Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            Debug.isDebugBuild = args.Contains("--debug");
+            Boot();
+            Run(2f);
+            Console.WriteLine(HELP);
+            Console.WriteLine(Describe());
+            string line;
+            while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0) continue;
+                if (line == "quit") break;
+                Console.WriteLine(Command(line));
+            }
+        }
+
+        /// <summary>Starts the game as the first Unity scene does.</summary>
+        public static void Boot()
+        {
+            Application.persistentDataPath = System.IO.Path.GetFullPath("UserData");
+            Application.streamingAssetsPath = Resources.root;
+            Scenes.Boot();
+            UnityEngine.SceneManagement.SceneManager.ProcessPending();
+        }
+
+        /// <summary>Runs the frame loop for the given seconds.</summary>
+        public static void Run(float seconds)
+        {
+            for (int i = 0, n = (int)(seconds / FRAME); i < n && !Application.isQuitRequested; i++) EngineLoop.Tick(FRAME);
+        }
+
+        /// <summary>Does one typed command and returns what it shows.</summary>
+        public static string Command(string line)
+        {
+            string[] w = line.Split(new[] { ' ' }, 2);
+            string arg = w.Length > 1 ? w[1].Trim() : string.Empty;
+            switch (w[0])
+            {
+                case "show":
+                    return Describe();
+                case "scene":
+                    return string.Join(", ", Enumerable.Range(0, UnityEngine.SceneManagement.SceneManager.sceneCount)
+                        .Select(i => UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name));
+                case "click":
+                    GameObject go = Find(arg);
+                    if (go == null) return "no active object " + arg;
+                    CoreModalControl.ExecuteEventClick(go);
+                    Run(2f);
+                    return "clicked " + Path(go.transform) + "\n" + Describe();
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(arg, true, out key)) return "no key " + arg;
+                    Input.SetKey(key, true);
+                    EngineLoop.Tick(FRAME);
+                    Input.SetKey(key, false);
+                    Run(2f);
+                    return Describe();
+                case "wait":
+                    float s;
+                    Run(float.TryParse(arg, out s) ? s : 2f);
+                    return Describe();
+                default:
+                    return HELP;
+            }
+        }
+
+        /// <summary>An active object by path, or else by name.</summary>
+        public static GameObject Find(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            if (go != null && go.activeInHierarchy) return go;
+            return Actives().FirstOrDefault(g => g.name == name || Path(g.transform).EndsWith("/" + name));
+        }
+
+        static IEnumerable<GameObject> Actives()
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy);
+        }
+
+        static string Path(Transform t)
+        {
+            return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+        }
+
+        /// <summary>The scene as a person sees it: the texts shown and the buttons that can be clicked.</summary>
+        public static string Describe()
+        {
+            var sb = new StringBuilder();
+            foreach (var go in Actives().OrderBy(g => Path(g.transform), StringComparer.Ordinal))
+            {
+                var text = go.GetComponent<UnityEngine.UI.Text>();
+                var tmp = go.GetComponent<TMPro.TextMeshProUGUI>();
+                string s = text != null ? text.text : tmp != null ? tmp.text : null;
+                var sel = go.GetComponent<UnityEngine.UI.Selectable>();
+                bool clickable = go.GetComponents<Component>().Any(c => c is IPointerClickHandler);
+                if (string.IsNullOrEmpty(s) && !clickable) continue;
+                sb.Append(Path(go.transform));
+                if (clickable) sb.Append(sel != null && !sel.IsInteractable() ? " [button, off]" : " [button]");
+                if (!string.IsNullOrEmpty(s)) sb.Append(" \"").Append(s.Replace("\n", " / ")).Append('"');
+                sb.AppendLine();
+            }
+            return sb.ToString();
+        }
+    }
+}
