@@ -82,7 +82,7 @@ public class UserDataSet : UserDataSetBase
     }
 
     /// <summary>
-    /// 起動処理後：マスターデータ（Resources/dataset/LD…）の読み込み
+    /// 起動処理後：マスターデータ（Resources/dataset/LD…）の読み込みと、ゲームのルール（FunctionSet）の生成
     /// </summary>
     public override void Awake()
     {
@@ -100,6 +100,7 @@ public class UserDataSet : UserDataSetBase
         LDRecipeDataSet.ReadDataSet();
         LDMapBaseDataSet.ReadDataSet();
         skillsStrDic = new Dictionary<int, List<string>>();
+        FunctionSet.Initialize();
     }
 
     /// <summary>

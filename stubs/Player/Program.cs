@@ -44,7 +44,10 @@ namespace Player
         /// <summary>Starts the game as the first Unity scene does.</summary>
         public static void Boot()
         {
+            // the game keeps its saves under My Documents: here that is ./UserData/Documents
             Application.persistentDataPath = System.IO.Path.GetFullPath("UserData");
+            Environment.SetEnvironmentVariable("HOME", Application.persistentDataPath);
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.persistentDataPath, "Documents"));
             Application.streamingAssetsPath = Resources.root;
             Scenes.Boot();
             UnityEngine.SceneManagement.SceneManager.ProcessPending();
@@ -109,6 +112,15 @@ namespace Player
             return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
         }
 
+        /// <summary>Under a modal that is not open (CoreMonoBehaviour.IsShow off).</summary>
+        static bool Hidden(Transform t)
+        {
+            for (; t != null; t = t.parent)
+                foreach (var m in t.GetComponents<CoreSystem.CoreMonoBehaviour>())
+                    if (m is CoreSystem.ICoreModalControl && !m.IsShow) return true;
+            return false;
+        }
+
         /// <summary>The scene as a person sees it: the texts shown and the buttons that can be clicked.</summary>
         public static string Describe()
         {
@@ -120,7 +132,7 @@ namespace Player
                 string s = text != null ? text.text : tmp != null ? tmp.text : null;
                 var sel = go.GetComponent<UnityEngine.UI.Selectable>();
                 bool clickable = go.GetComponents<Component>().Any(c => c is IPointerClickHandler);
-                if (string.IsNullOrEmpty(s) && !clickable) continue;
+                if (string.IsNullOrEmpty(s) && !clickable || Hidden(go.transform)) continue;
                 sb.Append(Path(go.transform));
                 if (clickable) sb.Append(sel != null && !sel.IsInteractable() ? " [button, off]" : " [button]");
                 if (!string.IsNullOrEmpty(s)) sb.Append(" \"").Append(s.Replace("\n", " / ")).Append('"');

@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine's API (written from the game's callers): AssetBundle, Caching, WWW.
-// A "bundle" here is a folder of asset files or a zip archive of them; assets load the way Resources does
+// A "bundle" here is a folder of asset files, a zip archive of them, or a plain file that is its one asset;
+// assets load the way Resources does
 // (TextAsset = the bytes, textures from PNG, blank placeholders for other types).
 using System;
 using System.Collections.Generic;
@@ -44,7 +45,11 @@ namespace UnityEngine
                     }
                 return Track(new AssetBundle { m_zip = files, name = name });
             }
-            catch (InvalidDataException) { Debug.LogError("Failed to read data for the AssetBundle '" + name + "'."); return null; }
+            catch (InvalidDataException)
+            {
+                // not an archive: a bundle of the one asset the file holds, named after the file
+                return Track(new AssetBundle { m_zip = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase) { { name, binary } }, name = name });
+            }
         }
         static AssetBundle Track(AssetBundle b) { s_loaded.Add(b); return b; }
         static AssetBundleCreateRequest Done(AssetBundle b) { var r = new AssetBundleCreateRequest { m_bundle = b }; r.Complete(); return r; }
