@@ -1,6 +1,6 @@
 // The Unity player's part, not the game's code: boots the first scene, runs the frame loop at 60 frames a
 // second and takes typed input (commands on standard input, one a line; "help" lists them).
-// --debug runs it as a development build (the game then keeps its log on).
+// --debug runs it as a development build (the game then keeps its log on); --userdata <dir> puts saves elsewhere.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +17,8 @@ namespace Player
 
         const string HELP = @"commands:
   show                  the active objects of the scenes, with their texts and buttons
-  click <name|path>     clicks the active object (e.g. click StartButton, click TitleScene/Menu/Button0)
+  click <name|path>     clicks the active object (e.g. click Start, click TitleScene/Buttons/Start)
+  call <path> <handler> [n]   calls a controller's button handler as button number n would
   key <KeyCode>         presses a key for one frame (e.g. key Return, key Escape)
   wait [seconds]        lets the game run (default 2 seconds)
   scene                 the loaded scenes
@@ -27,7 +28,8 @@ namespace Player
         {
             Console.OutputEncoding = Encoding.UTF8;
             Debug.isDebugBuild = args.Contains("--debug");
-            Boot();
+            int u = Array.IndexOf(args, "--userdata");
+            Boot(u >= 0 && u + 1 < args.Length ? args[u + 1] : "UserData");
             Run(2f);
             Console.WriteLine(HELP);
             Console.WriteLine(Describe());
@@ -42,10 +44,10 @@ namespace Player
         }
 
         /// <summary>Starts the game as the first Unity scene does.</summary>
-        public static void Boot()
+        public static void Boot(string userData)
         {
             // the game keeps its saves under My Documents: here that is ./UserData/Documents
-            Application.persistentDataPath = System.IO.Path.GetFullPath("UserData");
+            Application.persistentDataPath = System.IO.Path.GetFullPath(userData);
             Environment.SetEnvironmentVariable("HOME", Application.persistentDataPath);
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.persistentDataPath, "Documents"));
             Application.streamingAssetsPath = Resources.root;
@@ -77,6 +79,18 @@ namespace Player
                     CoreModalControl.ExecuteEventClick(go);
                     Run(2f);
                     return "clicked " + Path(go.transform) + "\n" + Describe();
+                case "call":
+                    string[] a = arg.Split(' ');
+                    GameObject target = a.Length > 1 ? Find(a[0]) : null;
+                    Component owner = null;
+                    System.Reflection.MethodInfo m = null;
+                    foreach (var c in target == null ? new Component[0] : target.GetComponents<Component>())
+                        if ((m = c.GetType().GetMethod(a[1], new[] { typeof(CoreSystem.Expander.ButtonEventData) })) != null) { owner = c; break; }
+                    if (owner == null) return "no handler " + arg;
+                    int n = a.Length > 2 ? int.Parse(a[2]) : 0;
+                    m.Invoke(owner, new object[] { new CoreSystem.Expander.ButtonEventData(target, null, null, n, null) });
+                    Run(2f);
+                    return "called " + a[1] + "\n" + Describe();
                 case "key":
                     KeyCode key;
                     if (!Enum.TryParse(arg, true, out key)) return "no key " + arg;

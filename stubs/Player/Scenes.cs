@@ -24,8 +24,11 @@ namespace Player
             { "TitleScene", new[] {
                 ("MainCamera", new[] { "Camera", "BloomOptimized" }),
                 ("TitleScene", new[] { "TitleControl" }),
-                ("TitleScene/TitleCanvas/Title_Panel/Panel", new[] { "CanvasGroup" }),
-                ("SettingControl", new[] { "HandoverControl" }),
+                ("TitleScene/TitleCanvas/Title_Panel/Panel", new[] { "CanvasGroup" }) } },
+            { "HandoverScene", new[] {
+                ("MainCamera", new[] { "Camera", "BloomOptimized" }),
+                ("HandoverScene", new[] { "HandoverControl" }),
+                ("HandoverScene/TitleCanvas/Title_Panel/Panel", new[] { "CanvasGroup" }),
                 ("SettingCanvas", new[] { "GameSettingControl" }) } },
             { "AdvViews", new[] { ("AdvMain", new[] { "AdventureControl" }) } },
             { "MissionScene", new[] { ("MissionScene", new[] { "MissionControl" }) } },

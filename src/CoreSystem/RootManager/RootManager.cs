@@ -354,8 +354,8 @@ namespace CoreSystem.RootManager
 			_jumpGuid = string.Empty;
 			_select.Clear();
 
-			string scene;
-			_sceneNames.TryGetValue(node.sceneType, out scene);
+			string scene = node.scene;
+			if (string.IsNullOrEmpty(scene)) _sceneNames.TryGetValue(node.sceneType, out scene);
 			RootManagerSaveSet save = GameDataSaveSet.Instance.rootManagerSaveSet;
 			save.currentNode.guid = node.guid;
 			save.currentNode.file = node.file;

@@ -52,6 +52,8 @@ namespace CoreSystem.RootManager
 		public string Name = string.Empty;
 		/// <summary> シーン種別の名前（RootManagerSceneType属性の name、空ならシーンなし） </summary>
 		public string type = string.Empty;
+		/// <summary> 読むシーン（空なら type のシーン） </summary>
+		public string scene = string.Empty;
 		/// <summary> シーン種別の番号（type から決まる） </summary>
 		public int sceneType;
 		/// <summary> ノードモード（0:通常 1:起動 2:開始 3:終了 4:デバッグ 5:サブ通常 …） </summary>
