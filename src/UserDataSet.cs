@@ -82,7 +82,7 @@ public class UserDataSet : UserDataSetBase
     }
 
     /// <summary>
-    /// 起動処理後：マスターデータ（Resources/dataset/LD…）の読み込みと、ゲームのルール（FunctionSet）の生成
+    /// 起動処理後：マスターデータ（Resources/dataset/LD…）の読み込みと、ゲームのルール（FunctionSet）の生成、セーブの一覧
     /// </summary>
     public override void Awake()
     {
@@ -101,6 +101,8 @@ public class UserDataSet : UserDataSetBase
         LDMapBaseDataSet.ReadDataSet();
         skillsStrDic = new Dictionary<int, List<string>>();
         FunctionSet.Initialize();
+        // セーブ・ロード画面のスロット一覧（セーブファイルのヘッダ）
+        GameDatas.Instance.SaveloadUserCheckAll();
     }
 
     /// <summary>
@@ -165,6 +167,32 @@ public class UserDataSet : UserDataSetBase
         {
             enemyDivisions = AssetLoad.ReadDataSet<LDDivisionDataSet>("dataset/LDDivisionDataSet_" + gameData.difficulty);
         }
+    }
+
+    /// <summary>
+    /// セーブ情報に書き込む内容：セーブ・ロード画面のスロットと情報パネルが表示する値
+    /// </summary>
+    public override void SetSaveInfomationData(UserSavedataAttach at, bool pt)
+    {
+        base.SetSaveInfomationData(at, pt);
+        DataFlagSetBf values = new DataFlagSetBf();
+        values["progress"] = gameData.progress;
+        values["missionClear"] = gameData.missionClear;
+        values["turn"] = gameData.turn;
+        values["week"] = gameData.weekTime.week;
+        values["day"] = gameData.weekTime.time;
+        values["clear"] = gameData.clear;
+        values["difficulty"] = DataSetDef.STR_DIFFICULTY[gameData.difficulty];
+        values["difficulty2"] = gameData.difficulty2;
+        for (int i = 0; i < forceData.resource.Count; i++)
+        {
+            values["resource" + i] = forceData.resource[i].now;
+        }
+        values["law"] = gameData.law;
+        values["chaos"] = gameData.chaos;
+        values["ambition"] = gameData.ruin;
+        values["name"] = gameData.missionData != null && !string.IsNullOrEmpty(gameData.missionData.name) ? gameData.missionData.name : string.Empty;
+        at.values = values;
     }
 
     /// <summary>

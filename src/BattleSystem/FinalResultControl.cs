@@ -59,5 +59,23 @@ namespace BattleSystem
                 rewardTexts[i].text = gamedata.finalRewardList[i].ToString();
             }
         }
+
+        /// <summary>
+        /// 次へ：結果を消して、ミッションが続くならマップ（次のターン）へ戻る。
+        /// 終わったなら（mapData.result 1:勝利 2:敗北 3:勝利扱い）マップを片付けてノードを進める（敗北は "gameover"）
+        /// </summary>
+        public void OnNext(CoreSystem.Expander.ButtonEventData e)
+        {
+            gamedata.InitFinalResultData();
+            int result = UserDataSet.Save.mapData.result;
+            if (result == 0)
+            {
+                CoreModalControl.Instance.RestorModalGoScene("MapScene");
+                return;
+            }
+            FunctionSet.Instance.gameloop.OnMapSceneEnd();
+            FunctionSet.Instance.gameloop.OnMissionEnd();
+            CoreModalControl.Instance.RestorModalGoNode(result == 2 ? "gameover" : "next");
+        }
     }
 }

@@ -18,10 +18,12 @@ namespace Player
         const string HELP = @"commands:
   show                  the active objects of the scenes, with their texts and buttons
   click <name|path>     clicks the active object (e.g. click Start, click TitleScene/Buttons/Start)
+  drag <from> <to>      drags an active object with the mouse and drops it on another
   call <path> <handler> [n]   calls a controller's button handler as button number n would
   key <KeyCode>         presses a key for one frame (e.g. key Return, key Escape)
   wait [seconds]        lets the game run (default 2 seconds)
-  scene                 the loaded scenes
+  scene [name]          the loaded scenes; with a name, loads that Unity scene (as a debug build may)
+  decode <script.xml> <out>   runs the scenario decoder (XmlDecoder, an editor tool in Unity) and writes the JSON
   quit";
 
         public static void Main(string[] args)
@@ -71,14 +73,35 @@ namespace Player
                 case "show":
                     return Describe();
                 case "scene":
+                    if (arg.Length > 0)
+                    {
+                        UnityEngine.SceneManagement.SceneManager.LoadScene(arg);
+                        Run(2f);
+                        return "loaded " + arg + "\n" + Describe();
+                    }
                     return string.Join(", ", Enumerable.Range(0, UnityEngine.SceneManagement.SceneManager.sceneCount)
                         .Select(i => UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name));
                 case "click":
                     GameObject go = Find(arg);
                     if (go == null) return "no active object " + arg;
-                    CoreModalControl.ExecuteEventClick(go);
+                    PointerEventData click = CoreModalControl.GetPointerEventData(0);
+                    click.clickCount = 1; // as the input module counts a mouse click
+                    ExecuteEvents.Execute(go, click, ExecuteEvents.pointerClickHandler);
                     Run(2f);
                     return "clicked " + Path(go.transform) + "\n" + Describe();
+                case "drag":
+                    string[] ft = arg.Split(' ');
+                    GameObject from = ft.Length > 1 ? Find(ft[0]) : null, to = from != null ? Find(ft[1]) : null;
+                    if (to == null) return "no active object " + arg;
+                    var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerDrag = from, dragging = true };
+                    ExecuteEvents.Execute(from, pointer, ExecuteEvents.beginDragHandler);
+                    ExecuteEvents.Execute(from, pointer, ExecuteEvents.dragHandler);
+                    pointer.pointerEnter = to;
+                    foreach (var c in to.GetComponents<Component>()) Console.Error.WriteLine("DBG " + c.GetType().Name + " " + ((c as Behaviour)?.isActiveAndEnabled));
+                    ExecuteEvents.ExecuteHierarchy(to, pointer, ExecuteEvents.dropHandler);
+                    ExecuteEvents.Execute(from, pointer, ExecuteEvents.endDragHandler);
+                    Run(2f);
+                    return "dragged " + Path(from.transform) + " to " + Path(to.transform) + "\n" + Describe();
                 case "call":
                     string[] a = arg.Split(' ');
                     GameObject target = a.Length > 1 ? Find(a[0]) : null;
@@ -103,6 +126,12 @@ namespace Player
                     float s;
                     Run(float.TryParse(arg, out s) ? s : 2f);
                     return Describe();
+                case "decode":
+                    string[] d = arg.Split(' ');
+                    if (d.Length < 2) return HELP;
+                    var root = new CoreSystem.AdvSystem.XmlDecoder().GetDecodeExec(d[0], 1, 1);
+                    File.WriteAllText(d[1], CoreSystem.BinaryLoad.ObjectToJson(root, true));
+                    return "decoded " + d[0] + " to " + d[1] + ": " + root.cuts.Count + " cuts";
                 default:
                     return HELP;
             }

@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>
         /// scene name → its objects: a path from the scene's root and the classes on it (the game's or the engine's).
@@ -30,25 +30,102 @@ namespace Player
                 ("HandoverScene", new[] { "HandoverControl" }),
                 ("HandoverScene/TitleCanvas/Title_Panel/Panel", new[] { "CanvasGroup" }),
                 ("SettingCanvas", new[] { "GameSettingControl" }) } },
-            { "AdvViews", new[] { ("AdvMain", new[] { "AdventureControl" }) } },
-            { "MissionScene", new[] { ("MissionScene", new[] { "MissionControl" }) } },
-            { "MapScene", new[] { ("MapScene", new[] { "MapSceneControl" }) } },
+            { "AdvViews", new[] {
+                ("AdvMain", new[] { "AdventureControl" }),
+                ("AdvMain/SelectHandler/BackPanel", new[] { "Image" }),
+                ("AdvMain/CanvasLogControl3/logObject/ListPanel/Prefab", new[] { "LogPanelHandler" }) }
+                .Concat(Enumerable.Range(0, 7).Select(i => ("AdvMain/SelectHandler/BackPanel/Panel/selectButton" + i, new[] { "CanvasGroup" }))).ToArray() },
+            { "MissionScene", MissionScene() },
+            { "MapScene", MapScene() },
             { "MoviePlay", new[] { ("MoviePlay", new[] { "MoviePlayControl" }) } },
             { "moviePlay", new[] { ("MoviePlay", new[] { "MoviePlayControl" }) } },
-            { "ExtraScene", new[] { ("ExtraScene", new[] { "ExtraControl" }) } },
-            { "BattleScene", new[] { ("BattleScene", new[] { "BattleControl" }) } },
+            { "ExtraScene", new[] {
+                ("ExtraScene", new[] { "ExtraControl" }),
+                ("ExtraScene/All", new[] { "ExtraAllHandler", "ExtraEventHandler" }),
+                ("ExtraScene/CG", new[] { "ExtraDataHandler", "ExtraEventHandler" }) } },
+            { "BattleScene", BattleScene() },
             { "FinalResultView", new[] { ("FinalResultView", new[] { "FinalResultControl" }) } },
             { "OperationScene", new[] { ("OperationScene", new[] { "OperationControl" }) } },
-            { "DivisionScene", new[] { ("DivisionScene", new[] { "DivisionControl" }), ("TacSkill", new[] { "OperationTacSkillControl" }) } },
+            { "DivisionScene", DivisionScene() },
             { "EquipScene", new[] { ("EquipScene", new[] { "EquipControl" }) } },
             { "EmployScene", new[] { ("EmployScene", new[] { "EmpolyControl" }) } },
-            { "InfomationScene", new[] { ("InfomationScene", new[] { "InfomationControl" }) } },
-            { "SaveloadScene", new[] { ("SaveloadScene", new[] { "SaveLoadMode" }) } },
+            { "InfomationScene", InfomationScene() },
+            { "SaveloadScene", new[] {
+                ("SaveloadScene", new[] { "SaveLoadControl" }),
+                ("SaveloadScene/Panel/ListPanel/saveload_1/TextIndex", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/ListPanel/saveload_1/TextTitle", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/TextIndex", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/TextTitle", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/Def", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource0", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource1", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource2", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource3", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/law", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/chaos", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info", new[] { "SaveloadInfoHandler" }) }
+                .Concat(Enumerable.Range(0, 11).Select(i => ("SaveloadScene/Panel/ListPanel/saveload_" + i, new[] { "SaveloadButtonHandler" }))).ToArray() },
             { "OptionScene", new[] { ("OptionScene", new[] { "OptionControl" }) } },
-            { "HelpScene", new[] { ("HelpScene", new[] { "HelpControl" }) } },
-            { "BattleSelector", new[] { ("BattleSelector", new[] { "BattleSelecter" }) } },
-            { "BattleSelecter", new[] { ("BattleSelector", new[] { "BattleSelecter" }) } },
+            { "HelpScene", HelpScene() },
+            { "BattleSelector", BattleSelector() },
+            { "BattleSelecter", BattleSelector() },
         };
+
+        /// <summary>
+        /// scene name → the inspector's values and event wiring that the scene file held, set on the objects made
+        /// (roots by name) before they wake.
+        /// </summary>
+        public static readonly Dictionary<string, Action<Func<string, GameObject>>> inspector = new Dictionary<string, Action<Func<string, GameObject>>>
+        {
+            { "BattleScene", BattleInspector },
+            { "BattleSelector", SelectorInspector },
+            { "BattleSelecter", SelectorInspector },
+            { "DivisionScene", DivisionInspector },
+            { "MissionScene", MissionInspector },
+            { "MapScene", MapInspector },
+            { "SaveloadScene", SaveloadInspector },
+            { "HandoverScene", SettingInspector },
+            { "InfomationScene", InfomationInspector },
+            { "HelpScene", HelpInspector },
+        };
+
+        /// <summary>New-game settings: each choice button (its number in its row) calls its row's handler.</summary>
+        static void SettingInspector(Func<string, GameObject> at)
+        {
+            var setting = at("SettingCanvas").GetComponent<TitleScene.GameSettingControl>();
+            CoreMonoBehaviour.SetComponentAttributes(setting.gameObject);
+            var rows = new (string, int, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData>)[] {
+                ("Difficulty", 6, setting.OnDifficulty), ("Berserk", 10, setting.OnBerserk), ("Mode", 2, setting.OnMode),
+                ("Week", 6, setting.OnWeek), ("Day", 2, setting.OnDay), ("Over", 2, setting.OnOver), ("Bonus", 5, setting.OnBonus) };
+            foreach (var (row, count, handler) in rows)
+                for (int i = 0; i < count; i++)
+                {
+                    var button = at("SettingCanvas/Panel/" + row + "/Button" + i);
+                    button.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
+                    Wire(button, "m_OnClick", handler);
+                }
+        }
+
+        /// <summary>Save/load: the slots' and the info panel's day and week pictures (missing art: blank).</summary>
+        static void SaveloadInspector(Func<string, GameObject> at)
+        {
+            var dayweeks = ScriptableObject.CreateInstance<DayWeekImageObject>();
+            dayweeks.day = new Sprite[DataSetDef.STR_TIME.Count];
+            dayweeks.week = new Sprite[DataSetDef.STR_WEEK.Count];
+            SetField(at("SaveloadScene/Panel/InfoBack/Info").GetComponent<SaveloadInfoHandler>(), "_dayweeks", dayweeks);
+            for (int i = 0; i < 11; i++)
+                SetField(at("SaveloadScene/Panel/ListPanel/saveload_" + i).GetComponent<SaveloadButtonHandler>(), "_dayweeks", dayweeks);
+            foreach (var n in new[] { "resource0", "resource1", "resource2", "resource3", "law", "chaos" })
+                SetField(at("SaveloadScene/Panel/InfoBack/Info/panel/" + n).GetComponent<CoreSystem.Expander.ValueControl>(), "m_max1", 9999999d);
+        }
+
+        /// <summary>An expander's event (m_OnClick, m_OnEnter, m_OnExit) wired to a handler, as the inspector held it.</summary>
+        static void Wire(GameObject go, string ev, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
+        {
+            var expander = go.GetComponent<CoreSystem.Expander.ExpanderEventBase>();
+            ((CoreSystem.Expander.ExpanderButtonEvent)typeof(CoreSystem.Expander.ExpanderEventBase)
+                .GetField(ev, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(expander)).AddListener(handler);
+        }
 
         static readonly Assembly game = typeof(CoreMonoBehaviour).Assembly;
 
@@ -91,8 +168,9 @@ namespace Player
 
         /// <summary>
         /// What the scene file would have set in the inspector: a serialized reference to an engine component or object
-        /// that is still empty gets a child object made for it; an asset gets a blank one. References to the game's
-        /// own components stay as [SetComponent] left them; sounds and pictures stay empty (missing art).
+        /// that is still empty gets a child object made for it (or the child of that name the table made); an asset gets
+        /// a blank one. An empty reference to the game's own component gets that child's, else the one the scene holds;
+        /// an empty list of components, those of that child's children. Sounds and pictures stay empty (missing art).
         /// </summary>
         static void SceneReferences(MonoBehaviour mb)
         {
@@ -102,17 +180,38 @@ namespace Player
                 {
                     if (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
                     Type ft = f.FieldType;
+                    // a child the table made under the field's name holds what the inspector pointed at
+                    Transform named = mb.transform.Find(f.Name.TrimStart('_'));
+                    // a serialized list is never null in Unity
+                    if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(mb) == null) f.SetValue(mb, Activator.CreateInstance(ft));
+                    if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && (typeof(Component).IsAssignableFrom(ft.GetGenericArguments()[0]) || ft.GetGenericArguments()[0] == typeof(GameObject)))
+                    {
+                        // a list of objects or components: the children of that child, else (the game's) all the scene holds
+                        var list = (System.Collections.IList)f.GetValue(mb);
+                        Type et = ft.GetGenericArguments()[0];
+                        if (list.Count > 0) continue;
+                        if (named != null) foreach (Transform c in named) { object e = et == typeof(GameObject) ? c.gameObject : c.GetComponent(et); if (e as UnityEngine.Object != null) list.Add(e); }
+                        else if (et.Assembly == game) foreach (var e in InScene(mb, et)) list.Add(e);
+                        continue;
+                    }
                     if (f.GetValue(mb) as UnityEngine.Object != null || ft.IsAbstract) continue;
                     if (ft == typeof(GameObject))
-                        f.SetValue(mb, Make(f.Name.TrimStart('_', 'm'), mb.transform));
+                        f.SetValue(mb, named != null ? named.gameObject : Make(f.Name.TrimStart('_', 'm'), mb.transform));
                     else if (typeof(ScriptableObject).IsAssignableFrom(ft))
                         f.SetValue(mb, ScriptableObject.CreateInstance(ft));
                     else if (typeof(Component).IsAssignableFrom(ft) && ft.Assembly != game)
-                        f.SetValue(mb, Make(f.Name.TrimStart('_'), mb.transform, ft).GetComponent(ft));
+                        f.SetValue(mb, named != null ? named.GetComponent(ft) ?? named.gameObject.AddComponent(ft) : Make(f.Name.TrimStart('_'), mb.transform, ft).GetComponent(ft));
+                    else if (typeof(Component).IsAssignableFrom(ft))
+                        f.SetValue(mb, named != null && named.GetComponent(ft) != null ? named.GetComponent(ft) : InScene(mb, ft).FirstOrDefault());
                 }
             }
         }
 
+        /// <summary>The components of a type that the table made in the scene of a behaviour (its roots, active or not).</summary>
+        static IEnumerable<Component> InScene(MonoBehaviour mb, Type type)
+        {
+            return mb.gameObject.scene.GetRootGameObjects().SelectMany(r => r.GetComponentsInChildren(type, true));
+        }
 
         /// <summary>
         /// The buttons the scene file wired to a controller: each public handler of a ButtonEventData gets a button
@@ -140,7 +239,7 @@ namespace Player
         /// </summary>
         public static GameObject CoreSystemObject(bool boot)
         {
-            var core = Make("CoreSystem", null, typeof(EventSystem), GameType("CoreModalControl"), GameType("GameStarter"));
+            var core = Make("CoreSystem", null, typeof(EventSystem), GameType("CoreModalControl"), GameType("GameStarter"), GameType("SaveLoadMode"));
             Make("FrontView", core.transform, typeof(CanvasGroup), GameType("FrontView"));
             Make("Dialog", core.transform, GameType("DialogControl"));
             Make("InformationCutin", core.transform, GameType("InformationCutinControl"));
@@ -156,6 +255,7 @@ namespace Player
             CoreMonoBehaviour.SetComponentAttributes(core);
             foreach (Transform child in core.transform)
                 foreach (var mb in child.GetComponentsInChildren<MonoBehaviour>(true)) SceneReferences(mb);
+            DialogButtons(core.transform.Find("Dialog").GetComponent<DialogControl>());
             Wake(core, false);
             return core;
         }
@@ -181,6 +281,8 @@ namespace Player
                             go = go.transform.Find(n)?.gameObject ?? Make(n, go.transform);
                         foreach (var t in ts) if (t != null && go.GetComponent(t) == null) Buttons(go.AddComponent(t));
                     }
+                    if (inspector.TryGetValue(entry.Key, out var values))
+                        values(path => { string[] n = path.Split(new[] { '/' }, 2); var r = made.First(g => g.name == n[0]); return n.Length > 1 ? r.transform.Find(n[1]).gameObject : r; });
                     foreach (var go in made) Wake(go);
                 };
             }
@@ -190,6 +292,7 @@ namespace Player
         public static void Boot()
         {
             Register();
+            Prefabs.Register();
             CoreSystemObject(true);
         }
     }

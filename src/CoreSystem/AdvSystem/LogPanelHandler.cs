@@ -1,5 +1,6 @@
 using TMPro;
 using UnityEngine;
+using CoreSystem.Expander;
 
 namespace CoreSystem.AdvSystem
 {
@@ -24,9 +25,9 @@ namespace CoreSystem.AdvSystem
     }
 
     /// <summary>
-    /// バックログの一覧の1行の表示
+    /// バックログの一覧の1行の表示 (SimpleListExpanderの項目)
     /// </summary>
-    public class LogPanelHandler : CoreMonoBehaviour
+    public class LogPanelHandler : CoreMonoBehaviour, ISimpleListExpander
     {
         [SetComponent("Name")]
         [SerializeField]
@@ -45,6 +46,15 @@ namespace CoreSystem.AdvSystem
         public void SetActive(bool b)
         {
             gameObject.SetActive(b);
+        }
+
+        public void OnDrawData(object dat, bool en, int ix)
+        {
+            if (dat != null)
+            {
+                SetLogView((LogControlData)dat);
+            }
+            SetActive(dat != null);
         }
     }
 }

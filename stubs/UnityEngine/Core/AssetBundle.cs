@@ -15,6 +15,7 @@ namespace UnityEngine
     {
         static readonly List<AssetBundle> s_loaded = new List<AssetBundle>();
         string m_dir;
+        string m_path;
         Dictionary<string, byte[]> m_zip;
 
         AssetBundle() { }
@@ -23,10 +24,14 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path, crc, 0);
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
         {
-            if (Directory.Exists(path)) return Track(new AssetBundle { m_dir = path, name = Path.GetFileName(path.TrimEnd('/', '\\')) });
+            if (Directory.Exists(path)) return Track(new AssetBundle { m_dir = path, m_path = Path.GetFullPath(path), name = Path.GetFileName(path.TrimEnd('/', '\\')) });
             if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
-            return LoadFromMemory(File.ReadAllBytes(path), Path.GetFileName(path));
+            var b = LoadFromMemory(File.ReadAllBytes(path), Path.GetFileName(path));
+            if (b != null) b.m_path = Path.GetFullPath(path);
+            return b;
         }
+        /// <summary>Whether the bundle of that file is loaded and not unloaded (Unity won't load the same files twice).</summary>
+        internal static bool IsLoaded(string path) => path != null && s_loaded.Any(b => b.m_path == Path.GetFullPath(path));
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) => Done(LoadFromFile(path));
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => Done(LoadFromFile(path));
         public static AssetBundle LoadFromMemory(byte[] binary) => LoadFromMemory(binary, "");
@@ -86,10 +91,18 @@ namespace UnityEngine
             var f = Find(name);
             return f == null ? null : Resources.FromBytes(Path.GetFileNameWithoutExtension(f), () => Read(f), type);
         }
-        /// <summary>The asset and its sub-assets: here just the asset itself (no sprite sheets are sliced).</summary>
+        /// <summary>The asset and its sub-assets: the asset itself, or for a sliced sheet given as a folder "name/", its pieces (each named after its file).</summary>
         public Object[] LoadAssetWithSubAssets(string name) => LoadAssetWithSubAssets(name, typeof(Object));
         public T[] LoadAssetWithSubAssets<T>(string name) where T : Object => LoadAssetWithSubAssets(name, typeof(T)).Cast<T>().ToArray();
-        public Object[] LoadAssetWithSubAssets(string name, Type type) { var o = LoadAsset(name, type); return o != null ? new[] { o } : new Object[0]; }
+        public Object[] LoadAssetWithSubAssets(string name, Type type)
+        {
+            var o = LoadAsset(name, type);
+            if (o != null) return new[] { o };
+            string sheet = name.Replace('\\', '/').TrimEnd('/') + "/";
+            return Files.Where(f => f.StartsWith(sheet, StringComparison.OrdinalIgnoreCase) && !f.EndsWith(".meta")).OrderBy(f => f, StringComparer.Ordinal)
+                        .Select(f => Resources.FromBytes(Path.GetFileNameWithoutExtension(f), () => Read(f), type))
+                        .Where(a => a != null && type.IsInstanceOfType(a)).ToArray();
+        }
         public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
         public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { var r = new AssetBundleRequest(); r.m_asset = LoadAsset(name, type); r.m_all = r.m_asset != null ? new[] { r.m_asset } : new Object[0]; r.Complete(); return r; }
@@ -145,14 +158,20 @@ namespace UnityEngine
             }
             else error = "Cannot connect to destination host (" + url + ")";
         }
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url) { m_wantBundle = true };
+        public static WWW LoadFromCacheOrDownload(string url, int version)
+        {
+            var w = new WWW(url) { m_wantBundle = true };
+            if (w.error == null && AssetBundle.IsLoaded(w.localPath))
+                w.error = "The AssetBundle '" + url + "' can't be loaded because another AssetBundle with the same files is already loaded.";
+            return w;
+        }
         public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) => LoadFromCacheOrDownload(url, version);
         public static string EscapeURL(string s) => Uri.EscapeDataString(s);
         public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s);
 
         string localPath;
         public string url { get; }
-        public string error { get; }
+        public string error { get; private set; }
         public bool isDone => true;
         public float progress => 1f;
         public byte[] bytes => m_bytes ?? new byte[0];

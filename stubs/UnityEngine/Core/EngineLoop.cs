@@ -114,7 +114,8 @@ namespace UnityEngine
                 c.m_yieldedAtEndOfFrame = s_inEndOfFrame;
                 if (y is WaitForSeconds w) c.m_waitUntil = Time.time + w.m_Seconds;
                 // Things already finished don't cost a frame.
-                if ((y is Coroutine co && co.m_done) || (y is CustomYieldInstruction cy && !cy.keepWaiting)) continue;
+                try { if ((y is Coroutine co && co.m_done) || (y is CustomYieldInstruction cy && !cy.keepWaiting)) continue; }
+                catch (Exception e) { Debug.LogException(e); Finish(c); }   // a throwing wait ends its coroutine, as in Unity
                 return;
             }
         }
@@ -146,7 +147,10 @@ namespace UnityEngine
                 if (c.m_done) continue;
                 var owner = c.m_owner;
                 if (!owner || !owner.gameObject.activeInHierarchy) { c.m_done = true; continue; }
-                if (IsReady(c, endOfFrame)) Advance(c);
+                bool ready;
+                try { ready = IsReady(c, endOfFrame); }
+                catch (Exception e) { Debug.LogException(e); Finish(c); continue; }
+                if (ready) Advance(c);
             }
             s_coroutines.RemoveAll(c => c.m_done);
         }

@@ -213,16 +213,18 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(name)) return null;
             if (name.Contains('/'))
             {
+                // a path from a root object; without a leading '/' the path may also start below the roots (as in Unity)
                 string path = name.TrimStart('/');
                 int i = path.IndexOf('/');
                 string first = i < 0 ? path : path.Substring(0, i), rest = i < 0 ? null : path.Substring(i + 1);
-                foreach (var go in s_all)
-                {
-                    if (go.IsDead || go.m_transform.m_parent != null || go.name != first || !go.activeInHierarchy) continue;
-                    if (rest == null) return go;
-                    var t = go.m_transform.Find(rest);
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
+                foreach (bool roots in name.StartsWith("/") ? new[] { true } : new[] { true, false })
+                    foreach (var go in s_all)
+                    {
+                        if (go.IsDead || (go.m_transform.m_parent == null) != roots || go.name != first || !go.activeInHierarchy) continue;
+                        if (rest == null) return go;
+                        var t = go.m_transform.Find(rest);
+                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                    }
                 return null;
             }
             foreach (var go in s_all)

@@ -2,7 +2,7 @@
 // Assets are files under Resources.root (default: the nearest src/Assets/Resources or Assets/Resources
 // found walking up from the current directory). "path" may name the file exactly or without its extension.
 // TextAsset gets the file's bytes; other asset types get a blank placeholder named after the file;
-// no file gives null.
+// no file gives null. A prefab a host registered in Resources.prefabs is built by the host instead.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -68,7 +68,7 @@ namespace UnityEngine
             }
             if (type == typeof(AudioClip)) return AudioClip.Create(name, 0, 1, 44100, false);
             if (type == typeof(GameObject)) { var g = new GameObject(name); GameObject.s_all.Remove(g); return g; }
-            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { var so = ScriptableObject.CreateInstance(type); so.name = name; return so; }
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { var so = ScriptableObject.CreateInstance(type); so.name = name; Lengths(so, read()); return so; }
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
             {
                 var g = new GameObject(name); GameObject.s_all.Remove(g);
@@ -81,10 +81,39 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>
+        /// A placeholder asset's file may give the lengths of its lists of art as JSON, e.g. {"sprites": 7}:
+        /// each such array field gets that many blank assets (an empty file leaves them empty).
+        /// </summary>
+        static void Lengths(Object asset, byte[] bytes)
+        {
+            if (bytes.Length == 0) return;
+            using var doc = System.Text.Json.JsonDocument.Parse(bytes);
+            foreach (var p in doc.RootElement.EnumerateObject())
+            {
+                var f = asset.GetType().GetField(p.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                if (f == null || !f.FieldType.IsArray || p.Value.ValueKind != System.Text.Json.JsonValueKind.Number) continue;
+                var a = Array.CreateInstance(f.FieldType.GetElementType(), p.Value.GetInt32());
+                for (int i = 0; i < a.Length; i++) a.SetValue(FromBytes(p.Name + i, () => new byte[0], f.FieldType.GetElementType()), i);
+                f.SetValue(asset, a);
+            }
+        }
+
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        /// <summary>
+        /// Prefabs a host stands in for (a prefab's objects can't be had as a file): path → a builder of the
+        /// prefab's root object. Load gives the built prefab (or its component of the asked type) in place of a file.
+        /// </summary>
+        public static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
+
         public static Object Load(string path, Type systemTypeInstance)
         {
+            if (path != null && prefabs.TryGetValue(path, out var build))
+            {
+                var go = build();
+                return systemTypeInstance.IsInstanceOfType(go) ? go : typeof(Component).IsAssignableFrom(systemTypeInstance) ? go.GetComponent(systemTypeInstance) : null;
+            }
             var file = FindFile(path);
             return file == null ? null : FromFile(file, systemTypeInstance);
         }

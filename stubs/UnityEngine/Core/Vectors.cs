@@ -69,10 +69,11 @@ namespace UnityEngine
         public string ToString(string format) => "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ")";
     }
 
-    [Serializable]
+    // saved as its x, y, z only (as the game's Json.NET for Unity does; its computed properties would loop)
+    [Serializable, System.Runtime.Serialization.DataContract]
     public struct Vector3 : IEquatable<Vector3>
     {
-        public float x, y, z;
+        [System.Runtime.Serialization.DataMember] public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 

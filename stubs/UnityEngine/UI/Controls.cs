@@ -267,9 +267,27 @@ namespace UnityEngine.UI
         public void AddOptions(List<Sprite> options) { foreach (var s in options) this.options.Add(new OptionData(s)); RefreshShownValue(); }
         public void ClearOptions() { options.Clear(); m_Value = 0; RefreshShownValue(); }
 
-        // The option list is not built as objects here; Show/Hide only track whether it is open.
-        public void Show() { if (!IsActive() || !IsInteractable() || m_Shown) return; m_Shown = true; }
-        public void Hide() { m_Shown = false; }
+        // As in Unity, Show builds a child "Dropdown List" with an item per option ("Item i", its label in "Item Label");
+        // clicking an item chooses that option and closes the list.
+        GameObject m_List;
+        public void Show()
+        {
+            if (!IsActive() || !IsInteractable() || m_Shown) return;
+            m_Shown = true;
+            m_List = new GameObject("Dropdown List", typeof(RectTransform));
+            m_List.transform.SetParent(transform, false);
+            for (int i = 0; i < options.Count; i++)
+            {
+                int n = i;
+                var item = new GameObject("Item " + i, typeof(RectTransform), typeof(Button));
+                item.transform.SetParent(m_List.transform, false);
+                item.GetComponent<Button>().onClick.AddListener(() => { value = n; Hide(); });
+                var label = new GameObject("Item Label", typeof(RectTransform), typeof(Text));
+                label.transform.SetParent(item.transform, false);
+                label.GetComponent<Text>().text = options[i].text;
+            }
+        }
+        public void Hide() { m_Shown = false; if (m_List != null) Destroy(m_List); m_List = null; }
 
         public virtual void OnPointerClick(PointerEventData eventData) { Show(); }
         public virtual void OnSubmit(BaseEventData eventData) { Show(); }
@@ -361,6 +379,27 @@ namespace UnityEngine.UI
             else ActivateInputField();
         }
         public virtual void OnUpdateSelected(BaseEventData eventData) { }
+
+        // The keyboard while focused, as Unity's InputField takes it: a letter, digit, '-', '_' or '.' key adds its
+        // character (Shift: capitals), Backspace takes the last one off, Return ends the edit (onSubmit, onEndEdit).
+        void Update()
+        {
+            if (!m_HasFocus || m_ReadOnly) return;
+            bool shift = Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift);
+            for (var k = KeyCode.A; k <= KeyCode.Z; k++)
+                if (Input.GetKeyDown(k)) text += (char)((shift ? 'A' : 'a') + (k - KeyCode.A));
+            for (int d = 0; d < 10; d++)
+                if (Input.GetKeyDown(KeyCode.Alpha0 + d) || Input.GetKeyDown(KeyCode.Keypad0 + d)) text += (char)('0' + d);
+            if (Input.GetKeyDown(KeyCode.Minus) || Input.GetKeyDown(KeyCode.KeypadMinus)) text += shift ? "_" : "-";
+            if (Input.GetKeyDown(KeyCode.Underscore)) text += "_";
+            if (Input.GetKeyDown(KeyCode.Period) || Input.GetKeyDown(KeyCode.KeypadPeriod)) text += ".";
+            if (Input.GetKeyDown(KeyCode.Backspace) && m_Text.Length > 0) text = m_Text.Substring(0, m_Text.Length - 1);
+            if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
+            {
+                m_OnSubmit.Invoke(m_Text);
+                DeactivateInputField();
+            }
+        }
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }

@@ -623,7 +623,7 @@ namespace DataSet
             {
                 if (!string.IsNullOrEmpty(ldc[i]))
                 {
-                    UserDataSet.Save.divisions.CreateDivisionData(-1, ldc[i]);
+                    UserDataSet.Save.divisions.CreateDivisionData(-1, ldc[i], 0, true);
                 }
             }
         }

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CoreSystem;
+using DataSet;
+using ExtraScene;
+using Xunit;
+
+/// <summary>The extra screen and its replays, the story's information cut-ins, help pages, dialogs, the information screen, the debug tools.</summary>
+public class ExtraTests
+{
+    // title → new-game settings → op → s004 (its choice) → s005 → the mission screen, where the HOW TO cut-in of s005's end shows
+    static readonly string[] ToMission = {
+        "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
+        "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 2",
+        "click Click", "click Click", "wait 4" };
+    const string Cutin = "CoreSystem/InformationCutin/Stage/cutwin/";
+    const string Page = "HelpScene/Stage/panel/HelpCancelButton/Text/m_TextTarget ";
+
+    static string[] Then(string[] first, params string[] commands) => [.. first, .. commands];
+
+    /// <summary>What each command showed, in order (the Player prints a blank line after each).</summary>
+    static string[] Shown(PlayerRun run) => run.Out.Split("\n\n");
+
+    [Fact]
+    public void The_extra_screen_lists_the_unlocked_scenario_not_the_locked_one_and_a_replay_returns_to_it()
+    {
+        var run = PlayerRun.Run(null, "wait 6", "click SceneRecollection",
+            "call ExtraScene/All OnSelect 0", "wait 2", "click Click", "click Click", "click Click",
+            "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 3", "scene");
+        Assert.Contains("ExtraScene/All/panel/List/Button0/Text \"プロローグ\"", run.Out);
+        // s005 is not read yet: its button is there but off and nameless
+        Assert.Contains("ExtraScene/All/panel/List/Button1 [button, off]", run.Out);
+        Assert.DoesNotContain("はじまりの戦い", run.Out);
+        int replay = run.Log.IndexOf("RootManager.Enter(rootnode:recollection)= recollection AdvViews");
+        int back = run.Log.IndexOf("RootManager.Enter(rootnode:extra)= Special ExtraScene", Math.Max(replay, 0));
+        Assert.True(replay > 0 && back > replay, run.Log);
+        Assert.Contains("AdvMain/UiControl/WindowHandler/Text \"――こうして、旅が始まった。\"", run.Out);
+        Assert.Equal("ExtraScene", Shown(run).Last().Trim());
+    }
+
+    [Fact]
+    public void The_story_events_HOW_TO_cut_in_shows_its_page_on_the_mission_screen_and_closes_on_a_key()
+    {
+        var run = PlayerRun.Run(null, Then(ToMission, "show", "key Return"));
+        Assert.Contains("QueueDialog( 0,null,null,ＨＯＷ　ＴＯ,さぁ、戦いのはじまりです！", run.Log);
+        string shown = Shown(run)[^2];
+        Assert.Contains(Cutin + "NameSize/NameImage/Name \"ＨＯＷ　ＴＯ\"", shown);
+        Assert.Contains(Cutin + "Text/m_TextTarget \"さぁ、戦いのはじまりです！ / 自軍拠点を選択後", shown);
+        Assert.Contains("MissionScene/", shown);
+        string closed = Shown(run).Last();
+        Assert.DoesNotContain("cutwin", closed);
+        Assert.Contains("MissionScene/EventCanvas/eventlist/plate_list/List/Button0/Panel/name \"ゴルド城塞攻略\"", closed);
+    }
+
+    [Fact]
+    public void Help_from_the_cut_in_turns_its_pages_and_closes()
+    {
+        var run = PlayerRun.Run(null, Then(ToMission, "click " + Cutin + "Help", "key Return",
+            "click HelpScene/Buttons/NextDone", "click HelpScene/Buttons/NextDone", "click HelpScene/Buttons/NextDone",
+            "click HelpScene/Buttons/RevDone", "click HelpCancelButton", "scene"));
+        var pages = Shown(run).Select(s => s.Split('\n').FirstOrDefault(l => l.StartsWith(Page))).Where(l => l != null)
+            .Select(l => l.Substring(Page.Length)).ToArray();
+        // opened at the first page; next twice, a third time stays at the last; back one
+        Assert.Equal(new[] { "\"1/3\"", "\"2/3\"", "\"3/3\"", "\"3/3\"", "\"2/3\"" }, pages);
+        Assert.Equal("MissionScene", Shown(run).Last().Trim());
+    }
+
+    [Fact]
+    public void The_quit_dialogs_no_keeps_the_title_and_its_yes_quits()
+    {
+        var run = PlayerRun.Run(null, "wait 6", "click Quit", "click noButton", "click Quit", "click yesButton", "show");
+        var shown = Shown(run);
+        int no = Array.FindIndex(shown, s => s.StartsWith("clicked CoreSystem/Dialog/Panel/Frame/noButton"));
+        Assert.Contains("CoreSystem/Dialog/Panel/Frame/Text \"ゲームを終了しますか？", shown[no - 1]);
+        Assert.DoesNotContain("CoreSystem/Dialog", shown[no]);
+        Assert.Contains("TitleScene/Buttons/Start", shown[no]);
+        // yes: the game saves its system data as it quits, and the Player stops (the last show never runs)
+        Assert.StartsWith("clicked CoreSystem/Dialog/Panel/Frame/yesButton", shown[^2]);
+        Assert.True(run.Log.LastIndexOf("WriteToJsonSave") > run.Log.LastIndexOf("mode= Quit"), run.Log);
+    }
+
+    [Fact]
+    public void The_information_screen_shows_its_menu_in_information_mode_and_goes_back_to_the_map()
+    {
+        var run = PlayerRun.Run(null, Then(ToMission, "key Return", "scene InfomationScene", "click InfomationScene/BottomCanvas/menu/Command", "scene"));
+        string info = Shown(run).First(s => s.StartsWith("loaded InfomationScene"));
+        Assert.Contains("InfomationScene/BottomCanvas/menu/Infomation [button, off]", info);
+        Assert.Contains("InfomationScene/BottomCanvas/menu/Command [button]", info);
+        Assert.Contains("MapScene", Shown(run).Last());
+    }
+
+    [Fact]
+    public void The_debug_window_opens_on_F12_and_jumps_to_the_named_branch()
+    {
+        var run = PlayerRun.Run(null, "wait 6", "key F12", "click NodeJump", "key E", "key X", "key T", "key R", "key A", "key Return", "scene");
+        string typing = Shown(run).First(s => s.StartsWith("clicked LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeJump"));
+        Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeID \"title\"", typing);
+        string jumped = Shown(run)[^2];
+        Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeJump/Text \"extra\"", jumped);
+        Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeID \"extra\"", jumped);
+        Assert.Contains("ExtraScene/All/panel/List/Button0/Text \"プロローグ\"", jumped);
+        Assert.Equal("ExtraScene", Shown(run).Last().Trim());
+    }
+
+    [Fact]
+    public void The_debug_monitors_condition_switch_unlocks_the_locked_extra_entry()
+    {
+        var run = PlayerRun.Run(null, "wait 6", "click LoadScreen2/enableButtons/Button0", "click SceneRecollection");
+        Assert.Contains("DebugFunctionSet.SwitchConditions = True", run.Log);
+        Assert.Contains("LoadScreen2/enableButtons/Button0/Text \"条件無視 ON\"", Shown(run).Last());
+        Assert.Contains("ExtraScene/All/panel/List/Button1/Text \"はじまりの戦い\"", Shown(run).Last());
+    }
+}

@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Linq;
+using CoreSystem;
+using Xunit;
+
+/// <summary>A new game on Hard from the title, saved to slot 1 (one Player run, shared by the tests below).</summary>
+public sealed class NewGameSaved
+{
+    public readonly string UserData = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
+    public readonly PlayerRun Run;
+
+    public NewGameSaved()
+    {
+        Run = PlayerRun.Run(UserData, "wait 6", "show", "click Start", "wait 3",
+            "click SettingCanvas/Panel/Difficulty/Button3", "click Decide", "wait 4",
+            "click AdvMain/Buttons/SaveShow", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 2",
+            "call SaveloadScene OnSelected 1");
+    }
+}
+
+/// <summary>Title, new game, save and load screens (from the Player), and the rules they rest on.</summary>
+public class TitleSaveLoadTests : IClassFixture<NewGameSaved>
+{
+    readonly NewGameSaved saved;
+    public TitleSaveLoadTests(NewGameSaved saved) { this.saved = saved; }
+
+    /// <summary>The output of each typed command that starts with the given word.</summary>
+    static string[] After(PlayerRun run, string command) =>
+        run.Out.Split('\n').Aggregate(new System.Collections.Generic.List<string>(), (l, line) =>
+        {
+            if (line.StartsWith("called ") || line.StartsWith("clicked ")) l.Add(line + "\n");
+            else if (l.Count > 0) l[l.Count - 1] += line + "\n";
+            return l;
+        }).Where(s => s.StartsWith(command)).ToArray();
+
+    [Fact]
+    public void A_new_game_on_Hard_from_the_title_reaches_the_first_story_node_with_Hards_resources_and_the_start_division()
+    {
+        var run = saved.Run;
+        Assert.Contains("TitleScene/Buttons/Start [button]", run.Out);
+        Assert.Contains("Call OnGameStart", run.Log);
+        Assert.Contains("/Division No=0 /Location=0 [アリシア]", run.Log);
+        Assert.Contains("RootManager.Enter(rootnode:s004)= s004 AdvViews", run.Log);
+        // the save screen's info on the game just saved
+        Assert.Contains("Info/panel/Def/m_TextTarget \"Hard\"", run.Out);
+        Assert.Contains("Info/panel/resource0/m_TextTarget \"1500\"", run.Out);
+        Assert.Contains("Info/panel/resource3/m_TextTarget \"10000\"", run.Out);
+    }
+
+    [Fact]
+    public void After_a_restart_an_empty_slot_is_refused_and_slot_1_loads_back_the_saved_node_and_data()
+    {
+        Assert.True(File.Exists(Path.Combine(saved.UserData, "Documents", "DefaultCompany", "Game", "SaveDatas", "userdata1.dat")));
+        var run = PlayerRun.Run(saved.UserData, "wait 6", "click LoadShow", "wait 2",
+            "call SaveloadScene OnSaveLoad 2", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 12",
+            "click AdvMain/Buttons/SaveShow", "call SaveloadScene OnSaveLoad 2", "call CoreSystem/Dialog OnApply", "wait 2",
+            "call SaveloadScene OnSelected 2");
+
+        var loads = After(run, "called OnSaveLoad");
+        Assert.DoesNotContain("読み込みますか?", loads[0]);   // slot 2 is empty: no load
+        Assert.Contains("読み込みますか?", loads[1]);
+        Assert.Contains("loadUserDatas = ", run.Log);
+        Assert.Contains("RootManager.Enter(rootnode:s004)= s004 AdvViews", run.Log.Substring(run.Log.IndexOf("loadUserDatas = ")));
+        // slot 2 saved from the loaded game shows the data of slot 1
+        string info = After(run, "called OnSelected").Last();
+        Assert.Contains("Info/TextIndex/m_TextTarget \"No. 2\"", info);
+        Assert.Contains("Info/panel/Def/m_TextTarget \"Hard\"", info);
+        Assert.Contains("Info/panel/resource0/m_TextTarget \"1500\"", info);
+    }
+
+    [Fact]
+    public void OnGameStart_gives_each_difficulty_its_resources_and_items_and_a_cleared_game_its_bonuses()
+    {
+        var user = GameInProcess.Boot();
+        var start = FunctionSet.Instance.gamestart;
+        start.OnGameStart(new FunctionSets.GameStartEvents.GameSettingData { difficulty = 3 });
+        Assert.Equal(new[] { 1500, 1500, 1500, 10000 }, user.forceData.resource.Take(4).Select(r => r.now));
+        Assert.Equal(20, user.itemData.Find(i => i.id == "E15-01").max);   // Hard sets the item limits
+        Assert.Equal(3, user.itemData.Find(i => i.id == "E15-07").max);
+        Assert.Equal("m1051", user.divisions.player[0].unit[0].id);   // the start division, led by アリシア
+
+        user = GameInProcess.Boot();
+        FunctionSet.Instance.gamestart.OnGameStart(new FunctionSets.GameStartEvents.GameSettingData { difficulty = 4 });
+        Assert.Equal(15, user.gameData.law);
+        Assert.Equal(15, user.gameData.chaos);
+
+        user = GameInProcess.Boot();
+        user.gameData.clear = 1;
+        var bonus = new FunctionSets.GameStartEvents.GameSettingData();
+        bonus.bonus[0] = true;
+        bonus.bonus[2] = true;
+        FunctionSet.Instance.gamestart.OnGameStart(bonus);
+        Assert.True(user.gameData.atheist);
+        Assert.Equal(new[] { 10000, 1000000, 10000, 10000 }, user.forceData.resource.Take(4).Select(r => r.now));
+        Assert.Equal(20, user.gameData.moved);   // (clear + 1) * 10
+    }
+
+    [Fact]
+    public void Berserk_choices_follow_the_difficulty_and_a_lower_difficulty_lowers_the_chosen_berserk()
+    {
+        GameInProcess.Boot();
+        var start = FunctionSet.Instance.gamestart;
+        Assert.True(start.GetGameSettingBerserk(0, 0));
+        Assert.False(start.GetGameSettingBerserk(1, 1));
+        Assert.True(start.GetGameSettingBerserk(2, 2));
+        Assert.False(start.GetGameSettingBerserk(5, 4));
+        Assert.Equal(0, start.GetGameSettingBerserkCheck(4, 1));
+        Assert.Equal(2, start.GetGameSettingBerserkCheck(4, 2));
+        Assert.Equal(7, start.GetGameSettingBerserkCheck(7, 5));
+        Assert.False(start.GetGameSettingBerserkOpen(5));   // no berserk 4 cleared yet
+    }
+
+    [Fact]
+    public void A_text_speed_and_a_volume_set_in_the_options_are_kept_after_a_restart()
+    {
+        string folder = GameInProcess.NewFolder();
+        GameInProcess.Boot(folder);
+        var volumes = typeof(CoreSystem.SoundManager.SoundManager5).GetField("_save", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        volumes.SetValue(null, null);   // a new install
+        CoreSystem.SoundManager.SoundManager5.AddSoundManager();
+        new UnityEngine.GameObject("OptionAdv").AddComponent<OptionAdvControl>().OnSetParam("TextSpeed", 3f);
+        new UnityEngine.GameObject("OptionVolume").AddComponent<OptionVolumeControl>().OnSetParam("MasterVolume", 0.5f);
+        // what OptionControl.OnClose saves
+        CoreSystem.SoundManager.SoundManager5.SaveSetting();
+        GameDatas.Instance.SaveOptionDatas();
+
+        GameInProcess.Boot(folder);
+        volumes.SetValue(null, null);
+        Assert.Equal(3f, OptionSaveSet.Save.advOption.textSpeeds);
+        Assert.Equal(0.5f, CoreSystem.SoundManager.SoundManager5.Save.MasterVolume);
+    }
+
+    [Fact]
+    public void Slots_of_a_page_are_numbered_page_times_10_and_the_quick_save_keeps_the_newest_manual_slot()
+    {
+        GameInProcess.Boot();
+        OptionSaveSet.Save.currentUserPage = 2;
+        Assert.Equal(23, OptionSaveSet.Save.GetSaveNumber(3));
+        Assert.Equal(0, OptionSaveSet.Save.GetSaveNumber(0));
+
+        GameDatas.Instance.SaveUserDatas(23, (byte[])null);
+        GameDatas.Instance.SaveUserDatas(0, (byte[])null);
+        Assert.Equal(23, OptionSaveSet.Save.newUserNo);
+        Assert.True(BinaryLoad.CheckData(BinaryLoad.GetSaveUserPath(0)));
+        Assert.True(BinaryLoad.CheckData(BinaryLoad.GetSaveUserPath(23)));
+    }
+}
