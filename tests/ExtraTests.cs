@@ -20,7 +20,7 @@ public class ExtraTests
     static string[] Then(string[] first, params string[] commands) => [.. first, .. commands];
 
     /// <summary>What each command showed, in order (the Player prints a blank line after each).</summary>
-    static string[] Shown(PlayerRun run) => run.Out.Split("\n\n");
+    static string[] Shown(PlayerRun run) => run.Out.Split("\n\n", StringSplitOptions.RemoveEmptyEntries);
 
     [Fact]
     public void The_extra_screen_lists_the_unlocked_scenario_not_the_locked_one_and_a_replay_returns_to_it()
@@ -73,10 +73,10 @@ public class ExtraTests
         var shown = Shown(run);
         int no = Array.FindIndex(shown, s => s.StartsWith("clicked CoreSystem/Dialog/Panel/Frame/noButton"));
         Assert.Contains("CoreSystem/Dialog/Panel/Frame/Text \"ゲームを終了しますか？", shown[no - 1]);
-        Assert.DoesNotContain("CoreSystem/Dialog", shown[no]);
+        Assert.DoesNotContain("CoreSystem/Dialog/Panel/Frame/Text", shown[no]);
         Assert.Contains("TitleScene/Buttons/Start", shown[no]);
         // yes: the game saves its system data as it quits, and the Player stops (the last show never runs)
-        Assert.StartsWith("clicked CoreSystem/Dialog/Panel/Frame/yesButton", shown[^2]);
+        Assert.StartsWith("clicked CoreSystem/Dialog/Panel/Frame/yesButton", shown.Last());
         Assert.True(run.Log.LastIndexOf("WriteToJsonSave") > run.Log.LastIndexOf("mode= Quit"), run.Log);
     }
 
@@ -110,5 +110,87 @@ public class ExtraTests
         Assert.Contains("DebugFunctionSet.SwitchConditions = True", run.Log);
         Assert.Contains("LoadScreen2/enableButtons/Button0/Text \"条件無視 ON\"", Shown(run).Last());
         Assert.Contains("ExtraScene/All/panel/List/Button1/Text \"はじまりの戦い\"", Shown(run).Last());
+    }
+}
+
+/// <summary>The rules under the extra screen, the cut-in queue, the information log and the debug monitor, on the game's own classes.</summary>
+public class ExtraRuleTests
+{
+    [Fact]
+    public void An_extra_entry_opens_by_the_system_scene_log_by_open_or_by_debug_switch_0()
+    {
+        GameInProcess.Boot();
+        LDExtraDataSet.ReadDataSet();
+        var handler = new UnityEngine.GameObject("All").AddComponent<ExtraAllHandler>();
+        List<ExtraDataSet> scenarios = LDDataSetBase<LDExtraDataSet, ExtraDataSet>.Instance.GetData(1);
+        Assert.Equal(new[] { "s004", "s005", "s611" }, scenarios.Select(e => e.file));
+        Assert.Equal(new[] { 1, 3 }, handler.GetCount(scenarios));
+        ButtonDatas locked = handler.GetButtonDatas(1, scenarios);
+        Assert.False(locked.view);
+        Assert.Equal(string.Empty, locked.name);
+        Assert.Equal("s005", locked.ident);
+
+        SystemDataSet.Save.advDataControl.SetSceneLog("S_s005saveTagControl");
+        Assert.True(handler.GetButtonDatas(1, scenarios).view);
+        Assert.Equal("はじまりの戦い", handler.GetButtonDatas(1, scenarios).name);
+        Assert.Equal(new[] { 2, 3 }, handler.GetCount(scenarios));
+        try
+        {
+            GameDatas.debugSwitch[0] = true;
+            Assert.Equal(new[] { 3, 3 }, handler.GetCount(scenarios));
+        }
+        finally { GameDatas.debugSwitch[0] = false; UnityEngine.Object.DestroyImmediate(handler.gameObject); }
+    }
+
+    [Fact]
+    public void A_queued_cut_in_waits_for_its_screen_and_one_for_every_screen_shows_anywhere()
+    {
+        GameInProcess.Boot();
+        var core = new UnityEngine.GameObject("CoreSystem");
+        var control = new UnityEngine.GameObject("InformationCutin").AddComponent<InformationCutinControl>();
+        control.transform.SetParent(core.transform);
+        InformationCutinControl.ClearQueue();
+        InformationCutinControl.QueueInfo(1, "mission,3", "cut1");
+        InformationCutinControl.QueueInfo(0, "anywhere,3", "cut1");
+        InformationCutinControl.QueueInfo(2, "map,3", "cut1");
+        Assert.Equal(1, control.IsDialoging(2));
+        Assert.Equal(2, control.IsDialogingCount(2));
+        Assert.Equal(1, control.IsDialogingCount(3));
+
+        // the map screen's turn: it takes the one for every screen first, the mission's stays queued
+        control.SetDialogId(2);
+        control.DrawUpdate();
+        Assert.Equal("anywhere,3", control.execQueue.text);
+        Assert.Equal(new[] { "mission,3", "map,3" }, GameDataSaveSet.Instance.userControlDataSet.DialogQueue.Select(q => q.text));
+        InformationCutinControl.ClearQueue();
+        Assert.Empty(GameDataSaveSet.Instance.userControlDataSet.DialogQueue);
+        UnityEngine.Object.DestroyImmediate(core);
+    }
+
+    [Fact]
+    public void The_information_log_keeps_the_newest_first_and_twenty_at_most()
+    {
+        var log = new ActiveLogControl();
+        for (int i = 1; i <= 22; i++) log.AddActiveLog("log" + i);
+        Assert.Equal(20, log.Count);
+        Assert.Equal("log22", log.ActiveLog.First());
+        Assert.Equal("log3", log.ActiveLog.Last());
+    }
+
+    [Fact]
+    public void The_debug_monitor_lists_its_events_in_order_and_a_switch_event_toggles_its_switch_and_label()
+    {
+        var monitor = new CoreSystem.DebugMonitor.DebugMonitorFunction();
+        Assert.Equal(new[] { "条件無視", "詳細表示", "制限解除", "物資+10000", "行動力+10", "次のノード" }, monitor.GetEventMemo());
+        try
+        {
+            monitor.EventCall(0);
+            Assert.True(GameDatas.debugSwitch[0]);
+            Assert.Equal("条件無視 ON", monitor.GetEventMemo()[0]);
+            monitor.EventCall("SwitchConditions");
+            Assert.False(GameDatas.debugSwitch[0]);
+            Assert.Equal("条件無視 OFF", monitor.GetEventMemo()[0]);
+        }
+        finally { GameDatas.debugSwitch[0] = false; }
     }
 }

@@ -16,7 +16,7 @@ namespace DataSet
 		[DataMember] private float			_posX;			// 表示位置X
 		[DataMember] private float			_posY;			// 表示位置Y
 		[DataMember] private List<int>		_link;			// 隣接する拠点ID（-1:なし）
-		[DataMember] private List<int>		_linkm;			// 隣接拠点への経路の地形（-1:制限なし、n:移動タイプ n のユニットは通れない）
+		[DataMember] private List<int>		_linkm;			// 隣接拠点への経路の地形（0:制限なし、n:地形タイプ n のユニットは通れない）
 		[DataMember] private int			_dominion;		// 支配陣営 0:プレイヤー / 1～:敵 / -1:中立
 		[DataMember] private List<string>	_corps;			// 駐留する師団ID（3枠）
 		[DataMember] private int			_country;		// 国
@@ -51,7 +51,7 @@ namespace DataSet
 		[IgnoreDataMember] public float			posX		{ get { return _posX; } set { _posX = value; } }
 		[IgnoreDataMember] public float			posY		{ get { return _posY; } set { _posY = value; } }
 		[IgnoreDataMember] public List<int>		link		{ get { return _link ?? (_link = new List<int>()); } set { _link = value; } }
-		[IgnoreDataMember] public List<int>		linkm		{ get { return _linkm = DataSetDef.SetList<int>(_linkm, link.Count, DataSetDef.NONINDEX); } set { _linkm = value; } }
+		[IgnoreDataMember] public List<int>		linkm		{ get { return _linkm = DataSetDef.SetList<int>(_linkm, link.Count, 0); } set { _linkm = value; } }
 		[IgnoreDataMember] public int			dominion	{ get { return _dominion; } set { _dominion = value; } }
 		[IgnoreDataMember] public List<string>	corps		{ get { return _corps = DataSetDef.SetList<string>(_corps, 3, string.Empty); } set { _corps = value; } }
 		[IgnoreDataMember] public int			country		{ get { return _country; } set { _country = value; } }

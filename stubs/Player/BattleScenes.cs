@@ -75,7 +75,7 @@ namespace Player
             Make("WarfarePanleText", at("BattleScene/View/WarfarePanle").transform, TMP);
             SetField(view, "WarfarePanleText", at("BattleScene/View/WarfarePanle/WarfarePanleText").GetComponent<TMPro.TextMeshProUGUI>());
             SetField(view, "surprisePanlePrefab", new List<GameObject> { Prefab(holder, "Surprise0"), Prefab(holder, "Surprise1") });
-            var board = Prefab(holder, "AttackerBoard", typeof(BattleSystem.AttackScript));
+            var board = Prefab(holder, "AttackerBoard", IMG, typeof(BattleSystem.AttackScript));
             Make("unique", board.transform, TMP); Make("lines", board.transform, TMP);
             SetField(view, "attackerBoardPrefab", board);
             var icon = Prefab(holder, "TacticsEffectIcon", typeof(BattleSystem.TacticsEffectIconControl));
@@ -248,6 +248,9 @@ namespace Player
             var item = Prefab(holder, "Treasure", typeof(BattleSystem.VsTreasureDataControl));
             rewards.itemPrefab = item;
             rewards.itemParent = Make("items", rewards.transform).transform;
+            var result = C<BattleSystem.ResultControl>("BattleScene/Result");
+            Make("close", result.transform, typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(result.Close);
+            Make("skipButton", result.transform, typeof(UnityEngine.UI.Button)).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(result.Skip);
             var value = C<BattleSystem.ResultValueControl>("BattleScene/Result/resultWindow");
             value.rewardText = Row<TMPro.TextMeshProUGUI>(value.transform, "rewardText", 5);
             value.markImage = new List<Sprite>(new Sprite[8]);
@@ -285,6 +288,9 @@ namespace Player
             at("BattleSelector/StartButton").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(selecter.BattleStart);
             var field = at("BattleSelector/field");
             field.GetComponent<UnityEngine.UI.Dropdown>().onValueChanged.AddListener(field.GetComponent<BattleSystem.FieldSelecter>().OnValueChanged);
+            // the level added to an army: typed in, taken when the edit ends
+            at("BattleSelector/addPlayerLevel").AddComponent<UnityEngine.UI.InputField>().onEndEdit.AddListener(s => selecter.OnAddPlayerLevel());
+            at("BattleSelector/addEnemyLevel").AddComponent<UnityEngine.UI.InputField>().onEndEdit.AddListener(s => selecter.OnAddEnemyLevel());
             foreach (var side in new[] { "player", "enemy" })
             {
                 var army = at("BattleSelector/" + side);

@@ -120,11 +120,13 @@ namespace Player
             foreach (var key in table.Keys.ToArray()) Resources.prefabs[key] = () => Build(key);
         }
 
-        /// <summary>The prefab asset: its objects under an inactive holder, so that they wake only as instances.</summary>
+        /// <summary>
+        /// The prefab asset: its objects under an inactive holder, so that they wake only as instances (the game
+        /// instantiates what it loads at once; the holder goes with the scene).
+        /// </summary>
         static GameObject Build(string key)
         {
             var holder = Scenes.Make("Prefab " + key, null);
-            UnityEngine.Object.DontDestroyOnLoad(holder);
             GameObject root = null;
             foreach (var (path, types) in table[key])
             {

@@ -18,6 +18,7 @@ namespace Player
         const string HELP = @"commands:
   show                  the active objects of the scenes, with their texts and buttons
   click <name|path>     clicks the active object (e.g. click Start, click TitleScene/Buttons/Start)
+  point <name|path>     moves the mouse over an active object (it leaves the one it was over)
   drag <from> <to>      drags an active object with the mouse and drops it on another
   call <path> <handler> [n]   calls a controller's button handler as button number n would
   key <KeyCode>         presses a key for one frame (e.g. key Return, key Escape)
@@ -63,6 +64,17 @@ namespace Player
             for (int i = 0, n = (int)(seconds / FRAME); i < n && !Application.isQuitRequested; i++) EngineLoop.Tick(FRAME);
         }
 
+        /// <summary>The object the mouse is over (the point command).</summary>
+        static GameObject pointed;
+
+        /// <summary>Moves the mouse over an object: the one it was over gets the exit, this one the enter.</summary>
+        static void Point(GameObject over)
+        {
+            if (over == pointed) return;
+            if (pointed != null && pointed.activeInHierarchy) ExecuteEvents.Execute(pointed, CoreModalControl.GetPointerEventData(0), ExecuteEvents.pointerExitHandler);
+            ExecuteEvents.Execute(pointed = over, CoreModalControl.GetPointerEventData(0), ExecuteEvents.pointerEnterHandler);
+        }
+
         /// <summary>Does one typed command and returns what it shows.</summary>
         public static string Command(string line)
         {
@@ -84,20 +96,28 @@ namespace Player
                 case "click":
                     GameObject go = Find(arg);
                     if (go == null) return "no active object " + arg;
+                    Point(go); // the mouse is over what it clicks
                     PointerEventData click = CoreModalControl.GetPointerEventData(0);
                     click.clickCount = 1; // as the input module counts a mouse click
                     ExecuteEvents.Execute(go, click, ExecuteEvents.pointerClickHandler);
                     Run(2f);
                     return "clicked " + Path(go.transform) + "\n" + Describe();
+                case "point":
+                    GameObject over = Find(arg);
+                    if (over == null) return "no active object " + arg;
+                    Point(over);
+                    Run(2f);
+                    return "pointed at " + Path(over.transform) + "\n" + Describe();
                 case "drag":
                     string[] ft = arg.Split(' ');
                     GameObject from = ft.Length > 1 ? Find(ft[0]) : null, to = from != null ? Find(ft[1]) : null;
                     if (to == null) return "no active object " + arg;
+                    Point(from);
                     var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerDrag = from, dragging = true };
                     ExecuteEvents.Execute(from, pointer, ExecuteEvents.beginDragHandler);
                     ExecuteEvents.Execute(from, pointer, ExecuteEvents.dragHandler);
+                    Point(to);
                     pointer.pointerEnter = to;
-                    foreach (var c in to.GetComponents<Component>()) Console.Error.WriteLine("DBG " + c.GetType().Name + " " + ((c as Behaviour)?.isActiveAndEnabled));
                     ExecuteEvents.ExecuteHierarchy(to, pointer, ExecuteEvents.dropHandler);
                     ExecuteEvents.Execute(from, pointer, ExecuteEvents.endDragHandler);
                     Run(2f);

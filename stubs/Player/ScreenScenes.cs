@@ -27,8 +27,8 @@ namespace Player
         {
             var root = at("DivisionScene");
             var control = root.GetComponent<DivisionControl>();
-            HpTexts(root);
-            var info = Need<UnitInfoHandler>(Child(root, "UnitInfoCanvas"));
+            ValueTexts(root);
+            var info = UnitInfo(root);
             var list = UnitList<UnitListDivisionHandler>(root, info);
             On(list, "_OnDrop", control.OnStor);
             var divisions = Divisions(root, info, true);
@@ -38,6 +38,129 @@ namespace Player
             On(divisions, "_OnClearDivision", control.OnClearDivision);
             On(divisions, "_OnSetSkill", control.OnSetSkill);
             Menu(root, BottomMenuHandler.MenuMode.division);
+        }
+
+        /// <summary>The operation screen: its controller, the values drawn as text.</summary>
+        static (string, string[])[] OperationScene()
+        {
+            return new[] {
+                ("OperationScene", new[] { "OperationControl" }),
+                ("OperationScene/OperationCanvas/button/divscost", new[] { "ValueSetControl" }),
+                ("OperationScene/OperationCanvas/button/unitscost", new[] { "ValueSetControl" }) }
+                .Concat(DivisionTexts("OperationScene")).Concat(UnitInfoTexts("OperationScene"))
+                .Concat(MenuStatus("OperationScene/BottomCanvas")).ToArray();
+        }
+
+        /// <summary>
+        /// The operation screen: each division block's recovery button heals the division for its cost, each place's
+        /// the unit; the health button switches the share healed (100/50/25%).
+        /// </summary>
+        static void OperationInspector(Func<string, GameObject> at)
+        {
+            var root = at("OperationScene");
+            var control = root.GetComponent<OperationScene.OperationControl>();
+            ValueTexts(root);
+            var info = UnitInfo(root);
+            Divisions(root, info, false);
+            for (int d = 0; d < 6; d++)
+            {
+                var block = Child(root, "DivisionCanvas/divinfo/divblock" + d).GetComponent<DivisionsHandler>();
+                Listen<DivisionsHandler.OnDivisionRecoveryEvent>(block, "_OnDivisionRecovery").AddListener(control.OnDivisionRecovery);
+                Listen<DivisionsHandler.OnUnitRecoveryEvent>(block, "_OnUnitRecovery").AddListener(control.OnUnitRecovery);
+                Wire(Button(Child(block.gameObject, "panel/recover")), "m_OnClick", block.OnDivisionRecovery);
+                for (int u = 0; u < 6; u++)
+                {
+                    var place = Child(block.gameObject, "panel/units/unit" + u);
+                    var recover = Button(Child(place, "recover"));
+                    SetField(recover.GetComponent<ButtonExpander>(), "m_expanderData", place.GetComponent<ExpanderData>());
+                    Wire(recover, "m_OnClick", block.OnUnitRecovery);
+                }
+            }
+            Wire(Button(Child(root, "OperationCanvas/button/health")), "m_OnClick", control.SetSwitchPar);
+            Menu(root, BottomMenuHandler.MenuMode.opration);
+        }
+
+        /// <summary>The equip screen: its controller, the values drawn as text.</summary>
+        static (string, string[])[] EquipScene()
+        {
+            return new[] { ("EquipScene", new[] { "EquipControl" }) }
+                .Concat(ItemListTexts("EquipScene/EquipCanvas")).Concat(ItemInfoTexts("EquipScene/ItemInfoCanvas"))
+                .Concat(UnitInfoTexts("EquipScene")).Concat(UnitListTexts("EquipScene"))
+                .Concat(MenuStatus("EquipScene/BottomCanvas")).ToArray();
+        }
+
+        /// <summary>
+        /// The equip screen: point at an item to see it, click it to pick it (buy, sell and use act on it), drag it
+        /// onto the picked unit's main or sub equipment place to equip it; click a unit in the list to pick it.
+        /// </summary>
+        static void EquipInspector(Func<string, GameObject> at)
+        {
+            var root = at("EquipScene");
+            var control = root.GetComponent<EquipScene.EquipControl>();
+            ValueTexts(root);
+            var info = UnitInfo(root);
+            Listen<InfoHandlerBase.InfoHandlerBaseStackEvent>(info, "_stackEvent").AddListener(control.SetUnitStack);
+            UnitList<EquipScene.UnitListEquipHandler>(root, info);
+            var equips = Need<EquipScene.UnitEquipHandler>(Child(root, "UnitListCanvas/UnitEquipItems"));
+            SetField(equips, "_unitInfo", info);
+            var drops = new UnityAction<ButtonEventData>[] { control.OnDropEquip0, control.OnDropEquip1 };
+            for (int i = 0; i < 2; i++)
+            {
+                DragDrop(Child(equips.gameObject, "panel/item" + i), drops[i]);
+                Wire(Button(Child(equips.gameObject, "panel/eject" + i)), "m_OnClick", control.OnUnitEjectEquip);
+            }
+            ItemList(root, Need<EquipScene.EquipInfoHandler>(Child(root, "ItemInfoCanvas")), "EquipCanvas", false);
+            Menu(root, BottomMenuHandler.MenuMode.equipment);
+        }
+
+        /// <summary>
+        /// An item list (EquipListHandler): 12 item blocks whose button is a drag source, shows the item in the item
+        /// info when pointed at and picks it when clicked; a tab per equipment type (named), each showing its items.
+        /// </summary>
+        static EquipScene.EquipListHandler ItemList(GameObject root, InfoHandlerBase info, string path, bool medal)
+        {
+            var canvas = Child(root, path);
+            var list = Need<EquipScene.EquipListHandler>(canvas);
+            SetField(list, "_itemInfo", info);
+            var blocks = new EquipScene.EquipListBlockHandler[12];
+            for (int i = 0; i < blocks.Length; i++)
+            {
+                var go = Child(canvas, "list/item" + i);
+                blocks[i] = Need<EquipScene.EquipListBlockHandler>(go);
+                SetField(blocks[i], "_medalMode", medal);
+                var button = Button(Child(go, "Button"));
+                Drag(button);
+                Receiver<EquipScene.EquipInfoReceiver>(button, Need<ExpanderData>(button), info, Child(go, "panel"));
+            }
+            SetField(list, "_block", blocks);
+            var tabs = new ButtonExpander[DataSetDef.STR_EQUIPTYPE_NAME.Count];
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                var tab = Button(Child(canvas, "tabs/tab" + i));
+                tabs[i] = tab.GetComponent<ButtonExpander>();
+                tabs[i].buttonIndex = i;
+                Wire(tab, "m_OnClick", list.OnFilter);
+                CoreMonoBehaviour.SetComponentAttributes(tab);
+                tabs[i].MLabelTarget.text = DataSetDef.STR_EQUIPTYPE_NAME[i];
+            }
+            SetField(list, "_filters", tabs);
+            return list;
+        }
+
+        /// <summary>The item blocks' stock.</summary>
+        static IEnumerable<(string, string[])> ItemListTexts(string canvas)
+        {
+            for (int i = 0; i < 12; i++) yield return (canvas + "/list/item" + i + "/panel/count", new[] { "ValueSetControl" });
+        }
+
+        /// <summary>The item info's texts: name, rarity, price, sale price, held/limit, equipped, status, comment.</summary>
+        static IEnumerable<(string, string[])> ItemInfoTexts(string canvas)
+        {
+            yield return (canvas + "/panel/name", new[] { "ValueTextControl" });
+            yield return (canvas + "/panel/comment", new[] { "ValueTextControl" });
+            for (int i = 0; i < 6; i++) yield return (canvas + "/panel/inf" + i, new[] { "ValueSetControl" });
+            for (int i = 0; i < 4; i++) yield return (canvas + "/panel/sta" + i, new[] { "ValueSetControl" });
+            for (int i = 0; i < 2; i++) yield return (canvas + "/panel/skillItem" + i, new[] { "ValueTextControl", "InfoEventHandler" });
         }
 
         /// <summary>
@@ -87,6 +210,15 @@ namespace Player
             return divisions;
         }
 
+        /// <summary>The unit info panel: its favourite button tints its own picture.</summary>
+        static UnitInfoHandler UnitInfo(GameObject root)
+        {
+            var canvas = Child(root, "UnitInfoCanvas");
+            var fav = Child(canvas, "info/panel/unitimage/Fav");
+            Need<UnityEngine.UI.Button>(fav).targetGraphic = Need<UnityEngine.UI.Image>(fav);
+            return Need<UnitInfoHandler>(canvas);
+        }
+
         /// <summary>The bottom menu of a screen in its mode, its buttons wired.</summary>
         static void Menu(GameObject root, BottomMenuHandler.MenuMode mode)
         {
@@ -113,14 +245,21 @@ namespace Player
             }
         }
 
-        /// <summary>The unit info panel's texts: name, division, level, HP, status, equipment.</summary>
+        /// <summary>
+        /// The unit info panel's texts: name, division, level, HP, status, equipment; the skills (leader skills
+        /// when the unit leads its division, else greyed ones), each pointing to its comment.
+        /// </summary>
         static IEnumerable<(string, string[])> UnitInfoTexts(string root)
         {
-            string status = root + "/UnitInfoCanvas/info/panel/unitstatus/";
+            string status = root + "/UnitInfoCanvas/info/panel/unitstatus/", skills = root + "/UnitInfoCanvas/info/panel/unitskills/";
             foreach (var t in new[] { "unique", "division", "equips0", "equips1" })
                 yield return (status + t, new[] { "ValueTextControl" });
             foreach (var v in new[] { "level", "hp", "pow", "def", "spd", "wis" })
                 yield return (status + v, new[] { "ValueSetControl" });
+            var named = new[] { "movement", "assist" }.Concat(new[] { ("skill", 8), ("leader", 2), ("disleader", 2), ("skillTitle", 2), ("skillItem", 4), ("tactics", 5) }
+                .SelectMany(k => Enumerable.Range(0, k.Item2).Select(i => k.Item1 + i)));
+            foreach (var k in named) yield return (skills + k, new[] { "ValueTextControl", "InfoEventHandler" });
+            for (int i = 0; i < 2; i++) yield return (skills + "reg" + i, new[] { "Image", "InfoEventHandler" });
         }
 
         /// <summary>The unit list blocks' HP.</summary>
@@ -136,11 +275,15 @@ namespace Player
                 .Select(r => (canvas + "/menu/status/" + r, new[] { "ValueSetControl" })));
         }
 
-        /// <summary>"now/max" for the HP values the scene drew so (made by the table before this).</summary>
-        static void HpTexts(GameObject root)
+        /// <summary>
+        /// The values the table made: "now/max" for HP and an item's held/limit (inf3), the others a plain number
+        /// (with a ceiling above any the game shows, as the scene's was).
+        /// </summary>
+        static void ValueTexts(GameObject root)
         {
             foreach (var v in root.GetComponentsInChildren<ValueSetControl>(true))
-                if (v.name == "hp") SetField(v, "m_fix", "{0}/{1}");
+                if (v.name == "hp" || v.name == "inf3") SetField(v, "m_fix", "{0}/{1}");
+                else SetField(v, "m_max1", 99999999.0);
         }
 
         /// <summary>A drag source carrying the ExpanderData given, else its own.</summary>
@@ -178,6 +321,24 @@ namespace Player
             var ev = (ExpanderButtonEvent)f.GetValue(owner);
             if (ev == null) f.SetValue(owner, ev = new ExpanderButtonEvent());
             ev.AddListener(call);
+        }
+
+        /// <summary>A component's UnityEvent field (made if still empty).</summary>
+        static T Listen<T>(Component owner, string field) where T : UnityEventBase, new()
+        {
+            System.Reflection.FieldInfo f = null;
+            for (Type t = owner.GetType(); f == null; t = t.BaseType)
+                f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            var ev = (T)f.GetValue(owner);
+            if (ev == null) f.SetValue(owner, ev = new T());
+            return ev;
+        }
+
+        /// <summary>An object with a button (ButtonExpander).</summary>
+        static GameObject Button(GameObject go)
+        {
+            Need<ButtonExpander>(go);
+            return go;
         }
 
         static T Need<T>(GameObject go) where T : Component

@@ -541,7 +541,7 @@ namespace DataSet
                     if (md != null)
                     {
                         Debug.Log(("c = {0} {1}={2}:{3}={4}:{5}={6}" ).Tests( md.dominion, lds[0], lnm[l], lds[1], lnm[l], lds[2], lnm[l]));
-                        if (md.dominion != 0 && lds[0] != lnm[l] && lds[1] != lnm[l] && lds[2] != lnm[l])
+                        if (md.dominion != 0 && (lnm[l] == 0 || lds[0] != lnm[l] && lds[1] != lnm[l] && lds[2] != lnm[l]))
                         {
                             dd.Add(md);
                         }
