@@ -7,6 +7,57 @@ using Xunit;
 /// <summary>Mission select and the strategic map: the rules of the map's turns, its win and loss, the enemy turn.</summary>
 public class MapTests
 {
+    // a new game through the prologue (s004 with its choice, s005) to the mission select, its how-to cut-in dismissed
+    static readonly string[] ToMissions = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
+        "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0",
+        "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return" };
+    const string List = "MissionScene/EventCanvas/eventlist/plate_list/List/";
+    const string Go = "click MissionScene/EventCanvas/info/platetop/Button";
+    // ... Ms101 chosen, its scenario s103 read, the map's cut-ins dismissed
+    static readonly string[] ToMap = [.. ToMissions, "click " + List + "Button0", Go, "wait 4",
+        "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4"];
+    // ... the first division placed in the head town 101 (a placed division moves from the next turn)
+    static readonly string[] Placed = [.. ToMap, "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0",
+        "click MapScene/playerstatus/paneldivs/buttom/mode0/apply", "wait 3", "click DivStatusCanvas/Buttons/Cancel", "wait 2"];
+
+    [Fact]
+    public void The_mission_list_shows_the_shipped_missions_and_the_chosen_one_goes_to_its_node()
+    {
+        var run = PlayerRun.Run(null, [.. ToMissions, "click " + List + "Button0", Go, "wait 2"]);
+        Assert.Contains(List + "Button0/Panel/name \"ゴルド城塞攻略\"", run.Out);
+        Assert.Contains(List + "Button1/Panel/name \"魔女の塔\"", run.Out);
+        Assert.Contains("MissionScene/EventCanvas/force/plate/value2/m_TextTarget \"10\"", run.Out);   // action points
+        Assert.Contains("MissionScene/EventCanvas/infomission/plate/winConditions/m_TextTarget \"敵本拠地の制圧\"", run.Out);
+        Assert.Contains("Call OnMissionStart", run.Log);
+        Assert.Contains("RootManager.Enter(Ms101:Ms101)= SubStart", run.Log);
+    }
+
+    [Fact]
+    public void A_mission_is_refused_when_the_action_points_are_spent()
+    {
+        // the scene's test button sets the chosen mission as start does, spending its point each time: 10 spend all
+        var run = PlayerRun.Run(null, [.. ToMissions, "click " + List + "Button1",
+            .. Enumerable.Repeat("click MissionScene/Buttons/Test", 10), Go, "wait 2"]);
+        Assert.Contains("CoreSystem/Dialog/Panel/Frame/Text \"行動力が足りません。\"", run.Out);
+        Assert.DoesNotContain("RootManager.Enter(Ms102", run.Log);
+    }
+
+    [Fact]
+    public void On_the_map_a_division_is_placed_and_ending_the_turn_runs_the_enemy_turn_into_the_next_turn()
+    {
+        var run = PlayerRun.Run(null, [.. Placed, "click MapScene/BottomCanvas/menu/Turn", "wait 6", "scene",
+            "click FinalResultView/Buttons/Next", "wait 8", "scene"]);
+        Assert.Contains("MapScene/TownstatusCanvas/panel/BaseName \"アルテナ砦\"", run.Out);
+        Assert.Contains("MapScene/TargetCanvas/info_101_0/life", run.Out);               // the placed division
+        Assert.Contains("MapScene/BottomCanvas/menu/status/Value/m_TextTarget \"<color=#00A0FFFF>02</color>/<color=#FF0000>03</color>\"", run.Out);
+        int enemy = run.Log.IndexOf("Call OnEnemyTurnStart");
+        Assert.True(enemy >= 0 && run.Log.IndexOf("EnemyAttack(ゴブリン隊)", enemy) > enemy, run.Log);
+        Assert.Contains("\nFinalResultView\n", run.Out);
+        Assert.True(run.Log.IndexOf("Call OnTurnStart") > enemy);
+        Assert.Contains("MapScene, map101_night", run.Out);                                  // the next turn is at night
+        Assert.Contains("MapScene/BottomCanvas/menu/status/turn/m_TextTarget \"2\"", run.Out);
+    }
+
     /// <summary>A new game on mission Ms101's map (as the SLG node loads it) with the first division placed in the player's head town 101.</summary>
     static UserDataSet Ms101()
     {

@@ -161,7 +161,7 @@ namespace Player
             {
                 var u = Prefab(holder, "UnitStatus" + i, typeof(BattleSystem.UnitStatusControl));
                 var control = u.GetComponent<BattleSystem.UnitStatusControl>();
-                Row(u.transform, "divine", 2, IMG); Row(u.transform, "status", 4, TMP); Row(u.transform, "target", 2, IMG);
+                Row(u.transform, "divine", 2, IMG); Row(u.transform, "status", 4, TMP); Row(u.transform, "target", 3, IMG);
                 Make("button", u.transform, IMG, typeof(UnityEngine.UI.Button));
                 control.jobImage = new List<Sprite>(new Sprite[16]);
                 control.divineImage = new List<Sprite>(new Sprite[16]);
@@ -258,6 +258,54 @@ namespace Player
             tactic.tacticsButtons = Row<UnityEngine.UI.Button>(tactic.transform, "tacticsButtons", 4);
             tactic.tacticsTexts = Row<TMPro.TextMeshProUGUI>(tactic.transform, "tacticsTexts", 4);
 
+            foreach (Transform prefab in holder) Wake(prefab.gameObject);
+        }
+
+        /// <summary>
+        /// The final result: a row per battle (the field, the invader, the outcome, each side's divisions with their
+        /// damage and HP), the spoils, and the totals of the rewards (food/magic/materials/funds, result, damage).
+        /// </summary>
+        static void FinalInspector(Func<string, GameObject> at)
+        {
+            var holder = new GameObject("FinalResultView Prefabs").transform;
+            holder.gameObject.SetActive(false);
+            var final = at("FinalResultView").GetComponent<BattleSystem.FinalResultControl>();
+            var row = Prefab(holder, "Battle", typeof(BattleSystem.VsDivisionDataControl));
+            var battle = row.GetComponent<BattleSystem.VsDivisionDataControl>();
+            battle.battleField = Make("battleField", row.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+            battle.battleCount = Make("battleCount", row.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+            battle.winlose = Make("winlose", row.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+            battle.image = Make("image", row.transform, IMG).GetComponent<UnityEngine.UI.Image>();
+            battle.panel = Make("panel", row.transform);
+            battle.side = Make("side", row.transform);
+            battle.resultImage = new List<Sprite>(new Sprite[3]);
+            var vs = Prefab(holder, "Divisions", typeof(BattleSystem.VsDivisionPrefabControl));
+            var divisions = vs.GetComponent<BattleSystem.VsDivisionPrefabControl>();
+            divisions.playerObject = Make("player", vs.transform);
+            divisions.enemyObject = Make("enemy", vs.transform);
+            foreach (var (side, o) in new[] { ("player", divisions.playerObject), ("enemy", divisions.enemyObject) })
+            {
+                var icons = Row<UnityEngine.UI.Image>(o.transform, "icons", 6);
+                var hp = Make("hpImage", o.transform, IMG).GetComponent<UnityEngine.UI.Image>();
+                var hpText = Make("hpText", o.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+                var name = Make("name", o.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+                var damage = Make("damage", o.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+                if (side == "player") { divisions.players = icons; divisions.playerHpImage = hp; divisions.playerHpText = hpText; divisions.playerName = name; divisions.playerDamage = damage; }
+                else { divisions.enemys = icons; divisions.enemyHpImage = hp; divisions.enemyHpText = hpText; divisions.enemyName = name; divisions.enemyDamage = damage; }
+            }
+            divisions.materials = Enumerable.Range(0, 2).Select(i => new Material(Shader.Find("UI/Default"))).ToList();
+            battle.vsDivisionPlafab = vs;
+            final.battlePrefab = row;
+            final.battleParent = Make("battles", final.transform).transform;
+            var treasure = Prefab(holder, "Treasure", typeof(BattleSystem.VsTreasureDataControl));
+            var t = treasure.GetComponent<BattleSystem.VsTreasureDataControl>();
+            t.icon = Make("icon", treasure.transform, IMG).GetComponent<UnityEngine.UI.Image>();
+            t.text = Make("text", treasure.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+            t.count = Make("count", treasure.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+            t.rank = Make("rank", treasure.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
+            final.treasurePrefab = treasure;
+            final.treasureParent = Make("treasures", final.transform).transform;
+            final.rewardTexts = Row<TMPro.TextMeshProUGUI>(final.transform, "rewardTexts", 6);
             foreach (Transform prefab in holder) Wake(prefab.gameObject);
         }
 

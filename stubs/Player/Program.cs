@@ -20,6 +20,7 @@ namespace Player
   click <name|path>     clicks the active object (e.g. click Start, click TitleScene/Buttons/Start)
   point <name|path>     moves the mouse over an active object (it leaves the one it was over)
   drag <from> <to>      drags an active object with the mouse and drops it on another
+  slide <name|path> <value>   drags the slider on (or under) an active object to a value
   call <path> <handler> [n]   calls a controller's button handler as button number n would
   key <KeyCode>         presses a key for one frame (e.g. key Return, key Escape)
   wait [seconds]        lets the game run (default 2 seconds)
@@ -110,18 +111,28 @@ namespace Player
                     return "pointed at " + Path(over.transform) + "\n" + Describe();
                 case "drag":
                     string[] ft = arg.Split(' ');
-                    GameObject from = ft.Length > 1 ? Find(ft[0]) : null, to = from != null ? Find(ft[1]) : null;
-                    if (to == null) return "no active object " + arg;
-                    Point(from);
-                    var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerDrag = from, dragging = true };
-                    ExecuteEvents.Execute(from, pointer, ExecuteEvents.beginDragHandler);
-                    ExecuteEvents.Execute(from, pointer, ExecuteEvents.dragHandler);
-                    Point(to);
-                    pointer.pointerEnter = to;
-                    ExecuteEvents.ExecuteHierarchy(to, pointer, ExecuteEvents.dropHandler);
-                    ExecuteEvents.Execute(from, pointer, ExecuteEvents.endDragHandler);
+                    GameObject dragged = ft.Length > 1 ? Find(ft[0]) : null, dropOn = dragged != null ? Find(ft[1]) : null;
+                    if (dropOn == null) return "no active object " + arg;
+                    Point(dragged);
+                    var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerDrag = dragged, dragging = true };
+                    ExecuteEvents.Execute(dragged, pointer, ExecuteEvents.beginDragHandler);
+                    ExecuteEvents.Execute(dragged, pointer, ExecuteEvents.dragHandler);
+                    Point(dropOn);
+                    pointer.pointerEnter = dropOn;
+                    ExecuteEvents.ExecuteHierarchy(dropOn, pointer, ExecuteEvents.dropHandler);
+                    ExecuteEvents.Execute(dragged, pointer, ExecuteEvents.endDragHandler);
                     Run(2f);
-                    return "dragged " + Path(from.transform) + " to " + Path(to.transform) + "\n" + Describe();
+                    return "dragged " + Path(dragged.transform) + " to " + Path(dropOn.transform) + "\n" + Describe();
+                case "slide":
+                    string[] sv = arg.Split(' ');
+                    GameObject held = sv.Length > 1 ? Find(sv[0]) : null;
+                    var moved = held != null ? held.GetComponentInChildren<UnityEngine.UI.Slider>() : null;
+                    float to;
+                    if (moved == null || !float.TryParse(sv[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out to)) return "no slider " + arg;
+                    if (!moved.IsInteractable()) return "slider off " + Path(moved.transform);
+                    moved.value = to;
+                    Run(2f);
+                    return "slid " + Path(moved.transform) + " to " + moved.value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n" + Describe();
                 case "call":
                     string[] a = arg.Split(' ');
                     GameObject target = a.Length > 1 ? Find(a[0]) : null;
@@ -192,7 +203,8 @@ namespace Player
             {
                 var text = go.GetComponent<UnityEngine.UI.Text>();
                 var tmp = go.GetComponent<TMPro.TextMeshProUGUI>();
-                string s = text != null ? text.text : tmp != null ? tmp.text : null;
+                var slider = go.GetComponent<UnityEngine.UI.Slider>();
+                string s = text != null ? text.text : tmp != null ? tmp.text : slider != null ? slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture) : null;
                 var sel = go.GetComponent<UnityEngine.UI.Selectable>();
                 bool clickable = go.GetComponents<Component>().Any(c => c is IPointerClickHandler);
                 if (string.IsNullOrEmpty(s) && !clickable || Hidden(go.transform)) continue;

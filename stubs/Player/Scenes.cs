@@ -44,11 +44,11 @@ namespace Player
                 ("ExtraScene/All", new[] { "ExtraAllHandler", "ExtraEventHandler" }),
                 ("ExtraScene/CG", new[] { "ExtraDataHandler", "ExtraEventHandler" }) } },
             { "BattleScene", BattleScene() },
-            { "FinalResultView", new[] { ("FinalResultView", new[] { "FinalResultControl" }) } },
+            { "FinalResultView", new[] { ("FinalResultView", new[] { "FinalResultControl" }) } },   // its parts: BattleScenes.FinalInspector
             { "OperationScene", OperationScene() },
             { "DivisionScene", DivisionScene() },
             { "EquipScene", EquipScene() },
-            { "EmployScene", new[] { ("EmployScene", new[] { "EmpolyControl" }) } },
+            { "EmployScene", EmployScene() },
             { "InfomationScene", InfomationScene() },
             { "SaveloadScene", new[] {
                 ("SaveloadScene", new[] { "SaveLoadControl" }),
@@ -78,17 +78,20 @@ namespace Player
         public static readonly Dictionary<string, Action<Func<string, GameObject>>> inspector = new Dictionary<string, Action<Func<string, GameObject>>>
         {
             { "BattleScene", BattleInspector },
+            { "FinalResultView", FinalInspector },
             { "BattleSelector", SelectorInspector },
             { "BattleSelecter", SelectorInspector },
             { "DivisionScene", DivisionInspector },
             { "OperationScene", OperationInspector },
             { "EquipScene", EquipInspector },
+            { "EmployScene", EmployInspector },
             { "MissionScene", MissionInspector },
             { "MapScene", MapInspector },
             { "SaveloadScene", SaveloadInspector },
             { "HandoverScene", SettingInspector },
             { "InfomationScene", InfomationInspector },
             { "HelpScene", HelpInspector },
+            { "OptionScene", OptionInspector },
         };
 
         /// <summary>New-game settings: each choice button (its number in its row) calls its row's handler.</summary>

@@ -29,10 +29,11 @@ namespace Player
             var control = root.GetComponent<DivisionControl>();
             ValueTexts(root);
             var info = UnitInfo(root);
-            var list = UnitList<UnitListDivisionHandler>(root, info);
+            var list = UnitList<UnitListDivisionHandler, UnitInfoReceiver>(root, info);
             On(list, "_OnDrop", control.OnStor);
             var divisions = Divisions(root, info, true);
             On(divisions, "_OnDrop", control.OnExchangeDivision);
+            On(divisions, "_OnDrop", control.OnUpdateDivision);
             On(divisions, "_OnStor", control.OnStor);
             On(divisions, "_OnSetLeader", control.OnSetLeader);
             On(divisions, "_OnClearDivision", control.OnClearDivision);
@@ -100,7 +101,7 @@ namespace Player
             ValueTexts(root);
             var info = UnitInfo(root);
             Listen<InfoHandlerBase.InfoHandlerBaseStackEvent>(info, "_stackEvent").AddListener(control.SetUnitStack);
-            UnitList<EquipScene.UnitListEquipHandler>(root, info);
+            UnitList<EquipScene.UnitListEquipHandler, UnitInfoReceiver>(root, info);
             var equips = Need<EquipScene.UnitEquipHandler>(Child(root, "UnitListCanvas/UnitEquipItems"));
             SetField(equips, "_unitInfo", info);
             var drops = new UnityAction<ButtonEventData>[] { control.OnDropEquip0, control.OnDropEquip1 };
@@ -111,6 +112,80 @@ namespace Player
             }
             ItemList(root, Need<EquipScene.EquipInfoHandler>(Child(root, "ItemInfoCanvas")), "EquipCanvas", false);
             Menu(root, BottomMenuHandler.MenuMode.equipment);
+        }
+
+        /// <summary>The employ screen: its controller, the values drawn as text.</summary>
+        static (string, string[])[] EmployScene()
+        {
+            string canvas = "EmployScene/EmpolyCanvas/", unit = canvas + "unit/panel/unitstatus/";
+            var texts = new[] { canvas + "Error", canvas + "mother/panel/name", unit + "origin", unit + "titles", unit + "special",
+                "EmployScene/MotherCanvas/panel/mother/name" }
+                .Concat(Enumerable.Range(0, 14).Select(i => "EmployScene/MotherCanvas/panel/itemList/block" + i + "/panel/name"))
+                .Concat(Enumerable.Range(0, 14).Select(i => "EmployScene/MedalCanvas/panel/titlelist/plate_list/list/title" + i + "/panel/name"))
+                .Concat(Enumerable.Range(0, 2).Select(i => canvas + "titles/titlelists" + i + "/panel/name"));
+            var values = new[] { "pow", "def", "spd", "wis" }.SelectMany(v => new[] { unit + v, unit + v + "/next" })
+                .Concat(new[] { unit + "pay", canvas + "buttonplate/cost/addlp", canvas + "buttonplate/cost/addmedal", canvas + "mother/panel/lp",
+                    "EmployScene/MotherCanvas/panel/mother/lp" })
+                .Concat(Enumerable.Range(0, 2).Select(i => canvas + "buttonplate/cost/addpay" + i))
+                .Concat(Enumerable.Range(0, 14).Select(i => "EmployScene/MotherCanvas/panel/itemList/block" + i + "/panel/lp"));
+            return new[] { ("EmployScene", new[] { "EmpolyControl" }) }
+                .Concat(texts.Select(t => (t, new[] { "ValueTextControl" }))).Concat(values.Select(v => (v, new[] { "ValueSetControl" })))
+                .Concat(ItemListTexts("EmployScene/MedalCanvas", true))
+                .Concat(UnitInfoTexts("EmployScene")).Concat(UnitListTexts("EmployScene"))
+                .Concat(MenuStatus("EmployScene/BottomCanvas")).ToArray();
+        }
+
+        /// <summary>
+        /// The employ screen: the mother button shows the mothers (click one to pick her), a click on a unit in the list
+        /// picks it, the medal button shows the medals (click one for the open place, then one of its titles); the
+        /// unit's Done button employs it and plays the event (a click closes it).
+        /// </summary>
+        static void EmployInspector(Func<string, GameObject> at)
+        {
+            var root = at("EmployScene");
+            var control = root.GetComponent<EmployScene.EmpolyControl>();
+            ValueTexts(root);
+            var info = UnitInfo(root);
+            Listen<InfoHandlerBase.InfoHandlerBaseStackEvent>(info, "_stackEvent").AddListener(control.OnSetUnit);
+            UnitList<UnitListEmployHandler, EmployUnitInfoReceiver>(root, info);
+            foreach (var (path, handler) in new (string, UnityAction<ButtonEventData>)[] {
+                ("buttonplate/motherbutton", control.OnShowMother), ("buttonplate/medalbutton", control.OnShowMedal),
+                ("unit/panel/Done", control.OnCreateUnit), ("unit/panel/Delete", control.OnRejectUnit),
+                ("dir", control.OnCreateDirect), ("crst", control.OnCreateReset) })
+                Wire(Button(Child(root, "EmpolyCanvas/" + path)), "m_OnClick", handler);
+
+            var mothers = Need<MotherCanvasHandler>(Child(root, "MotherCanvas"));
+            for (int i = 0; i < 14; i++)
+            {
+                var block = Child(mothers.gameObject, "panel/itemList/block" + i);
+                Need<EmployScene.EmployUnitInfoHandler>(block);
+                var button = Button(Child(block, "panel/Button"));
+                SetField(button.GetComponent<ButtonExpander>(), "m_expanderData", Need<ExpanderData>(block));
+                Wire(button, "m_OnClick", control.OnSetMother);
+                Wire(button, "m_OnEnter", mothers.OnMotherShow);
+                Wire(button, "m_OnExit", mothers.OnMotherRecall);
+            }
+
+            var medals = Need<EmployScene.MedalCanvasHandler>(Child(root, "MedalCanvas"));
+            ItemList(root, Need<MedalInfoHandler>(Child(medals.gameObject, "panel/info")), "MedalCanvas", true);
+            var titles = Child(medals.gameObject, "panel/titlelist");
+            for (int i = 0; i < 2; i++)
+            {
+                var place = Button(Child(titles, "medal" + i + "/Button"));
+                place.GetComponent<ButtonExpander>().buttonIndex = i;
+                Wire(place, "m_OnClick", medals.OnSelectMedal);
+            }
+            for (int i = 0; i < 14; i++)
+            {
+                var block = Need<EmployScene.TitlelistsBlockHandler>(Child(titles, "plate_list/list/title" + i));
+                var button = Button(Child(block.gameObject, "panel/Button"));
+                Wire(button, "m_OnClick", block.OnSetButton);
+                Wire(button, "m_OnEnter", block.OnButtonComment);
+            }
+
+            var ev = Need<EmployUnitEventControl>(Child(root, "EmployUnitEventCanvas"));
+            Wire(Button(Child(ev.gameObject, "Panel")), "m_OnClick", ev.OnHide);
+            Menu(root, BottomMenuHandler.MenuMode.employment);
         }
 
         /// <summary>
@@ -125,14 +200,16 @@ namespace Player
             var blocks = new EquipScene.EquipListBlockHandler[12];
             for (int i = 0; i < blocks.Length; i++)
             {
-                var go = Child(canvas, "list/item" + i);
+                var go = Child(canvas, ItemBlock(medal) + i);
                 blocks[i] = Need<EquipScene.EquipListBlockHandler>(go);
                 SetField(blocks[i], "_medalMode", medal);
                 var button = Button(Child(go, "Button"));
                 Drag(button);
-                Receiver<EquipScene.EquipInfoReceiver>(button, Need<ExpanderData>(button), info, Child(go, "panel"));
+                if (medal) SetField(Need<EmployScene.TitlelistsReceiver>(button), "_ExpanderData", Need<ExpanderData>(button));
+                else Receiver<EquipScene.EquipInfoReceiver>(button, Need<ExpanderData>(button), info, Child(go, "panel"));
             }
             SetField(list, "_block", blocks);
+            if (medal) return list;
             var tabs = new ButtonExpander[DataSetDef.STR_EQUIPTYPE_NAME.Count];
             for (int i = 0; i < tabs.Length; i++)
             {
@@ -147,10 +224,16 @@ namespace Player
             return list;
         }
 
-        /// <summary>The item blocks' stock.</summary>
-        static IEnumerable<(string, string[])> ItemListTexts(string canvas)
+        /// <summary>An item list's blocks (the medal list's are on its panel, shown and hidden with it).</summary>
+        static string ItemBlock(bool medal)
         {
-            for (int i = 0; i < 12; i++) yield return (canvas + "/list/item" + i + "/panel/count", new[] { "ValueSetControl" });
+            return medal ? "panel/list/item" : "list/item";
+        }
+
+        /// <summary>The item blocks' stock.</summary>
+        static IEnumerable<(string, string[])> ItemListTexts(string canvas, bool medal = false)
+        {
+            for (int i = 0; i < 12; i++) yield return (canvas + "/" + ItemBlock(medal) + i + "/panel/count", new[] { "ValueSetControl" });
         }
 
         /// <summary>The item info's texts: name, rarity, price, sale price, held/limit, equipped, status, comment.</summary>
@@ -167,7 +250,7 @@ namespace Player
         /// The unit list of a screen: its IUnitListHandler, 36 unit blocks (six rows of six), each a drag source,
         /// a drop place and a click that shows the unit in the info panel; the six division rows' drag buttons.
         /// </summary>
-        static UnitListHandler UnitList<T>(GameObject root, UnitInfoHandler info) where T : Component
+        static UnitListHandler UnitList<T, R>(GameObject root, UnitInfoHandler info) where T : Component where R : InfoReceiverBase
         {
             var canvas = Child(root, "UnitListCanvas");
             var list = Need<UnitListHandler>(canvas);
@@ -179,7 +262,7 @@ namespace Player
                 blocks[i] = Need<UnitBlockHandler>(go);
                 var data = DragDrop(go, blocks[i].OnDrop);
                 Need<DrugExpander>(go).AddEndDrag(blocks[i].OnEndDrug);
-                Receiver<UnitInfoReceiver>(go, data, info, Child(go, "panel"));
+                Receiver<R>(go, data, info, Child(go, "panel"));
             }
             SetField(list, "_block", blocks);
             for (int i = 0; i < 6; i++) Drag(Child(canvas, "unitlist/divbutton/stor" + i));
@@ -276,13 +359,14 @@ namespace Player
         }
 
         /// <summary>
-        /// The values the table made: "now/max" for HP and an item's held/limit (inf3), the others a plain number
+        /// The values the table made: "now/max" for HP, an item's held/limit (inf3), LP and the medals needed/held,
+        /// the others a plain number
         /// (with a ceiling above any the game shows, as the scene's was).
         /// </summary>
         static void ValueTexts(GameObject root)
         {
             foreach (var v in root.GetComponentsInChildren<ValueSetControl>(true))
-                if (v.name == "hp" || v.name == "inf3") SetField(v, "m_fix", "{0}/{1}");
+                if (new[] { "hp", "inf3", "lp", "addlp", "addmedal" }.Contains(v.name)) SetField(v, "m_fix", "{0}/{1}");
                 else SetField(v, "m_max1", 99999999.0);
         }
 

@@ -331,10 +331,7 @@ namespace DG.Tweening
         public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween
         { if (t != null && !t.isFrom && !t.started) t.isRelative = isRelative; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { if (t != null) t.target = target; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { if (t != null) t.id = id; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { if (t != null) t.isIndependentUpdate = isIndependentUpdate; return t; }
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onStart = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onUpdate = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onComplete = action; return t; }
 
         /// <summary>Jumps to the given end value now and tweens back to the current value.</summary>
@@ -353,17 +350,12 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static T Play<T>(this T t) where T : Tween { if (t != null) t.playing = true; return t; }
-        public static T Pause<T>(this T t) where T : Tween { if (t != null) t.playing = false; return t; }
         public static void Kill(this Tween t, bool complete = false)
         {
             if (t == null || !t.active) return;
             if (complete) t.DoComplete(true);
             t.Kill();
         }
-        public static void Complete(this Tween t) => Complete(t, true);
-        public static void Complete(this Tween t, bool withCallbacks) { if (t != null) t.DoComplete(withCallbacks); }
-        public static bool IsActive(this Tween t) => t != null && t.active;
-        public static bool IsPlaying(this Tween t) => t != null && t.active && t.playing && !t.completed;
 
         /// <summary>For `yield return`: waits while the tween is alive and not complete.</summary>
         public static UnityEngine.CustomYieldInstruction WaitForCompletion(this Tween t) => new TweenWait(t);

@@ -5,7 +5,6 @@ using UnityEngine;
 public static class TextureScale
 {
     public static void Bilinear(Texture2D tex, int newWidth, int newHeight) => Scale(tex, newWidth, newHeight, true);
-    public static void Point(Texture2D tex, int newWidth, int newHeight) => Scale(tex, newWidth, newHeight, false);
 
     static void Scale(Texture2D tex, int newWidth, int newHeight, bool bilinear)
     {

@@ -4,18 +4,13 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = 18 }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
-
     /// <summary>
     /// Paths point under the current directory unless a host sets them:
     /// persistentDataPath = ./UserData, dataPath = ./Assets, streamingAssetsPath = dataPath/StreamingAssets.
     /// </summary>
     public static class Application
     {
-        static string s_persistent, s_data, s_streaming, s_cache;
+        static string s_persistent, s_data, s_streaming;
 
         public static string persistentDataPath
         {
@@ -24,27 +19,11 @@ namespace UnityEngine
         }
         public static string dataPath { get => s_data ??= Path.Combine(Directory.GetCurrentDirectory(), "Assets"); set => s_data = value; }
         public static string streamingAssetsPath { get => s_streaming ??= Path.Combine(dataPath, "StreamingAssets"); set => s_streaming = value; }
-        public static string temporaryCachePath
-        {
-            get { s_cache ??= Path.Combine(Path.GetTempPath(), "unity-standin-cache"); Directory.CreateDirectory(s_cache); return s_cache; }
-            set => s_cache = value;
-        }
 
         public static string productName { get; set; } = "Game";
         public static string companyName { get; set; } = "DefaultCompany";
-        public static string identifier { get; set; } = "com.DefaultCompany.Game";
-        public static string version { get; set; } = "1.0";
-        public static string unityVersion => "2019.4.0f1";
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static bool isFocused { get; set; } = true;
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Japanese;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         /// <summary>Set by Quit(); a host checks it to stop its frame loop.</summary>
         public static bool isQuitRequested { get; private set; }
@@ -71,8 +50,6 @@ namespace UnityEngine
             logMessageReceived?.Invoke(msg, stack, type);
             logMessageReceivedThreaded?.Invoke(msg, stack, type);
         }
-
-        public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
     }
 
     /// <summary>Frame time. EngineLoop.Tick advances it; a host may also set the values directly.</summary>
@@ -80,19 +57,14 @@ namespace UnityEngine
     {
         public static float deltaTime { get; set; }
         public static float unscaledDeltaTime { get; set; }
-        public static float smoothDeltaTime => deltaTime;
         public static float time { get; set; }
         public static float unscaledTime { get; set; }
         public static float timeSinceLevelLoad { get; set; }
         /// <summary>Advanced by the frames' deltaTime (unscaled), so runs are repeatable.</summary>
         public static float realtimeSinceStartup { get; set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; set; }
-        public static int captureFramerate { get; set; }
 
         internal static void BeginFrame(float dt)
         {
@@ -108,7 +80,6 @@ namespace UnityEngine
     }
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
 
     public struct Resolution
     {
@@ -124,27 +95,13 @@ namespace UnityEngine
         static int s_width = 1920, s_height = 1080;
         public static int width => s_width;
         public static int height => s_height;
-        public static float dpi { get; set; } = 96f;
         public static bool fullScreen { get; set; }
-        public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.Windowed;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static int sleepTimeout { get; set; } = -2;
-        public static Rect safeArea => new Rect(0, 0, s_width, s_height);
         public static Resolution currentResolution => new Resolution { width = s_width, height = s_height, refreshRate = 60 };
-        public static Resolution[] resolutions => new[]
-        {
-            new Resolution { width = 1280, height = 720, refreshRate = 60 },
-            new Resolution { width = 1600, height = 900, refreshRate = 60 },
-            new Resolution { width = 1920, height = 1080, refreshRate = 60 },
-        };
         public static void SetResolution(int width, int height, bool fullscreen) { s_width = width; s_height = height; fullScreen = fullscreen; }
-        public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) => SetResolution(width, height, fullscreen);
-        public static void SetResolution(int width, int height, FullScreenMode mode) { SetResolution(width, height, mode != FullScreenMode.Windowed); fullScreenMode = mode; }
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 }

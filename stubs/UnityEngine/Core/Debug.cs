@@ -39,7 +39,6 @@ namespace UnityEngine
         public void Log(string tag, object message) => Log(LogType.Log, tag + ": " + Str(message));
         public void LogWarning(string tag, object message) => Log(LogType.Warning, tag + ": " + Str(message));
         public void LogError(string tag, object message) => Log(LogType.Error, tag + ": " + Str(message));
-        public void LogFormat(LogType logType, string format, params object[] args) { if (IsLogTypeAllowed(logType)) logHandler.LogFormat(logType, null, format, args); }
         public void LogFormat(LogType logType, Object context, string format, params object[] args) { if (IsLogTypeAllowed(logType)) logHandler.LogFormat(logType, context, format, args); }
         public void LogException(Exception exception) => LogException(exception, null);
         public void LogException(Exception exception, Object context) { if (logEnabled) logHandler.LogException(exception, context); }
@@ -65,38 +64,14 @@ namespace UnityEngine
     public static class Debug
     {
         static readonly ILogger s_logger = new Logger(new ConsoleLogHandler());
-        public static ILogger unityLogger => s_logger;
         [Obsolete("Use unityLogger")] public static ILogger logger => s_logger;
         /// <summary>False as in a release player; a host may set it.</summary>
         public static bool isDebugBuild { get; set; }
-        public static bool developerConsoleVisible { get; set; }
 
-        static string Str(object m) => m == null ? "Null" : m.ToString();
         public static void Log(object message) => s_logger.Log(LogType.Log, message);
-        public static void Log(object message, Object context) => s_logger.Log(LogType.Log, message);
         public static void LogFormat(string format, params object[] args) => s_logger.LogFormat(LogType.Log, null, format, args);
-        public static void LogFormat(Object context, string format, params object[] args) => s_logger.LogFormat(LogType.Log, context, format, args);
         public static void LogWarning(object message) => s_logger.Log(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => s_logger.Log(LogType.Warning, message);
-        public static void LogWarningFormat(string format, params object[] args) => s_logger.LogFormat(LogType.Warning, null, format, args);
-        public static void LogWarningFormat(Object context, string format, params object[] args) => s_logger.LogFormat(LogType.Warning, context, format, args);
         public static void LogError(object message) => s_logger.Log(LogType.Error, message);
-        public static void LogError(object message, Object context) => s_logger.Log(LogType.Error, message);
-        public static void LogErrorFormat(string format, params object[] args) => s_logger.LogFormat(LogType.Error, null, format, args);
-        public static void LogErrorFormat(Object context, string format, params object[] args) => s_logger.LogFormat(LogType.Error, context, format, args);
         public static void LogException(Exception exception) => s_logger.LogException(exception, null);
-        public static void LogException(Exception exception, Object context) => s_logger.LogException(exception, context);
-        public static void LogAssertion(object message) => s_logger.Log(LogType.Assert, message);
-        public static void Assert(bool condition) { if (!condition) s_logger.Log(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) s_logger.Log(LogType.Assert, message); }
-        public static void Assert(bool condition, string message) { if (!condition) s_logger.Log(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
-        public static void ClearDeveloperConsole() { }
     }
 }

@@ -19,12 +19,9 @@ namespace UnityEngine
             readonly ParticleSystem m_ps;
             internal MainModule(ParticleSystem ps) { m_ps = ps; }
             public float duration { get => m_ps.m_duration; set => m_ps.m_duration = value; }
-            public bool loop { get => m_ps.m_loop; set => m_ps.m_loop = value; }
         }
         public MainModule main => new MainModule(this);
         public bool isPlaying => m_playing && (m_loop || Time.time - m_startTime < m_duration);
-        public bool isStopped => !isPlaying;
-        public float time => m_playing ? Time.time - m_startTime : 0f;
         public void Play() => Play(true);
         public void Play(bool withChildren)
         {
@@ -37,31 +34,22 @@ namespace UnityEngine
             m_playing = false;
             if (withChildren) foreach (var c in GetComponentsInChildren<ParticleSystem>(true)) if (c != this) c.Stop(false);
         }
-        public void Pause() => m_playing = false;
-        public void Clear() { }
-        public bool IsAlive() => isPlaying;
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
     }
 
     public sealed class AnimationState
@@ -73,9 +61,6 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float length => clip != null ? clip.length : 0f;
         public float time { get => m_playing ? (Time.time - m_start) * speed : 0f; set => m_start = Time.time - value / (speed == 0f ? 1f : speed); }
-        public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
-        public bool enabled { get; set; }
-        public float weight { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
         internal bool IsPlaying => m_playing && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || (clip != null && clip.wrapMode == WrapMode.Loop) || time < length);
     }
@@ -84,20 +69,10 @@ namespace UnityEngine
     public sealed class Animation : Behaviour, IEnumerable
     {
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
-        public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { foreach (var s in m_states.Values) if (s.IsPlaying) return true; return false; } }
         public AnimationState this[string name] => m_states.TryGetValue(name, out var s) ? s : null;
-        public int GetClipCount() => m_states.Count;
         public void AddClip(AnimationClip clip, string newName) { m_states[newName] = new AnimationState { clip = clip, name = newName }; }
-        public void RemoveClip(string clipName) => m_states.Remove(clipName);
-        public AnimationClip GetClip(string name) => this[name]?.clip;
-        public bool IsPlaying(string name) => this[name]?.IsPlaying ?? false;
-        public bool Play() => clip != null ? PlayState(clip.name, clip) : false;
-        public bool Play(PlayMode mode) => Play();
         public bool Play(string animation) => PlayState(animation, null);
-        public bool Play(string animation, PlayMode mode) => PlayState(animation, null);
         bool PlayState(string name, AnimationClip c)
         {
             if (!m_states.TryGetValue(name, out var s))
@@ -109,12 +84,8 @@ namespace UnityEngine
             s.m_playing = true; s.m_start = Time.time;
             return true;
         }
-        public void CrossFade(string animation) => Play(animation);
-        public void CrossFade(string animation, float fadeLength) => Play(animation);
         public void Stop() { foreach (var s in m_states.Values) s.m_playing = false; }
         public void Stop(string name) { if (m_states.TryGetValue(name, out var s)) s.m_playing = false; }
-        public void Rewind() { foreach (var s in m_states.Values) s.m_start = Time.time; }
-        public void Sample() { }
         public IEnumerator GetEnumerator() => new List<AnimationState>(m_states.Values).GetEnumerator();
     }
 
@@ -123,8 +94,6 @@ namespace UnityEngine
         /// <summary>Nothing is drawn here: Blit does nothing.</summary>
         public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
-        public static void Blit(Texture source, Material mat) { }
     }
 
     public static class QualitySettings
@@ -132,25 +101,16 @@ namespace UnityEngine
         public static string[] names { get; set; } = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
         static int s_level = 5;
         public static int GetQualityLevel() => s_level;
-        public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_level = Mathf.Clamp(index, 0, names.Length - 1); }
-        public static int vSyncCount { get; set; } = 1;
-        public static int antiAliasing { get; set; }
     }
 
     /// <summary>Describes the machine this runs on (the OS from .NET; no graphics device).</summary>
     public static class SystemInfo
     {
         public static string operatingSystem => System.Runtime.InteropServices.RuntimeInformation.OSDescription;
-        public static string deviceModel => "PC";
-        public static string deviceName => Environment.MachineName;
-        public static string deviceUniqueIdentifier => "00000000000000000000000000000000";
-        public static int processorCount => Environment.ProcessorCount;
-        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
         public static Rendering.GraphicsDeviceType graphicsDeviceType => Rendering.GraphicsDeviceType.Null;
         public static string graphicsDeviceName => "Null Device";
         public static int graphicsMemorySize => 0;
-        public static bool supportsImageEffects => false;
     }
 }
 

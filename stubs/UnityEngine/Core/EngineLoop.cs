@@ -24,11 +24,6 @@ namespace UnityEngine
         static readonly Dictionary<Type, int> s_order = new Dictionary<Type, int>();
         static bool s_inEndOfFrame;
 
-        /// <summary>Enabled, active behaviours the loop is calling.</summary>
-        public static int behaviourCount => s_behaviours.Count;
-        /// <summary>Coroutines still running.</summary>
-        public static int coroutineCount => s_coroutines.FindAll(c => !c.m_done).Count;
-
         /// <summary>Runs one frame of deltaTime seconds (scaled by Time.timeScale for Time.deltaTime).</summary>
         public static void Tick(float deltaTime)
         {
@@ -45,13 +40,6 @@ namespace UnityEngine
             try { StepCoroutines(true); } finally { s_inEndOfFrame = false; }
             RunDelayedDestroys();
             FlushDetached();
-        }
-
-        /// <summary>Runs frames until the condition holds or maxFrames pass; returns whether it held.</summary>
-        public static bool RunUntil(Func<bool> condition, int maxFrames, float deltaTime = 1f / 60f)
-        {
-            for (int i = 0; i < maxFrames; i++) { if (condition()) return true; Tick(deltaTime); }
-            return condition();
         }
 
         static void CallAll(MonoBehaviour[] snap, string message)
@@ -160,8 +148,6 @@ namespace UnityEngine
             => s_invokes.Add((owner, method, Time.time + time, repeat));
         internal static void CancelInvokes(MonoBehaviour owner, string method)
             => s_invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-            => s_invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
 
         static void RunInvokes()
         {
@@ -177,7 +163,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float delay) => s_delayedDestroys.Add((obj, Time.time + delay));
         static void RunDelayedDestroys()
         {
             float now = Time.time;

@@ -11,8 +11,6 @@ namespace UnityEngine
     {
         internal bool m_awoken, m_started, m_onEnableCalled;
 
-        public bool useGUILayout { get; set; } = true;
-
         internal override void ResetAfterClone()
         {
             base.ResetAfterClone();
@@ -96,13 +94,6 @@ namespace UnityEngine
 
         // ---- Invoke ----
         public void Invoke(string methodName, float time) => EngineLoop.ScheduleInvoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.ScheduleInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => EngineLoop.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => EngineLoop.CancelInvokes(this, methodName);
-        public bool IsInvoking() => EngineLoop.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
@@ -128,7 +119,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     /// <summary>Polled each frame: the coroutine waits while keepWaiting is true.</summary>
     public abstract class CustomYieldInstruction : IEnumerator
@@ -181,13 +171,7 @@ namespace UnityEngine
         public AsyncOperation() { }
         public bool isDone => m_isDone;
         public float progress => m_isDone ? 1f : m_progress;
-        public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed
-        {
-            add { if (m_isDone) value?.Invoke(this); else m_completed += value; }
-            remove { m_completed -= value; }
-        }
         /// <summary>For the code that runs the operation: report progress (0..1).</summary>
         internal void SetProgress(float p) { m_progress = p; }
         /// <summary>For the code that runs the operation: mark it done and raise completed.</summary>
@@ -198,11 +182,5 @@ namespace UnityEngine
             var c = m_completed; m_completed = null;
             c?.Invoke(this);
         }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_asset;
-        public Object asset => m_asset;
     }
 }

@@ -118,16 +118,6 @@ namespace UnityEngine
             return file == null ? null : FromFile(file, systemTypeInstance);
         }
 
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest { m_asset = Load(path, type) };
-            r.Complete();
-            return r;
-        }
-
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
         /// <summary>Every file in the folder (and its subfolders) that loads as the type; or the one file the path names.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
@@ -150,10 +140,5 @@ namespace UnityEngine
             }
             return result.ToArray();
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static T GetBuiltinResource<T>(string path) where T : Object => (T)FromBuiltin(path, typeof(T));
-        static Object FromBuiltin(string path, Type t) => typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null ? (Object)Activator.CreateInstance(t) : null;
     }
 }

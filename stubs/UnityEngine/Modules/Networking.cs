@@ -19,17 +19,11 @@ namespace UnityEngine.Networking
 
         public const string kHttpVerbGET = "GET";
         public const string kHttpVerbHEAD = "HEAD";
-        public const string kHttpVerbPOST = "POST";
-        public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbCREATE = "CREATE";
-        public const string kHttpVerbDELETE = "DELETE";
 
-        readonly Dictionary<string, string> m_RequestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         bool m_Sent, m_Disposed;
 
         public UnityWebRequest() { method = kHttpVerbGET; }
         public UnityWebRequest(string url) : this() { this.url = url; }
-        public UnityWebRequest(Uri uri) : this(uri.AbsoluteUri) { }
         public UnityWebRequest(string url, string method) : this(url) { this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(url, method)
         {
@@ -38,47 +32,20 @@ namespace UnityEngine.Networking
         }
 
         public string url { get; set; }
-        public Uri uri { get { return new Uri(url); } set { url = value.AbsoluteUri; } }
         public string method { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
-        public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
 
         public Result result { get; private set; } = Result.InProgress;
         public string error { get; private set; }
         public long responseCode { get; private set; }
         public bool isDone { get; private set; }
-        public bool isModifiable { get { return !m_Sent; } }
-        public bool isNetworkError { get { return result == Result.ConnectionError; } }
-        public bool isHttpError { get { return result == Result.ProtocolError; } }
-        public float downloadProgress { get { return isDone ? 1f : (m_Sent ? 0f : -1f); } }
         public ulong downloadedBytes { get; private set; }
-        public float uploadProgress { get { return isDone ? 1f : (m_Sent ? 0f : -1f); } }
-        public ulong uploadedBytes { get { return 0; } }
-
-        public void SetRequestHeader(string name, string value) { m_RequestHeaders[name] = value; }
-        public string GetRequestHeader(string name) { m_RequestHeaders.TryGetValue(name, out var v); return v; }
-        public string GetResponseHeader(string name) { return null; }
-        public Dictionary<string, string> GetResponseHeaders() { return null; }
-
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
-        public static UnityWebRequest Get(Uri uri) { return Get(uri.AbsoluteUri); }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
 
         public static UnityWebRequest GetAssetBundle(string uri) { return GetAssetBundle(uri, 0u); }
-        public static UnityWebRequest GetAssetBundle(Uri uri) { return GetAssetBundle(uri.AbsoluteUri, 0u); }
         public static UnityWebRequest GetAssetBundle(string uri, uint crc) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null); }
-        public static UnityWebRequest GetAssetBundle(Uri uri, uint crc) { return GetAssetBundle(uri.AbsoluteUri, crc); }
-        public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, version, crc), null); }
-        public static UnityWebRequest GetAssetBundle(Uri uri, uint version, uint crc) { return GetAssetBundle(uri.AbsoluteUri, version, crc); }
-
-        public static string EscapeURL(string s) { return s == null ? null : Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return s == null ? null : Uri.UnescapeDataString(s); }
 
         /// <summary>Performs the request at once (a local file read) and returns an operation that is done.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -91,9 +58,6 @@ namespace UnityEngine.Networking
             op.Complete();
             return op;
         }
-
-        [Obsolete("Use SendWebRequest.")]
-        public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
 
         void Perform()
         {
@@ -143,12 +107,6 @@ namespace UnityEngine.Networking
             return Uri.UnescapeDataString(rest);
         }
 
-        public void Abort()
-        {
-            if (isDone) return;
-            Finish(Result.ConnectionError, "Request aborted", 0);
-        }
-
         public void Dispose()
         {
             if (m_Disposed) return;
@@ -163,27 +121,10 @@ namespace UnityEngine.Networking
         internal bool m_Done;
         protected byte[] m_Data;
 
-        public bool isDone { get { return m_Done; } }
-        public string error { get; internal set; }
-        public byte[] data { get { return GetData(); } }
-        public string text { get { return GetText(); } }
-
-        protected virtual byte[] GetData() { return m_Data; }
-        protected virtual string GetText()
-        {
-            var d = GetData();
-            return d == null ? null : Encoding.UTF8.GetString(d);
-        }
-
         /// <summary>Takes the downloaded bytes (path: the local file they came from). Returns an error or null.</summary>
         internal virtual string Receive(byte[] bytes, string path) { m_Data = bytes; return null; }
 
         public virtual void Dispose() { m_Data = null; }
-    }
-
-    public sealed class DownloadHandlerBuffer : DownloadHandler
-    {
-        public static string GetContent(UnityWebRequest www) { return www.downloadHandler != null ? www.downloadHandler.text : null; }
     }
 
     public sealed class DownloadHandlerAssetBundle : DownloadHandler
@@ -192,7 +133,6 @@ namespace UnityEngine.Networking
         AssetBundle m_Bundle;
 
         public DownloadHandlerAssetBundle(string url, uint crc) { m_Url = url; }
-        public DownloadHandlerAssetBundle(string url, uint version, uint crc) { m_Url = url; }
 
         public AssetBundle assetBundle { get { return m_Bundle; } }
         public bool autoLoadAssetBundle { get; set; } = true;
@@ -205,9 +145,6 @@ namespace UnityEngine.Networking
             return m_Bundle == null ? "The AssetBundle '" + m_Url + "' could not be loaded" : null;
         }
 
-        protected override byte[] GetData() { throw new NotSupportedException("Raw data access is not supported for asset bundles"); }
-        protected override string GetText() { throw new NotSupportedException("String access is not supported for asset bundles"); }
-
         public static AssetBundle GetContent(UnityWebRequest www)
         {
             if (www == null) throw new ArgumentNullException("www");
@@ -219,13 +156,6 @@ namespace UnityEngine.Networking
 
     public class UploadHandler : IDisposable
     {
-        public byte[] data { get; protected set; }
-        public string contentType { get; set; }
         public virtual void Dispose() { }
-    }
-
-    public sealed class UploadHandlerRaw : UploadHandler
-    {
-        public UploadHandlerRaw(byte[] data) { this.data = data; }
     }
 }

@@ -15,15 +15,6 @@ using UnityEngine.Events;
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
-    public enum LocalPhysicsMode { None = 0, Physics2D = 1, Physics3D = 2 }
-    public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
-
-    public struct LoadSceneParameters
-    {
-        public LoadSceneMode loadSceneMode;
-        public LocalPhysicsMode localPhysicsMode;
-        public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; localPhysicsMode = LocalPhysicsMode.None; }
-    }
 
     [Serializable]
     public struct Scene : IEquatable<Scene>
@@ -36,25 +27,13 @@ namespace UnityEngine.SceneManagement
 
         public bool IsValid() { return data != null; }
         public string name { get { var d = data; return d != null ? d.name : null; } }
-        public string path { get { var d = data; return d != null ? d.path : null; } }
-        public int buildIndex { get { var d = data; return d != null ? d.buildIndex : -1; } }
         public bool isLoaded { get { var d = data; return d != null && d.isLoaded; } }
-        public bool isDirty { get { return false; } }
-        public bool isSubScene { get { return false; } }
-        public int rootCount { get { return SceneManager.RootsOf(m_Handle).Count; } }
 
         public GameObject[] GetRootGameObjects()
         {
             if (!IsValid()) throw new ArgumentException("The scene is invalid.");
             if (!isLoaded) throw new ArgumentException("The scene is not loaded.");
             return SceneManager.RootsOf(m_Handle).ToArray();
-        }
-
-        public void GetRootGameObjects(List<GameObject> rootGameObjects)
-        {
-            if (rootGameObjects == null) throw new ArgumentNullException("rootGameObjects");
-            rootGameObjects.Clear();
-            rootGameObjects.AddRange(GetRootGameObjects());
         }
 
         public static bool operator ==(Scene lhs, Scene rhs) { return lhs.m_Handle == rhs.m_Handle; }
@@ -171,8 +150,6 @@ namespace UnityEngine.SceneManagement
 
         // ---- queries ----------------------------------------------------------------------------
         public static int sceneCount { get { return s_Loaded.Count; } }
-        public static int loadedSceneCount { get { int n = 0; foreach (var h in s_Loaded) if (s_Data[h].isLoaded) n++; return n; } }
-        public static int sceneCountInBuildSettings { get { return scenesInBuild.Count; } }
 
         public static Scene GetActiveScene() { return new Scene(s_Active); }
 
@@ -188,26 +165,6 @@ namespace UnityEngine.SceneManagement
             return default(Scene);
         }
 
-        public static Scene GetSceneByPath(string scenePath)
-        {
-            foreach (var h in s_Loaded) if (s_Data[h].path == scenePath) return new Scene(h);
-            return default(Scene);
-        }
-
-        public static Scene GetSceneByBuildIndex(int buildIndex)
-        {
-            foreach (var h in s_Loaded) if (s_Data[h].buildIndex == buildIndex && buildIndex >= 0) return new Scene(h);
-            return default(Scene);
-        }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            var d = DataOf(scene.handle);
-            if (d == null || !d.isLoaded || d.handle == DontDestroyHandle) return false;
-            SetActive(d.handle);
-            return true;
-        }
-
         static void SetActive(int handle)
         {
             if (s_Active == handle) { GameObject.s_currentSceneHandle = handle; return; }
@@ -219,27 +176,14 @@ namespace UnityEngine.SceneManagement
 
         // ---- loading ----------------------------------------------------------------------------
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { var n = NameOfIndex(sceneBuildIndex); if (n != null) LoadScene(n, mode); }
-        public static Scene LoadScene(string sceneName, LoadSceneParameters parameters) { return Request(sceneName, parameters.loadSceneMode, null); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Request(sceneName, mode, null); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { var n = NameOfIndex(sceneBuildIndex); return n != null ? LoadSceneAsync(n, mode) : null; }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters) { return LoadSceneAsync(sceneName, parameters.loadSceneMode); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
             Request(sceneName, mode, op);
             return op;
-        }
-
-        static string NameOfIndex(int index)
-        {
-            if (index >= 0 && index < scenesInBuild.Count) return scenesInBuild[index];
-            Debug.LogError("Scene with build index: " + index + " couldn't be loaded because it has not been added to the build settings scenes list");
-            return null;
         }
 
         static Scene Request(string sceneName, LoadSceneMode mode, AsyncOperation op)
@@ -252,9 +196,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex)); }
-        public static AsyncOperation UnloadSceneAsync(string sceneName, UnloadSceneOptions options) { return UnloadSceneAsync(sceneName); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options) { return UnloadSceneAsync(scene); }
         public static AsyncOperation UnloadSceneAsync(Scene scene)
         {
             var d = DataOf(scene.handle);
