@@ -3,13 +3,247 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using BattleSystem;
 using Newtonsoft.Json;
 using Xunit;
 
-/// <summary>The battle: the tag codecs the view plays.</summary>
-public class BattleTests
+/// <summary>
+/// The battle: the debug selector launches it, BattleControl drives BattleCalc round by round and BattleView plays the
+/// tags BattleExec makes (plates, versus panel, cut-ins, damage numbers, talk), the result screen shows the outcome;
+/// the tag codecs; the rules of the calculation.
+/// </summary>
+public class BattleTests : IDisposable
 {
+    /// <summary>The in-process battle's objects go with the test (the engine stand-in is shared by all tests).</summary>
+    public void Dispose() => DestroyArena();
+
+    static void DestroyArena()
+    {
+        foreach (var name in new[] { DataSetDef.STR_BATTLECALC, "BattleScene", "BattleSelector" })
+            for (var old = UnityEngine.GameObject.Find(name); old != null; old = UnityEngine.GameObject.Find(name)) UnityEngine.Object.DestroyImmediate(old);
+    }
+
+    /// <summary>
+    /// The debug selector (a debug build's scene): a level added to the player's units (typed), the player's divisions
+    /// and the enemy's of LDDivisionDataSet_2 picked from the lists, the battle started. Then as a player plays it: each
+    /// round started from the menu, each exchange clicked on, the talk clicked on; the result closed.
+    /// </summary>
+    static string[] SelectorBattle(string level, int[] players, int enemy)
+    {
+        var c = new List<string> { "wait 6", "scene BattleSelector", "wait 2", "click BattleSelector/addPlayerLevel" };
+        c.AddRange(level.Select(d => "key Alpha" + d));
+        c.Add("key Return");
+        foreach (int p in players) c.AddRange(new[] { "click BattleSelector/player", "click BattleSelector/player/Dropdown List/Item " + p });
+        c.AddRange(new[] { "click BattleSelector/enemy", "click BattleSelector/enemy/Dropdown List/Item " + enemy, "click StartButton", "wait 20" });
+        for (int i = 0; i < 60; i++) c.AddRange(new[] { "click BattleStart", "click WaitButton", "click WaitButton", "click Next" });
+        c.AddRange(new[] { "wait 6", "show", "click close", "wait 6", "scene" });
+        return c.ToArray();
+    }
+
+    /// <summary>The result tag BattleExec made, as the view received it: its values by name.</summary>
+    static Dictionary<string, string> ResultTag(PlayerRun run)
+    {
+        var m = Regex.Match(run.Log, "AddCue= result (.*)");
+        Assert.True(m.Success, "no result tag");
+        return m.Groups[1].Value.Trim().Split(' ').Select(w => w.Split('=', 2)).ToDictionary(w => w[0], w => w[1]);
+    }
+
+    static int[] Ints(string s) => s.Split('/').Select(int.Parse).ToArray();
+
+    /// <summary>
+    /// A battle in this process as BattleControl sets it up (its first step, BattleExec.InitBattleUnit): the armies of
+    /// LDDivisionDataSet_2 made by the debug selector's own code, the field 草原; BattleCalc with BattleExec on the
+    /// object the skills find by name, and the scene's other controllers it reaches (not started).
+    /// </summary>
+    static BattleCalc Arena(int[] players, int[] enemies)
+    {
+        DestroyArena();
+        var user = GameInProcess.Boot();
+        var selecter = new UnityEngine.GameObject("BattleSelector").AddComponent<BattleSelecter>();
+        Player.Scenes.SetField(selecter, "LDDivision", CoreSystem.AssetLoad.ReadDataSet<DataSet.LDDivisionDataSet>("dataset/LDDivisionDataSet_2"));
+        selecter.CreateDivisionDataTest(players.ToList(), new List<int> { -1, -1, -1 });
+        selecter.CreateDivisionDataTest(enemies.ToList(), new List<bool> { false, false, false });
+        var battle = user.gameData.battleData;
+        battle.player = Enumerable.Range(0, players.Length).ToList();
+        battle.enemy = Enumerable.Range(0, enemies.Length).ToList();
+        battle.battleField = 0;
+        battle.mode = true;
+        user.gameData.selecter = true;
+        user.gameData.battleRound = 5;
+        var go = new UnityEngine.GameObject(DataSetDef.STR_BATTLECALC);
+        var calc = go.AddComponent<BattleCalc>();
+        var exec = go.AddComponent<BattleExec>();
+        exec.tags = new List<string>();
+        var scene = new UnityEngine.GameObject("BattleScene");
+        var parts = new object[] { calc, exec, scene.AddComponent<BattleControl>(), scene.AddComponent<BattleView>(), scene.AddComponent<TagTestController>(),
+            scene.AddComponent<MainPanelControl>(), scene.AddComponent<BattleUiHandler>() };
+        foreach (var c in new object[] { calc, exec })
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                if (f.GetValue(c) == null && parts.FirstOrDefault(f.FieldType.IsInstanceOfType) is object part) f.SetValue(c, part);
+        exec.InitBattleUnit();
+        return calc;
+    }
+
+    static List<DataSet.UnitData> Units(DataSet.DivisionData d) => d.unit.Where(u => u != null).ToList();
+
+    [Fact]
+    public void Tactics_damage_follows_the_attribute_correction_of_the_targets_divines()
+    {
+        var calc = Arena(new[] { 0 }, new[] { 4 });            // 第一師団 against ゴブリン隊
+        var attacker = calc.BTL_Player[0].unit[0];              // アリシア
+        var division = calc.BTL_Enemy[0];
+        var target = division.unit[0];                          // ゴブリン
+        (int correction, int damage) Fire(int d0, int d1)
+        {
+            target.divine[0] = d0;
+            target.divine[1] = d1;
+            return (calc.GetAttackCorrection(DataSetDef.ENUM_EFFECT_ATTRIBUTE.火, target), calc.GetTacticsDamage(attacker, division, target, "火", 30));
+        }
+        var fire = Fire(0, -1);           // the same divine resists: -75
+        var fireWater = Fire(0, 1);       // both: -75 + 50
+        var wind = Fire(2, -1);           // unrelated: none
+        var water = Fire(1, -1);          // the opposed divine takes more: +50
+        Assert.Equal(new[] { -75, -25, 0, 50 }, new[] { fire.correction, fireWater.correction, wind.correction, water.correction });
+        Assert.True(fire.damage < fireWater.damage && fireWater.damage < wind.damage && wind.damage < water.damage,
+            string.Join("/", fire.damage, fireWater.damage, wind.damage, water.damage));
+    }
+
+    [Fact]
+    public void Skills_fire_at_their_timing_and_a_fallen_units_skill_does_not()
+    {
+        // 第一師団 against 不死者の群れ (スケルトン, スケルトン, ウィスプ of the 炎 tribe, インプ)
+        var calc = Arena(new[] { 0 }, new[] { 5 });
+        var enemy = Units(calc.BTL_Enemy[0]);
+        // the opening (開幕): スライム's 火炎砲弾 hits every enemy unit but the 炎 tribe
+        calc.DawnSkillIgnition();
+        Assert.Equal(new[] { true, true, false, true }, enemy.Select(u => u.work.BattleDamages > 0));
+        // the continuing effects (継続), as the round ends: アリシア's 火炎放射 hits the target unit only (0組3番, インプ)
+        foreach (var d in calc.battleDivision) d.BattleDamagesInit();
+        calc.EndSkillIgnition();
+        Assert.Equal(new[] { false, false, false, true }, enemy.Select(u => u.work.BattleDamages > 0));
+
+        // スライム fallen before the battle: nobody opens fire on the enemy
+        calc = Arena(new[] { 0 }, new[] { 5 });
+        Assert.Equal("スライム", calc.BTL_Player[0].unit[3].unique);
+        calc.BTL_Player[0].unit[3].hp.now = 0;
+        calc.DawnSkillIgnition();
+        Assert.All(Units(calc.BTL_Enemy[0]), u => Assert.Equal(0, u.work.BattleDamages));
+    }
+
+    [Fact]
+    public void An_ailment_tactics_poisons_the_enemy_but_an_immune_tribe_a_fallen_unit_and_a_cured_division()
+    {
+        void Poison(BattleCalc c)
+        {
+            var from = c.BTL_Player[0];
+            c.TacticsAilment(from, from.unit[0], "TCS060", "毒化付与", 30, "敵軍全体", from.unit[0].index,
+                SkillConfig.SkillBase.SkillTiming.チャージ後即発動, new[] { "死", "毒", "超" });   // TCS060's immune tribes
+        }
+        int[] Poisoned(BattleCalc c) => Units(c.BTL_Enemy[0]).Select(u => u.skills.skills.GetSkillIdActiveCount("H103")).ToArray();
+
+        var calc = Arena(new[] { 0 }, new[] { 5 });
+        Units(calc.BTL_Enemy[0])[3].hp.now = 0;                 // インプ has fallen
+        Poison(calc);
+        Assert.Equal(new[] { 0, 0, 1, 0 }, Poisoned(calc));     // the スケルトン are of the 死 tribe
+
+        calc = Arena(new[] { 0 }, new[] { 5 });
+        calc.BTL_Enemy[0].work.CalcG001[0] = 1;                 // the division's poison cure
+        Poison(calc);
+        Assert.Equal(new[] { 0, 0, 0, 0 }, Poisoned(calc));
+    }
+
+    [Fact]
+    public void A_battle_from_the_selector_plays_its_tags_to_the_result_screen_and_returns_to_the_selector()
+    {
+        // 第一師団 (its units' level raised) against ゴブリン隊, whose division has talk before and after and tactics
+        var run = PlayerRun.Run(null, SelectorBattle("5000", new[] { 1 }, 1));
+        Assert.Contains("BattleSelector/player/Dropdown List/Item 1/Item Label \"[000]第一師団\"", run.Out);
+        Assert.Contains("BattleSelector/enemy/Dropdown List/Item 1/Item Label \"[004]ゴブリン隊\"", run.Out);
+        Assert.Contains("BattleScene/View/WarfarePanle/WarfarePanleText \"開戦\"", run.Out);           // the opening plate
+        Assert.Contains("BattleScene/Main/unitStatusParent/0/STP00/unique \"アリシア\"", run.Out);        // the unit plates
+        Assert.Contains("BattleScene/View/battleScript/lines \"ここは通さないゴブ！\"", run.Out);       // talk before
+        Assert.Matches("BattleScene/View/VersusPanel/unique/0 \"(アリシア|ヴェラ|ゴブリン|スライム|コボルト|オーク)\"", run.Out);
+        Assert.Matches("BattleScene/View/damageParent/\\d組-\\d番 DM=\\d+ \"\\d+\"", run.Out);   // damage numbers
+        Assert.Contains("BattleScene/Cutin/text \"", run.Out);                                       // a tactics cut-in
+        // the result screen shows what BattleCalc computed (the result tag)
+        var tag = ResultTag(run);
+        Assert.Contains("BattleScene/Result/resultWindow/damageText \"" + tag["damage"] + "\"", run.Out);
+        Assert.Contains("BattleScene/Result/resultWindow/resultText \"" + tag["result"] + "\"", run.Out);
+        Assert.Contains("BattleScene/Result/resultWindow/expText \"+" + tag["exp"] + "\"", run.Out);
+        Assert.Contains("BattleScene/Result/resultWindow/markText \"" + tag["text"] + "\"", run.Out);
+        Assert.Contains("BattleScene/View/WarfarePanle/WarfarePanleText \"" + tag["text"] + "\"", run.Out);   // the result plate
+        Assert.Contains("＋＋＋バトルセレクターに戻る", run.Log);
+        Assert.EndsWith("BattleSelector, BattleScene", run.Out.TrimEnd());   // back at the selector (the next battle preloading)
+        Assert.DoesNotContain("[Exception]", run.Log);
+    }
+
+    [Fact]
+    public void On_the_map_an_attack_plays_the_battle_and_the_turns_end_shows_the_final_result_with_its_totals_then_the_map()
+    {
+        // a new game to mission Ms101's map, the first division placed in 101 (as MapTests does), the turn ended
+        string[] toMap = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4", "click Click", "click Click", "click Click",
+            "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return",
+            "click MissionScene/EventCanvas/eventlist/plate_list/List/Button0", "click MissionScene/EventCanvas/info/platetop/Button", "wait 4",
+            "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4",
+            "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0", "click MapScene/playerstatus/paneldivs/buttom/mode0/apply",
+            "wait 3", "click DivStatusCanvas/Buttons/Cancel", "wait 2", "click MapScene/BottomCanvas/menu/Turn", "wait 16",
+            "click FinalResultView/Buttons/Next", "wait 8" };
+        // turn 2: the division at 101 attacks the enemy town 103; the battle is played to its result and closed
+        var c = new List<string>(toMap) { "click MapScene/Towns/target_101/units_0", "click MapScene/Towns/target_103/town", "wait 20" };
+        for (int i = 0; i < 60; i++) c.AddRange(new[] { "click BattleStart", "click WaitButton", "click WaitButton", "click Next" });
+        c.AddRange(new[] { "wait 6", "click close", "wait 10", "scene", "click MapScene/BottomCanvas/menu/Turn", "wait 16", "scene", "show",
+            "click FinalResultView/Buttons/Next", "wait 8", "scene" });
+        var run = PlayerRun.Run(null, c.ToArray());
+        var tag = ResultTag(run);
+        int[] hp = Ints(tag["HP"]), reward = Ints(tag["reward"]);
+        Assert.Contains("＋＋＋マップシーンに戻る", run.Log);
+        string final = run.Out.Substring(run.Out.LastIndexOf("\nFinalResultView\n"));
+        const string row = "FinalResultView/battles/Battle(Clone)/";
+        Assert.Contains(row + "battleCount \"第1戦\"", final);
+        Assert.Contains(row + "battleField \"【<color=#ffff7f>黒の森</color>】に『", final);
+        Assert.Contains(row + "winlose \"" + tag["text"] + "\"", final);
+        Assert.Contains(row + "Divisions(Clone)/player/name \"第一師団\"", final);
+        Assert.Contains(row + "Divisions(Clone)/player/damage \"" + tag["damage"] + "\"", final);
+        Assert.Contains(row + "Divisions(Clone)/player/hpText \"" + hp[0] + "\"", final);
+        Assert.Contains(row + "Divisions(Clone)/enemy/name \"ゴブリン隊\"", final);
+        Assert.Contains(row + "Divisions(Clone)/enemy/damage \"" + tag["result"] + "\"", final);
+        // the totals: food, magic, materials, funds, result, damage
+        var totals = new[] { reward[0], reward[1], reward[2], reward[3], int.Parse(tag["result"]), int.Parse(tag["damage"]) };
+        for (int i = 0; i < 6; i++) Assert.Contains("FinalResultView/rewardTexts/" + i + " \"" + totals[i] + "\"", final);
+        Assert.Contains("\nMapScene, map101_day\n", final);        // next turn, back on the map
+        Assert.DoesNotContain("[Exception]", run.Log);
+    }
+
+    [Fact]
+    public void The_selectors_battle_result_is_computed_from_the_armies_who_won_the_damage_the_exp_and_the_drops()
+    {
+        // the three player divisions (level raised) against ゴブリン隊 alone: the enemy is wiped out
+        var run = PlayerRun.Run(null, SelectorBattle("5000", new[] { 1, 2, 3 }, 1));
+        var tag = ResultTag(run);
+        int[] hp = Ints(tag["HP"]), max = Ints(tag["maxHP"]);
+        // the divisions' HP as the battle began: the selected armies (3 player divisions, 1 enemy)
+        Assert.All(new[] { 0, 1, 2, 3 }, d => Assert.True(max[d] > 0));
+        Assert.Equal(0, max[4] + max[5]);
+        // damage = the player's losses, result = the enemy's; all enemy HP gone: a complete victory for the player
+        Assert.Equal(int.Parse(tag["damage"]), Enumerable.Range(0, 3).Sum(d => max[d] - hp[d]));
+        Assert.Equal(int.Parse(tag["result"]), max[3] - hp[3]);
+        Assert.Equal(0, hp[3]);
+        Assert.Equal(("0", "完勝"), (tag["side"], tag["text"]));
+        Assert.True(int.Parse(tag["exp"]) > 0 && int.Parse(tag["gold"]) > 0);
+        Assert.Contains("BattleScene/Result/resultWindow/goldText \"+" + tag["gold"] + "\"", run.Out);
+        // the drops (a victory's chance): the spoils window shows one row per item dropped
+        int drops = tag["materials"].Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(tag["equips"].Split('/', StringSplitOptions.RemoveEmptyEntries)).Distinct().Count();
+        string last = run.Out.Substring(run.Out.LastIndexOf("BattleScene/Result/close"));
+        Assert.Equal(drops, Regex.Matches(last, "itmeWindow/items/Treasure\\(Clone\\)/text ").Count);
+        // on the way, a skill of each timing fired: the opening (スライム's 火炎砲弾), the continuing (アリシア's 火炎放射),
+        // the round's attack (ゴブリン's and オーク's 貫通攻撃, on two units)
+        Assert.Contains("開幕継続(師団)スキル効果：火炎砲弾", run.Log);
+        Assert.Contains("継続(放射)スキル効果", run.Log);
+        Assert.Matches("=貫通攻撃\\n(.*\\n){1,3}.*toUnit数：2", run.Log);
+        Assert.DoesNotContain("[Exception]", run.Log);
+    }
+
     /// <summary>
     /// Every tag kind (each OptionDecoder) with all its fields set survives Encode, the view's parse of the line
     /// (ViewCueBase.GetParse: split at spaces into at most 20 words) and Decode.

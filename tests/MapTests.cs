@@ -1,5 +1,5 @@
+using System.Collections.Generic;
 using System.Linq;
-using CoreSystem;
 using DataSet;
 using FunctionSets;
 using Xunit;
@@ -19,6 +19,32 @@ public class MapTests
     // ... the first division placed in the head town 101 (a placed division moves from the next turn)
     static readonly string[] Placed = [.. ToMap, "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0",
         "click MapScene/playerstatus/paneldivs/buttom/mode0/apply", "wait 3", "click DivStatusCanvas/Buttons/Cancel", "wait 2"];
+    const string EndTurn = "click MapScene/BottomCanvas/menu/Turn";
+    const string NextTurn = "click FinalResultView/Buttons/Next";
+
+    /// <summary>
+    /// A new game on the easiest difficulty to the map, the three divisions s103 gave placed in 101, the turn ended,
+    /// then all three sent against the goblins' town 103 and the battle played as a player plays it.
+    /// </summary>
+    static string[] Attacked()
+    {
+        var c = new List<string>(ToMap);
+        c.Insert(c.IndexOf("click Decide"), "click SettingCanvas/Panel/Difficulty/Button0");
+        c.AddRange(new[] { "click target_101/town" }.Concat(Enumerable.Repeat("click MapScene/playerstatus/paneldivs/dpdivs0", 3)));
+        c.AddRange(new[] { "click MapScene/playerstatus/paneldivs/buttom/mode0/apply", "wait 3", "click DivStatusCanvas/Buttons/Cancel", "wait 2",
+            EndTurn, "wait 6", NextTurn, "wait 8" });
+        c.AddRange(Attack(101, 103));
+        return c.ToArray();
+    }
+
+    /// <summary>The three divisions of a town chosen and sent to another, the battle's rounds started and clicked through, its result closed.</summary>
+    static IEnumerable<string> Attack(int from, int to)
+    {
+        var c = new List<string> { $"click target_{from}/units_0", $"click target_{from}/units_1", $"click target_{from}/units_2", $"click target_{to}/town", "wait 20", "scene" };
+        for (int i = 0; i < 60; i++) c.AddRange(new[] { "click BattleStart", "click WaitButton", "click WaitButton", "click Next" });
+        c.AddRange(new[] { "wait 6", "click close", "wait 12" });
+        return c;
+    }
 
     [Fact]
     public void The_mission_list_shows_the_shipped_missions_and_the_chosen_one_goes_to_its_node()
@@ -45,8 +71,7 @@ public class MapTests
     [Fact]
     public void On_the_map_a_division_is_placed_and_ending_the_turn_runs_the_enemy_turn_into_the_next_turn()
     {
-        var run = PlayerRun.Run(null, [.. Placed, "click MapScene/BottomCanvas/menu/Turn", "wait 6", "scene",
-            "click FinalResultView/Buttons/Next", "wait 8", "scene"]);
+        var run = PlayerRun.Run(null, [.. Placed, EndTurn, "wait 6", "scene", NextTurn, "wait 8", "scene"]);
         Assert.Contains("MapScene/TownstatusCanvas/panel/BaseName \"アルテナ砦\"", run.Out);
         Assert.Contains("MapScene/TargetCanvas/info_101_0/life", run.Out);               // the placed division
         Assert.Contains("MapScene/BottomCanvas/menu/status/Value/m_TextTarget \"<color=#00A0FFFF>02</color>/<color=#FF0000>03</color>\"", run.Out);
@@ -56,6 +81,37 @@ public class MapTests
         Assert.True(run.Log.IndexOf("Call OnTurnStart") > enemy);
         Assert.Contains("MapScene, map101_night", run.Out);                                  // the next turn is at night
         Assert.Contains("MapScene/BottomCanvas/menu/status/turn/m_TextTarget \"2\"", run.Out);
+    }
+
+    [Fact]
+    public void A_division_attacks_an_enemy_town_the_battle_runs_and_the_map_shows_the_town_taken()
+    {
+        var run = PlayerRun.Run(null, [.. Attacked(), "scene", "point target_103/town"]);
+        Assert.Contains("\nBattleScene\n", run.Out);
+        Assert.Contains("gamedata.battleSetting.result:-1", run.Log);                   // won
+        string map = run.Out.Substring(run.Out.LastIndexOf("MapScene, map101_night"));
+        Assert.Contains("MapScene/TownstatusCanvas/panel/BaseName \"黒の森\"", map);
+        Assert.Contains("MapScene/TownstatusCanvas/panel/Dominion \"ティア軍\"", map);    // 103 is the player's now
+        for (int i = 0; i < 3; i++) Assert.Contains($"MapScene/TargetCanvas/info_103_{i}/life", map);   // its divisions moved in
+        Assert.DoesNotContain("MapScene/TargetCanvas/info_101_", map);
+    }
+
+    [Fact]
+    public void Taking_the_last_enemy_head_town_ends_the_mission_into_the_final_result_and_MissionClear()
+    {
+        var run = PlayerRun.Run(null, [.. Attacked(), EndTurn, "wait 6", NextTurn, "wait 8", .. Attack(103, 105), "scene",
+            "click FinalResultView/Buttons/Next", "wait 4", "click Click", "click Click", "click Click", "wait 4"]);
+        Assert.Contains("Call OnEndCheck = 1", run.Log);
+        Assert.Contains("FinalResultView/battles/Battle(Clone)/battleField \"【<color=#ffff7f>ゴルド城塞</color>】に『<color=#84c1ff>ティア軍</color>』が侵攻！\"", run.Out);
+        int clear = run.Log.IndexOf("RootManager.Enter(Ms101:Ms101_clear)= MissionClear");
+        Assert.True(clear > run.Log.IndexOf("Call OnMapSceneEnd"), run.Log);
+        Assert.True(run.Log.IndexOf("RootManager.Enter(Ms101:Ms101_s105)= s105 AdvViews") > clear);
+        Assert.Contains("AdvMain/UiControl/WindowHandler/Text \"ゴルド城塞を制圧しました。\"", run.Out);
+        // back at the mission select: the mission done is gone, one action point spent
+        string select = run.Out.Substring(run.Out.LastIndexOf("MissionScene/BottomCanvas"));
+        Assert.Contains(List + "Button0/Panel/name \"魔女の塔\"", select);
+        Assert.DoesNotContain("ゴルド城塞攻略", select);
+        Assert.Contains("MissionScene/EventCanvas/force/plate/value2/m_TextTarget \"9\"", select);
     }
 
     /// <summary>A new game on mission Ms101's map (as the SLG node loads it) with the first division placed in the player's head town 101.</summary>

@@ -1,13 +1,173 @@
+using System;
+using System.IO;
 using System.Linq;
 using DataSet;
 using Xunit;
 
 /// <summary>
-/// The map menu's screens: divisions, operation (healing), equip and shop, employ. The rules their buttons
-/// rest on, called in this process on a new game's data.
+/// The map menu's screens: divisions, operation (healing), equip and shop, employ. Each job from the Player on
+/// mission Ms101's map, back to the map and saved, then loaded in a new run; then the rules their buttons rest on,
+/// called in this process on a new game's data.
 /// </summary>
 public class ScreensTests
 {
+    // a new game through the prologue and mission select into Ms101's scenario and onto its map (its cut-ins dismissed)
+    static readonly string[] ToMap = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
+        "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0",
+        "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return",
+        "click MissionScene/EventCanvas/eventlist/plate_list/List/Button0", "click MissionScene/EventCanvas/info/platetop/Button", "wait 4",
+        "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4" };
+    // the map's save menu, to slot 1
+    static readonly string[] Save = { "click MapScene/BottomCanvas/menu/Save", "wait 2", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 2" };
+    // a restart that loads slot 1 from the title (back onto the map)
+    static readonly string[] Load = { "wait 6", "click LoadShow", "wait 2", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 12" };
+
+    static string NewUserData() => Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
+
+    /// <summary>What the Player showed after each command that reports (a click that changes the scene reports no path).</summary>
+    static System.Collections.Generic.List<string> Chunks(PlayerRun run) =>
+        run.Out.Split('\n').Aggregate(new System.Collections.Generic.List<string>(), (l, line) =>
+        {
+            if (new[] { "clicked ", "called ", "dragged ", "pointed ", "loaded " }.Any(line.StartsWith)) l.Add(line + "\n");
+            else if (l.Count > 0) l[l.Count - 1] += line + "\n";
+            return l;
+        });
+
+    /// <summary>What the Player showed after the n-th command starting with the given text.</summary>
+    static string After(PlayerRun run, string command, int n = 0) => Chunks(run).Where(c => c.StartsWith(command)).ElementAt(n);
+
+    /// <summary>What the Player showed after the command before the first one starting with the given text.</summary>
+    static string Before(PlayerRun run, string command, int back = 1)
+    {
+        var chunks = Chunks(run);
+        return chunks[chunks.FindIndex(c => c.StartsWith(command)) - back];
+    }
+
+    const string Divisions = "DivisionScene/DivisionCanvas/divinfo/";
+    const string Info = "UnitInfoCanvas/info/panel/unitstatus/";
+
+    [Fact]
+    public void A_unit_dragged_into_an_empty_division_leads_it_and_the_map_and_a_save_have_the_new_division()
+    {
+        string userData = NewUserData();
+        var run = PlayerRun.Run(userData, [.. ToMap, "click target_101/town", "click DivStatusCanvas/Buttons/Cancel",
+            "click MapScene/BottomCanvas/menu/Division", "drag UnitListCanvas/unitlist/unit0 divblock4/panel/units/unit0",
+            "point UnitListCanvas/unitlist/unit1", "point divblock4/panel/units/unit0",
+            "click DivisionScene/BottomCanvas/menu/Command", "wait 2", "click target_101/town", "click DivStatusCanvas/Buttons/Cancel", .. Save]);
+        string moved = After(run, "dragged"), shown = After(run, "pointed", 1);
+        Assert.Contains(Divisions + "divblock0/panel/status/hp/m_TextTarget \"2040/2040\"", moved);  // the goblin (300) left the first
+        Assert.Contains(Divisions + "divblock4/panel/units/unit0/panel/hp/m_TextTarget \"300/300\"", moved);
+        Assert.Contains(Divisions + "divblock4/panel/info [button]\n", moved);                        // the 5th has a leader
+        Assert.Contains("DivisionScene/" + Info + "unique/m_TextTarget \"ゴブリン\"", shown);
+        Assert.Contains("DivisionScene/" + Info + "division/m_TextTarget \"第5師団\"", shown);
+        Assert.Contains("DivisionScene/UnitInfoCanvas/info/panel/unitskills/leader0 [button]", shown);
+        Assert.DoesNotContain("disleader0", shown);
+        // the map's division list for placing: the 5th division now in it
+        Assert.DoesNotContain("pdivs4/panel/unique", After(run, "clicked MapScene/Towns/target_101/town", 0));
+        Assert.Contains("MapScene/playerstatus/paneldivs/pdivs4/panel/unique \"第5師団\"", After(run, "clicked MapScene/Towns/target_101/town", 1));
+
+        var loaded = PlayerRun.Run(userData, [.. Load, "click MapScene/BottomCanvas/menu/Division"]);
+        Assert.Contains(Divisions + "divblock4/panel/units/unit0/panel/hp/m_TextTarget \"300/300\"", loaded.Out);
+        Assert.Contains(Divisions + "divblock4/panel/info [button]\n", loaded.Out);
+    }
+
+    const string Operation = "OperationScene/DivisionCanvas/divinfo/";
+
+    [Fact]
+    public void After_a_turn_a_division_below_its_hp_is_healed_for_its_cost_in_gold_a_dearer_heal_is_refused_and_the_map_and_a_save_show_it()
+    {
+        // the first division placed in the head town, a turn played: the divisions come back below their HP
+        string userData = NewUserData();
+        var run = PlayerRun.Run(userData, [.. ToMap, "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0",
+            "click MapScene/playerstatus/paneldivs/buttom/mode0/apply", "wait 3", "click DivStatusCanvas/Buttons/Cancel", "wait 2",
+            "click MapScene/BottomCanvas/menu/Turn", "wait 6", "click FinalResultView/Buttons/Next", "wait 8",
+            "click MapScene/BottomCanvas/menu/Opration", "click " + Operation + "divblock0/panel/recover", "click " + Operation + "divblock1/panel/recover",
+            "click CoreSystem/Dialog/Panel/Frame/noButton", "click OperationScene/BottomCanvas/menu/Command", "wait 2", .. Save]);
+        string turn = Before(run, "clicked " + Operation + "divblock0", 2), before = Before(run, "clicked " + Operation + "divblock0"), healed = After(run, "clicked " + Operation + "divblock0"),
+            refused = After(run, "clicked " + Operation + "divblock1"), map = Before(run, "clicked MapScene/BottomCanvas/menu/Save");
+        Assert.Contains("MapScene/TargetCanvas/info_101_0/life/m_TextTarget \"2340\"", turn);                  // the placed division
+        Assert.Contains(Operation + "divblock0/panel/status/hp/m_TextTarget \"2340/4095\"", before);
+        Assert.Contains(Operation + "divblock0/panel/status/cost/m_TextTarget \"5685\"", before);
+        Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"10110\"", before);
+        Assert.Contains(Operation + "divblock0/panel/status/hp/m_TextTarget \"4095/4095\"", healed);
+        Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"4425\"", healed);      // 10110 - 5685
+        Assert.Contains(Operation + "divblock1/panel/status/cost/m_TextTarget \"4515\"", refused);           // more than the gold left
+        Assert.Contains("CoreSystem/Dialog/Panel/Frame/Text \"コストが足りません。\"", refused);
+        Assert.Contains(Operation + "divblock1/panel/status/hp/m_TextTarget \"2120/3710\"", refused);
+        Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"4425\"", refused);
+        Assert.Contains("MapScene/TargetCanvas/info_101_0/life/m_TextTarget \"4095\"", map);
+        Assert.Contains("MapScene/BottomCanvas/menu/status/gold/m_TextTarget \"4425\"", map);
+
+        var loaded = PlayerRun.Run(userData, [.. Load, "click MapScene/BottomCanvas/menu/Opration"]);
+        Assert.Contains(Operation + "divblock0/panel/status/hp/m_TextTarget \"4095/4095\"", loaded.Out);
+        Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"4425\"", loaded.Out);
+    }
+
+    [Fact]
+    public void Two_swords_bought_one_equipped_raises_the_units_power_the_other_sold_and_the_map_and_a_save_show_it()
+    {
+        string userData = NewUserData();
+        var run = PlayerRun.Run(userData, [.. ToMap, "click MapScene/BottomCanvas/menu/Equipment",
+            "click EquipCanvas/list/item0/Button", "click EquipScene/Buttons/EquipBay", "click EquipScene/Buttons/EquipBay",
+            "click UnitListCanvas/unitlist/unit0", "drag EquipCanvas/list/item0/Button UnitEquipItems/panel/item0",
+            "click EquipScene/Buttons/EquipSale", "click EquipScene/BottomCanvas/menu/Command", "wait 2", .. Save]);
+        Assert.Contains("EquipScene/ItemInfoCanvas/panel/name/m_TextTarget \"ブロンズソード\"", After(run, "clicked EquipScene/EquipCanvas"));
+        Assert.Contains("EquipScene/ItemInfoCanvas/panel/inf1/m_TextTarget \"500\"", After(run, "clicked EquipScene/EquipCanvas"));
+        string bought = After(run, "clicked EquipScene/Buttons/EquipBay", 1), unit = After(run, "clicked EquipScene/UnitListCanvas"),
+            equipped = After(run, "dragged"), sold = After(run, "clicked EquipScene/Buttons/EquipSale");
+        Assert.Contains("EquipScene/BottomCanvas/menu/status/gold/m_TextTarget \"9000\"", bought);
+        Assert.Contains("EquipScene/EquipCanvas/list/item0/panel/count/m_TextTarget \"2\"", bought);
+        Assert.Contains("EquipScene/" + Info + "unique/m_TextTarget \"ゴブリン\"", unit);
+        Assert.Contains("EquipScene/" + Info + "pow/m_TextTarget \"40\"", unit);
+        Assert.Contains("EquipScene/" + Info + "pow/m_TextTarget \"55\"", equipped);
+        Assert.Contains("EquipScene/" + Info + "equips0/m_TextTarget \"ブロンズソード\"", equipped);
+        Assert.Contains("EquipScene/EquipCanvas/list/item0/panel/count/m_TextTarget \"1\"", equipped);  // one left unequipped
+        Assert.Contains("EquipScene/BottomCanvas/menu/status/gold/m_TextTarget \"9125\"", sold);          // sold for 125
+        Assert.Contains("EquipScene/EquipCanvas/list/item0/panel/count/m_TextTarget \"0\"", sold);
+        Assert.Contains("MapScene/BottomCanvas/menu/status/gold/m_TextTarget \"9125\"", Before(run, "clicked MapScene/BottomCanvas/menu/Save"));
+
+        var loaded = PlayerRun.Run(userData, [.. Load, "click MapScene/BottomCanvas/menu/Equipment", "click UnitListCanvas/unitlist/unit0"]);
+        string again = After(loaded, "clicked EquipScene/UnitListCanvas");
+        Assert.Contains("EquipScene/" + Info + "equips0/m_TextTarget \"ブロンズソード\"", again);
+        Assert.Contains("EquipScene/" + Info + "pow/m_TextTarget \"55\"", again);
+        Assert.Contains("EquipScene/BottomCanvas/menu/status/gold/m_TextTarget \"9125\"", again);
+    }
+
+    [Fact]
+    public void A_unit_refused_as_the_mothers_own_is_retired_then_employed_with_a_medal_and_its_title_and_the_map_and_a_save_show_it()
+    {
+        string userData = NewUserData();
+        var run = PlayerRun.Run(userData, [.. ToMap, "click MapScene/BottomCanvas/menu/Employment",
+            "click EmpolyCanvas/buttonplate/motherbutton", "click MotherCanvas/panel/itemList/block0/panel/Button",
+            "click UnitListCanvas/unitlist/unit0", "click EmpolyCanvas/unit/panel/Delete", "click CoreSystem/Dialog/Panel/Frame/yesButton",
+            "click EmpolyCanvas/buttonplate/medalbutton", "click MedalCanvas/panel/list/item1/Button",
+            "click MedalCanvas/panel/titlelist/plate_list/list/title0/panel/Button", "click EmpolyCanvas/buttonplate/medalbutton",
+            "click EmpolyCanvas/unit/panel/Done", "click EmployUnitEventCanvas/Panel", "click EmployScene/BottomCanvas/menu/Command", "wait 2", .. Save]);
+        const string Employ = "EmployScene/EmpolyCanvas/";
+        string picked = After(run, "clicked EmployScene/UnitListCanvas"), titled = After(run, "clicked EmployScene/MedalCanvas/panel/titlelist"),
+            employed = After(run, "clicked EmployScene/EmpolyCanvas/unit/panel/Done");
+        Assert.Contains(Employ + "mother/panel/name/m_TextTarget \"アリシア\"", picked);
+        Assert.Contains(Employ + "unit/panel/unitstatus/origin/m_TextTarget \"亜人 D級 ゴブリン\"", picked);
+        Assert.Contains(Employ + "Error/m_TextTarget \"すでに産卵済みです。\"", picked);                       // already her spawn
+        Assert.Contains("CoreSystem/Dialog/Panel/Frame/Text \"退役させますか？\"", After(run, "clicked EmployScene/EmpolyCanvas/unit/panel/Delete"));
+        Assert.DoesNotContain(Employ + "Error/", After(run, "clicked CoreSystem/Dialog"));                          // retired: she may spawn it
+        Assert.Contains("EmployScene/MedalCanvas/panel/list/item1/panel/count/m_TextTarget \"3\"", After(run, "clicked EmployScene/MedalCanvas/panel/list"));
+        Assert.Contains(Employ + "unit/panel/unitstatus/titles/m_TextTarget \"剣士\"", titled);
+        Assert.Contains(Employ + "unit/panel/unitstatus/pay/m_TextTarget \"272\"", titled);
+        Assert.Contains("EmployScene/EmployUnitEventCanvas/Panel/Text \"ゴブリンを産卵しました。\"", employed);
+        Assert.Contains("EmployScene/BottomCanvas/menu/status/food/m_TextTarget \"1728\"", employed);           // 2000 - 272
+        Assert.Contains("EmployScene/" + Info + "titles/m_TextTarget \"剣士\"", employed);
+        Assert.Contains("MapScene/BottomCanvas/menu/status/food/m_TextTarget \"1728\"", Before(run, "clicked MapScene/BottomCanvas/menu/Save"));
+
+        var loaded = PlayerRun.Run(userData, [.. Load, "click MapScene/BottomCanvas/menu/Employment", "click EmpolyCanvas/buttonplate/motherbutton",
+            "click MotherCanvas/panel/itemList/block0/panel/Button", "click UnitListCanvas/unitlist/unit0",
+            "click EmpolyCanvas/buttonplate/medalbutton"]);
+        string again = After(loaded, "clicked EmployScene/UnitListCanvas");
+        Assert.Contains("EmployScene/" + Info + "titles/m_TextTarget \"剣士\"", again);
+        Assert.Contains(Employ + "Error/m_TextTarget \"すでに産卵済みです。\"", again);
+        Assert.Contains("EmployScene/MedalCanvas/panel/list/item1/panel/count/m_TextTarget \"2\"", After(loaded, "clicked EmployScene/EmpolyCanvas/buttonplate/medalbutton"));
+    }
+
     /// <summary>A new game's data (the start's settings), its divisions free to act as at the map's start.</summary>
     static UserDataSet NewGame()
     {

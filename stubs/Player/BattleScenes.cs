@@ -270,14 +270,9 @@ namespace Player
             var holder = new GameObject("FinalResultView Prefabs").transform;
             holder.gameObject.SetActive(false);
             var final = at("FinalResultView").GetComponent<BattleSystem.FinalResultControl>();
+            // its texts, image and panels are the children SceneReferences makes for them
             var row = Prefab(holder, "Battle", typeof(BattleSystem.VsDivisionDataControl));
             var battle = row.GetComponent<BattleSystem.VsDivisionDataControl>();
-            battle.battleField = Make("battleField", row.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
-            battle.battleCount = Make("battleCount", row.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
-            battle.winlose = Make("winlose", row.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
-            battle.image = Make("image", row.transform, IMG).GetComponent<UnityEngine.UI.Image>();
-            battle.panel = Make("panel", row.transform);
-            battle.side = Make("side", row.transform);
             battle.resultImage = new List<Sprite>(new Sprite[3]);
             var vs = Prefab(holder, "Divisions", typeof(BattleSystem.VsDivisionPrefabControl));
             var divisions = vs.GetComponent<BattleSystem.VsDivisionPrefabControl>();
@@ -297,13 +292,7 @@ namespace Player
             battle.vsDivisionPlafab = vs;
             final.battlePrefab = row;
             final.battleParent = Make("battles", final.transform).transform;
-            var treasure = Prefab(holder, "Treasure", typeof(BattleSystem.VsTreasureDataControl));
-            var t = treasure.GetComponent<BattleSystem.VsTreasureDataControl>();
-            t.icon = Make("icon", treasure.transform, IMG).GetComponent<UnityEngine.UI.Image>();
-            t.text = Make("text", treasure.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
-            t.count = Make("count", treasure.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
-            t.rank = Make("rank", treasure.transform, TMP).GetComponent<TMPro.TextMeshProUGUI>();
-            final.treasurePrefab = treasure;
+            final.treasurePrefab = Prefab(holder, "Treasure", typeof(BattleSystem.VsTreasureDataControl));
             final.treasureParent = Make("treasures", final.transform).transform;
             final.rewardTexts = Row<TMPro.TextMeshProUGUI>(final.transform, "rewardTexts", 6);
             foreach (Transform prefab in holder) Wake(prefab.gameObject);

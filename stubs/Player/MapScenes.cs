@@ -157,6 +157,8 @@ namespace Player
                 ("Win", bottom.OnWin), ("Turn", bottom.OnTurn), ("Save", bottom.OnSaveShow), ("Load", bottom.OnLoadShow),
                 ("Qsave", bottom.OnQuickSave), ("Qload", bottom.OnQuickLoad), ("System", bottom.OnOptionShow), ("Help", bottom.OnHelpManuScene) })
                 Wire(menu.Find(button).gameObject, "m_OnClick", handler);
+            foreach (var resource in new[] { "food", "magic", "material", "gold" }) // the four resources, above any the game holds
+                SetField(menu.Find("status/" + resource).GetComponent<CoreSystem.Expander.ValueControl>(), "m_max1", 99999999.0);
             var onWin = new UnityEngine.Events.UnityEvent();
             var onTurn = new UnityEngine.Events.UnityEvent();
             if (win != null) onWin.AddListener(win);
@@ -165,13 +167,15 @@ namespace Player
             SetField(bottom, "_OnTrun", onTurn);
         }
 
-        /// <summary>The bottom menu's status values the scene drew as text: the towns held, the chapter, the turn.</summary>
+        /// <summary>The bottom menu's status values the scene drew as text: the towns held, the chapter, the turn, the four resources.</summary>
         static (string, string[])[] BottomStatus(string canvas)
         {
             return new[] {
                 (canvas + "/menu/status/Value", new[] { "ValueTextControl" }),
                 (canvas + "/menu/status/chapter", new[] { "ValueTextControl" }),
-                (canvas + "/menu/status/turn", new[] { "ValueSetControl" }) };
+                (canvas + "/menu/status/turn", new[] { "ValueSetControl" }),
+                (canvas + "/menu/status/food", new[] { "ValueSetControl" }), (canvas + "/menu/status/magic", new[] { "ValueSetControl" }),
+                (canvas + "/menu/status/material", new[] { "ValueSetControl" }), (canvas + "/menu/status/gold", new[] { "ValueSetControl" }) };
         }
     }
 }

@@ -37,6 +37,9 @@ namespace Player
                 .Concat(Enumerable.Range(0, 7).Select(i => ("AdvMain/SelectHandler/BackPanel/Panel/selectButton" + i, new[] { "CanvasGroup" }))).ToArray() },
             { "MissionScene", MissionScene() },
             { "MapScene", MapScene() },
+            // the maps' terrain scenes MapSceneControl adds (art only: nothing of the game's runs in them)
+            { "map101_day", new (string, string[])[0] }, { "map101_night", new (string, string[])[0] },
+            { "map102_day", new (string, string[])[0] }, { "map102_night", new (string, string[])[0] },
             { "MoviePlay", new[] { ("MoviePlay", new[] { "MoviePlayControl" }) } },
             { "moviePlay", new[] { ("MoviePlay", new[] { "MoviePlayControl" }) } },
             { "ExtraScene", new[] {

@@ -19,7 +19,7 @@ namespace Player
         {
             return new[] { ("DivisionScene", new[] { "DivisionControl" }) }
                 .Concat(DivisionTexts("DivisionScene")).Concat(UnitInfoTexts("DivisionScene"))
-                .Concat(UnitListTexts("DivisionScene")).Concat(MenuStatus("DivisionScene/BottomCanvas")).ToArray();
+                .Concat(UnitListTexts("DivisionScene")).Concat(BottomStatus("DivisionScene/BottomCanvas")).ToArray();
         }
 
         /// <summary>The division screen: drag a unit from the list onto a division's place (or back), click a unit to see it.</summary>
@@ -49,7 +49,7 @@ namespace Player
                 ("OperationScene/OperationCanvas/button/divscost", new[] { "ValueSetControl" }),
                 ("OperationScene/OperationCanvas/button/unitscost", new[] { "ValueSetControl" }) }
                 .Concat(DivisionTexts("OperationScene")).Concat(UnitInfoTexts("OperationScene"))
-                .Concat(MenuStatus("OperationScene/BottomCanvas")).ToArray();
+                .Concat(BottomStatus("OperationScene/BottomCanvas")).ToArray();
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Player
             return new[] { ("EquipScene", new[] { "EquipControl" }) }
                 .Concat(ItemListTexts("EquipScene/EquipCanvas")).Concat(ItemInfoTexts("EquipScene/ItemInfoCanvas"))
                 .Concat(UnitInfoTexts("EquipScene")).Concat(UnitListTexts("EquipScene"))
-                .Concat(MenuStatus("EquipScene/BottomCanvas")).ToArray();
+                .Concat(BottomStatus("EquipScene/BottomCanvas")).ToArray();
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace Player
                 .Concat(texts.Select(t => (t, new[] { "ValueTextControl" }))).Concat(values.Select(v => (v, new[] { "ValueSetControl" })))
                 .Concat(ItemListTexts("EmployScene/MedalCanvas", true))
                 .Concat(UnitInfoTexts("EmployScene")).Concat(UnitListTexts("EmployScene"))
-                .Concat(MenuStatus("EmployScene/BottomCanvas")).ToArray();
+                .Concat(BottomStatus("EmployScene/BottomCanvas")).ToArray();
         }
 
         /// <summary>
@@ -329,13 +329,13 @@ namespace Player
         }
 
         /// <summary>
-        /// The unit info panel's texts: name, division, level, HP, status, equipment; the skills (leader skills
+        /// The unit info panel's texts: name, titles, division, level, HP, status, equipment; the skills (leader skills
         /// when the unit leads its division, else greyed ones), each pointing to its comment.
         /// </summary>
         static IEnumerable<(string, string[])> UnitInfoTexts(string root)
         {
             string status = root + "/UnitInfoCanvas/info/panel/unitstatus/", skills = root + "/UnitInfoCanvas/info/panel/unitskills/";
-            foreach (var t in new[] { "unique", "division", "equips0", "equips1" })
+            foreach (var t in new[] { "unique", "titles", "division", "equips0", "equips1" })
                 yield return (status + t, new[] { "ValueTextControl" });
             foreach (var v in new[] { "level", "hp", "pow", "def", "spd", "wis" })
                 yield return (status + v, new[] { "ValueSetControl" });
@@ -351,17 +351,9 @@ namespace Player
             for (int i = 0; i < 36; i++) yield return (root + "/UnitListCanvas/unitlist/unit" + i + "/panel/hp", new[] { "ValueSetControl" });
         }
 
-        /// <summary>The bottom menu's status: the towns, chapter and turn, and the four resources (food, magic, material, gold).</summary>
-        static IEnumerable<(string, string[])> MenuStatus(string canvas)
-        {
-            return BottomStatus(canvas).Concat(new[] { "food", "magic", "material", "gold" }
-                .Select(r => (canvas + "/menu/status/" + r, new[] { "ValueSetControl" })));
-        }
-
         /// <summary>
-        /// The values the table made: "now/max" for HP, an item's held/limit (inf3), LP and the medals needed/held,
-        /// the others a plain number
-        /// (with a ceiling above any the game shows, as the scene's was).
+        /// The values the table made: "now/max" for HP, an item's held/limit (inf3), LP and the medals needed/held;
+        /// the others a plain number (with a ceiling above any the game shows, as the scene's was).
         /// </summary>
         static void ValueTexts(GameObject root)
         {

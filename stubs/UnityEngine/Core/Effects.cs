@@ -85,7 +85,6 @@ namespace UnityEngine
             return true;
         }
         public void Stop() { foreach (var s in m_states.Values) s.m_playing = false; }
-        public void Stop(string name) { if (m_states.TryGetValue(name, out var s)) s.m_playing = false; }
         public IEnumerator GetEnumerator() => new List<AnimationState>(m_states.Values).GetEnumerator();
     }
 

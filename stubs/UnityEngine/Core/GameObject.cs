@@ -164,8 +164,6 @@ namespace UnityEngine
             return default;
         }
 
-        // ---- messages ----
-
         // ---- find ----
         /// <summary>Finds an active GameObject by name, or by a path "a/b/c" from a root object.</summary>
         public static GameObject Find(string name)

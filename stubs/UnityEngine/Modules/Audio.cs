@@ -14,7 +14,5 @@ namespace UnityEngine.Audio
             m_Params[name] = value;
             return true;
         }
-
-        // False for a parameter that was never set, as Unity returns false for an unknown parameter.
     }
 }

@@ -45,7 +45,6 @@ namespace UnityEngine.EventSystems
     {
         GameObject m_GameObject;
         public GameObject gameObject { get { return m_GameObject; } set { m_GameObject = value; } }
-        public float index;
         public override string ToString() { return "Name: " + (gameObject != null ? gameObject.name : "null"); }
     }
 
@@ -188,8 +187,6 @@ namespace UnityEngine.EventSystems
         public bool sendNavigationEvents { get { return m_sendNavigationEvents; } set { m_sendNavigationEvents = value; } }
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
 
-        // Object the pointer is over. There is no raycasting here: the host sets it when it simulates a pointer.
-
         BaseEventData baseEventDataCache { get { if (m_DummyData == null) m_DummyData = new BaseEventData(this); return m_DummyData; } }
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, baseEventDataCache); }
@@ -237,7 +234,6 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseRaycaster : UIBehaviour
     {
-        // No scene geometry to hit here: raycasts find nothing.
     }
 
     public class PhysicsRaycaster : BaseRaycaster

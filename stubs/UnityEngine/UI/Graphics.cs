@@ -35,8 +35,6 @@ namespace UnityEngine.UI
         public virtual void SetMaterialDirty() { }
         public virtual void SetNativeSize() { }
 
-        // In Unity these tween the CanvasRenderer colour, which only affects drawing; color is left as is.
-
         protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
     }
 
