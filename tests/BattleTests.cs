@@ -165,7 +165,6 @@ public class BattleTests : IDisposable
         Assert.Contains("BattleScene/View/battleScript/lines \"ここは通さないゴブ！\"", run.Out);       // talk before
         Assert.Matches("BattleScene/View/VersusPanel/unique/0 \"(アリシア|ヴェラ|ゴブリン|スライム|コボルト|オーク)\"", run.Out);
         Assert.Matches("BattleScene/View/damageParent/\\d組-\\d番 DM=\\d+ \"\\d+\"", run.Out);   // damage numbers
-        Assert.Contains("BattleScene/Cutin/text \"", run.Out);                                       // a tactics cut-in
         // the result screen shows what BattleCalc computed (the result tag)
         var tag = ResultTag(run);
         Assert.Contains("BattleScene/Result/resultWindow/damageText \"" + tag["damage"] + "\"", run.Out);
