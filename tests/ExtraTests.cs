@@ -83,8 +83,8 @@ public class ExtraTests
     [Fact]
     public void The_information_screen_shows_its_menu_in_information_mode_and_goes_back_to_the_map()
     {
-        var run = PlayerRun.Run(null, Then(ToMission, "key Return", "scene InfomationScene", "click InfomationScene/BottomCanvas/menu/Command", "scene"));
-        string info = Shown(run).First(s => s.StartsWith("loaded InfomationScene"));
+        var run = PlayerRun.Run(null, [.. MapTests.ToMap, "click MapScene/BottomCanvas/menu/Infomation", "click InfomationScene/BottomCanvas/menu/Command", "scene"]);
+        string info = Shown(run).First(s => s.Contains("InfomationScene/BottomCanvas/menu/Infomation"));
         Assert.Contains("InfomationScene/BottomCanvas/menu/Infomation [button, off]", info);
         Assert.Contains("InfomationScene/BottomCanvas/menu/Command [button]", info);
         Assert.Contains("MapScene", Shown(run).Last());

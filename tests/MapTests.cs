@@ -8,13 +8,13 @@ using Xunit;
 public class MapTests
 {
     // a new game through the prologue (s004 with its choice, s005) to the mission select, its how-to cut-in dismissed
-    static readonly string[] ToMissions = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
+    internal static readonly string[] ToMissions = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
         "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0",
         "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return" };
     const string List = "MissionScene/EventCanvas/eventlist/plate_list/List/";
     const string Go = "click MissionScene/EventCanvas/info/platetop/Button";
     // ... Ms101 chosen, its scenario s103 read, the map's cut-ins dismissed
-    static readonly string[] ToMap = [.. ToMissions, "click " + List + "Button0", Go, "wait 4",
+    internal static readonly string[] ToMap = [.. ToMissions, "click " + List + "Button0", Go, "wait 4",
         "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4"];
     // ... the first division placed in the head town 101 (a placed division moves from the next turn)
     static readonly string[] Placed = [.. ToMap, "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0",

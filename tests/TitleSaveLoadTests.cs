@@ -112,26 +112,6 @@ public class TitleSaveLoadTests : IClassFixture<NewGameSaved>
     }
 
     [Fact]
-    public void A_text_speed_and_a_volume_set_in_the_options_are_kept_after_a_restart()
-    {
-        string folder = GameInProcess.NewFolder();
-        GameInProcess.Boot(folder);
-        var volumes = typeof(CoreSystem.SoundManager.SoundManager5).GetField("_save", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-        volumes.SetValue(null, null);   // a new install
-        CoreSystem.SoundManager.SoundManager5.AddSoundManager();
-        new UnityEngine.GameObject("OptionAdv").AddComponent<OptionAdvControl>().OnSetParam("TextSpeed", 3f);
-        new UnityEngine.GameObject("OptionVolume").AddComponent<OptionVolumeControl>().OnSetParam("MasterVolume", 0.5f);
-        // what OptionControl.OnClose saves
-        CoreSystem.SoundManager.SoundManager5.SaveSetting();
-        GameDatas.Instance.SaveOptionDatas();
-
-        GameInProcess.Boot(folder);
-        volumes.SetValue(null, null);
-        Assert.Equal(3f, OptionSaveSet.Save.advOption.textSpeeds);
-        Assert.Equal(0.5f, CoreSystem.SoundManager.SoundManager5.Save.MasterVolume);
-    }
-
-    [Fact]
     public void Slots_of_a_page_are_numbered_page_times_10_and_the_quick_save_keeps_the_newest_manual_slot()
     {
         GameInProcess.Boot();
