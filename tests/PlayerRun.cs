@@ -8,7 +8,7 @@ using Xunit;
 // the game and its engine stand-in keep global state: tests run one at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts the Player as a user would, types the commands and keeps what it shows and logs.</summary>
+/// <summary>Starts the Player as a user would, types the commands and keeps what it shows and logs (its random numbers seeded, so that a run repeats).</summary>
 public sealed class PlayerRun
 {
     public string Out;
@@ -21,7 +21,7 @@ public sealed class PlayerRun
     {
         userData ??= Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
         var dll = Path.Combine(AppContext.BaseDirectory, "Player.dll");
-        var psi = new ProcessStartInfo("dotnet", $"\"{dll}\" --debug --userdata \"{userData}\"")
+        var psi = new ProcessStartInfo("dotnet", $"\"{dll}\" --debug --seed 1 --userdata \"{userData}\"")
         {
             WorkingDirectory = Path.GetDirectoryName(Path.GetDirectoryName(here)), // the checkout: Resources from src/Assets/Resources
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,

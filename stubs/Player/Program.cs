@@ -1,6 +1,7 @@
 // The Unity player's part, not the game's code: boots the first scene, runs the frame loop at 60 frames a
 // second and takes typed input (commands on standard input, one a line; "help" lists them).
-// --debug runs it as a development build (the game then keeps its log on); --userdata <dir> puts saves elsewhere.
+// --debug runs it as a development build (the game then keeps its log on); --userdata <dir> puts saves elsewhere;
+// --seed <n> makes the game's random numbers repeat from run to run.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +33,8 @@ namespace Player
         {
             Console.OutputEncoding = Encoding.UTF8;
             Debug.isDebugBuild = args.Contains("--debug");
+            int r = Array.IndexOf(args, "--seed");
+            if (r >= 0 && r + 1 < args.Length) UnityEngine.Random.InitState(int.Parse(args[r + 1]));
             int u = Array.IndexOf(args, "--userdata");
             Boot(u >= 0 && u + 1 < args.Length ? args[u + 1] : "UserData");
             Run(2f);

@@ -42,6 +42,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_rng = new System.Random();
+        /// <summary>Starts the sequence again from a seed (a host's repeatable run).</summary>
+        public static void InitState(int seed) => s_rng = new System.Random(seed);
         /// <summary>Float range: inclusive of both ends (like Unity).</summary>
         public static float Range(float min, float max) => min + (float)s_rng.NextDouble() * (max - min);
         /// <summary>Int range: max exclusive (like Unity); returns min when max &lt;= min.</summary>
