@@ -11,7 +11,7 @@ namespace UnityEngine
     /// The frame loop. A host calls <see cref="Tick"/> once per frame. One frame:
     /// Time advances; Start (once, for behaviours enabled since last frame); FixedUpdate; Update;
     /// due Invokes; DOTween's tweens; coroutines (null / WaitForSeconds / WaitUntil / ... ); LateUpdate;
-    /// WaitForEndOfFrame coroutines; delayed Destroy; destroyed GameObjects leave their parents.
+    /// WaitForEndOfFrame coroutines; destroyed GameObjects leave their parents.
     /// Behaviours run in [DefaultExecutionOrder] order, then in the order they were enabled.
     /// </summary>
     public static class EngineLoop
@@ -19,7 +19,6 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour owner, string method, float due, float repeat)> s_invokes = new List<(MonoBehaviour, string, float, float)>();
-        static readonly List<(Object obj, float due)> s_delayedDestroys = new List<(Object, float)>();
         static readonly List<Transform> s_detach = new List<Transform>();
         static readonly Dictionary<Type, int> s_order = new Dictionary<Type, int>();
         static bool s_inEndOfFrame;
@@ -38,7 +37,6 @@ namespace UnityEngine
             CallAll(snap, "LateUpdate");
             s_inEndOfFrame = true;
             try { StepCoroutines(true); } finally { s_inEndOfFrame = false; }
-            RunDelayedDestroys();
             FlushDetached();
         }
 
@@ -143,7 +141,7 @@ namespace UnityEngine
             s_coroutines.RemoveAll(c => c.m_done);
         }
 
-        // ---- Invoke / delayed Destroy ----
+        // ---- Invoke ----
         internal static void ScheduleInvoke(MonoBehaviour owner, string method, float time, float repeat)
             => s_invokes.Add((owner, method, Time.time + time, repeat));
         internal static void CancelInvokes(MonoBehaviour owner, string method)
@@ -161,13 +159,6 @@ namespace UnityEngine
                 if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
                 else Messages.Invoke(inv.owner, m, null);
             }
-        }
-
-        static void RunDelayedDestroys()
-        {
-            float now = Time.time;
-            foreach (var d in s_delayedDestroys.ToArray())
-                if (d.due <= now) { s_delayedDestroys.Remove(d); Object.Destroy(d.obj); }
         }
 
         internal static void ScheduleDetach(Transform t) => s_detach.Add(t);

@@ -20,7 +20,7 @@ namespace UnityEngine
         static HashSet<KeyCode> s_down = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
         static HashSet<KeyCode> s_pendingDown = new HashSet<KeyCode>(), s_pendingUp = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
-        static List<Touch> s_touches = new List<Touch>(), s_pendingTouches = new List<Touch>();
+        static readonly List<Touch> s_touches = new List<Touch>();   // typed input has no touches
 
         public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta { get; set; }
@@ -38,7 +38,6 @@ namespace UnityEngine
         {
             s_down = s_pendingDown; s_pendingDown = new HashSet<KeyCode>();
             s_up = s_pendingUp; s_pendingUp = new HashSet<KeyCode>();
-            s_touches = s_pendingTouches; s_pendingTouches = new List<Touch>();
         }
 
         // ---- game side ----

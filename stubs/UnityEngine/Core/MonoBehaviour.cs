@@ -166,7 +166,6 @@ namespace UnityEngine
     {
         bool m_isDone;
         float m_progress;
-        Action<AsyncOperation> m_completed;
 
         public AsyncOperation() { }
         public bool isDone => m_isDone;
@@ -174,13 +173,10 @@ namespace UnityEngine
         public bool allowSceneActivation { get; set; } = true;
         /// <summary>For the code that runs the operation: report progress (0..1).</summary>
         internal void SetProgress(float p) { m_progress = p; }
-        /// <summary>For the code that runs the operation: mark it done and raise completed.</summary>
+        /// <summary>For the code that runs the operation: mark it done.</summary>
         internal void Complete()
         {
-            if (m_isDone) return;
             m_isDone = true; m_progress = 1f;
-            var c = m_completed; m_completed = null;
-            c?.Invoke(this);
         }
     }
 }
