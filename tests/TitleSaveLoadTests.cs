@@ -4,7 +4,7 @@ using System.Linq;
 using CoreSystem;
 using Xunit;
 
-/// <summary>A new game on Hard from the title, saved to slot 1 (one Player run, shared by the tests below).</summary>
+/// <summary>A new game on Hard from the title, saved to page 2's first row, slot 21 (one Player run, shared by the tests below).</summary>
 public sealed class NewGameSaved
 {
     public readonly string UserData = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
@@ -14,8 +14,7 @@ public sealed class NewGameSaved
     {
         Run = PlayerRun.Run(UserData, "wait 6", "show", "click Start", "wait 3",
             "click SettingCanvas/Panel/Difficulty/Button3", "click Decide", "wait 4",
-            "click AdvMain/Buttons/SaveShow", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 2",
-            "call SaveloadScene OnSelected 1");
+            "click AdvMain/Buttons/SaveShow", "click ButtonP2", "click saveload_1", "click yesButton", "wait 2");
     }
 }
 
@@ -42,31 +41,42 @@ public class TitleSaveLoadTests : IClassFixture<NewGameSaved>
         Assert.Contains("Call OnGameStart", run.Log);
         Assert.Contains("/Division No=0 /Location=0 [アリシア]", run.Log);
         Assert.Contains("RootManager.Enter(rootnode:s004)= s004 AdvViews", run.Log);
-        // the save screen's info on the game just saved
+        // the save screen's row and info on the game just saved
+        Assert.Contains("ListPanel/saveload_1/TextIndex/m_TextTarget \"No. 21\"", run.Out);
+        Assert.Contains("ListPanel/saveload_1/TextDate/m_TextTarget \"", run.Out);
+        Assert.Contains("ListPanel/saveload_1/panel/Turn/m_TextTarget \"0\"", run.Out);
         Assert.Contains("Info/panel/Def/m_TextTarget \"Hard\"", run.Out);
         Assert.Contains("Info/panel/resource0/m_TextTarget \"1500\"", run.Out);
         Assert.Contains("Info/panel/resource3/m_TextTarget \"10000\"", run.Out);
     }
 
     [Fact]
-    public void After_a_restart_an_empty_slot_is_refused_and_slot_1_loads_back_the_saved_node_and_data()
+    public void After_a_restart_an_empty_row_is_refused_slot_21_loads_back_the_saved_node_and_data_and_a_slot_saved_then_is_deleted()
     {
-        Assert.True(File.Exists(Path.Combine(saved.UserData, "Documents", "DefaultCompany", "Game", "SaveDatas", "userdata1.dat")));
+        string saves = Path.Combine(saved.UserData, "Documents", "DefaultCompany", "Game", "SaveDatas");
+        Assert.True(File.Exists(Path.Combine(saves, "userdata21.dat")));
         var run = PlayerRun.Run(saved.UserData, "wait 6", "click LoadShow", "wait 2",
-            "call SaveloadScene OnSaveLoad 2", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 12",
-            "click AdvMain/Buttons/SaveShow", "call SaveloadScene OnSaveLoad 2", "call CoreSystem/Dialog OnApply", "wait 2",
-            "call SaveloadScene OnSelected 2");
+            "click saveload_2", "click saveload_1", "click yesButton", "wait 12",
+            "click AdvMain/Buttons/SaveShow", "click saveload_2", "click yesButton", "wait 2",
+            "click saveload_2/DeleteButton", "click yesButton", "wait 2", "click Return");
 
-        var loads = After(run, "called OnSaveLoad");
-        Assert.DoesNotContain("読み込みますか?", loads[0]);   // slot 2 is empty: no load
-        Assert.Contains("読み込みますか?", loads[1]);
+        var rows = After(run, "clicked SaveloadScene/Panel/ListPanel/saveload_");
+        Assert.DoesNotContain("読み込みますか?", rows[0]);   // slot 22 is empty: no load
+        Assert.Contains("読み込みますか?", rows[1]);
         Assert.Contains("loadUserDatas = ", run.Log);
         Assert.Contains("RootManager.Enter(rootnode:s004)= s004 AdvViews", run.Log.Substring(run.Log.IndexOf("loadUserDatas = ")));
-        // slot 2 saved from the loaded game shows the data of slot 1
-        string info = After(run, "called OnSelected").Last();
-        Assert.Contains("Info/TextIndex/m_TextTarget \"No. 2\"", info);
-        Assert.Contains("Info/panel/Def/m_TextTarget \"Hard\"", info);
-        Assert.Contains("Info/panel/resource0/m_TextTarget \"1500\"", info);
+        // slot 22 saved from the loaded game shows the data of slot 21, then is deleted
+        var yes = After(run, "clicked CoreSystem/Dialog/Panel/Frame/yesButton");
+        Assert.Contains("Info/TextIndex/m_TextTarget \"No. 22\"", yes[1]);
+        Assert.Contains("Info/panel/Def/m_TextTarget \"Hard\"", yes[1]);
+        Assert.Contains("Info/panel/resource0/m_TextTarget \"1500\"", yes[1]);
+        Assert.Contains("消去しますか?", rows[3]);
+        Assert.Contains("saveload_2/TextTitle/m_TextTarget \"セーブデータがありません\"", yes[2]);
+        Assert.False(File.Exists(Path.Combine(saves, "userdata22.dat")));
+        // Return closes the save screen, back to the story
+        string back = After(run, "clicked ").Last();
+        Assert.DoesNotContain("SaveloadScene", back);
+        Assert.Contains("AdvMain/Buttons/SaveShow [button]", back);
     }
 
     [Fact]

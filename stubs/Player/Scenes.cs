@@ -24,7 +24,8 @@ namespace Player
             { "TitleScene", new[] {
                 ("MainCamera", new[] { "Camera", "BloomOptimized" }),
                 ("TitleScene", new[] { "TitleControl" }),
-                ("TitleScene/TitleCanvas/Title_Panel/Panel", new[] { "CanvasGroup" }) } },
+                ("TitleScene/TitleCanvas/Title_Panel/Panel", new[] { "CanvasGroup" }),
+                ("SettingControl", new[] { "GameSettingControl" }) } },   // the settings modal InitStart opens
             { "HandoverScene", new[] {
                 ("MainCamera", new[] { "Camera", "BloomOptimized" }),
                 ("HandoverScene", new[] { "HandoverControl" }),
@@ -53,21 +54,7 @@ namespace Player
             { "EquipScene", EquipScene() },
             { "EmployScene", EmployScene() },
             { "InfomationScene", InfomationScene() },
-            { "SaveloadScene", new[] {
-                ("SaveloadScene", new[] { "SaveLoadControl" }),
-                ("SaveloadScene/Panel/ListPanel/saveload_1/TextIndex", new[] { "ValueTextControl" }),
-                ("SaveloadScene/Panel/ListPanel/saveload_1/TextTitle", new[] { "ValueTextControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/TextIndex", new[] { "ValueTextControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/TextTitle", new[] { "ValueTextControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/Def", new[] { "ValueTextControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/resource0", new[] { "ValueSetControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/resource1", new[] { "ValueSetControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/resource2", new[] { "ValueSetControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/resource3", new[] { "ValueSetControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/law", new[] { "ValueSetControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info/panel/chaos", new[] { "ValueSetControl" }),
-                ("SaveloadScene/Panel/InfoBack/Info", new[] { "SaveloadInfoHandler" }) }
-                .Concat(Enumerable.Range(0, 11).Select(i => ("SaveloadScene/Panel/ListPanel/saveload_" + i, new[] { "SaveloadButtonHandler" }))).ToArray() },
+            { "SaveloadScene", SaveloadScene() },
             { "OptionScene", new[] { ("OptionScene", new[] { "OptionControl" }) } },
             { "HelpScene", HelpScene() },
             { "BattleSelector", BattleSelector() },
@@ -91,16 +78,17 @@ namespace Player
             { "MissionScene", MissionInspector },
             { "MapScene", MapInspector },
             { "SaveloadScene", SaveloadInspector },
-            { "HandoverScene", SettingInspector },
+            { "HandoverScene", at => SettingInspector(at("SettingCanvas")) },
+            { "TitleScene", at => SettingInspector(at("SettingControl")) },
             { "InfomationScene", InfomationInspector },
             { "HelpScene", HelpInspector },
             { "OptionScene", OptionInspector },
         };
 
         /// <summary>New-game settings: each choice button (its number in its row) calls its row's handler.</summary>
-        static void SettingInspector(Func<string, GameObject> at)
+        static void SettingInspector(GameObject canvas)
         {
-            var setting = at("SettingCanvas").GetComponent<TitleScene.GameSettingControl>();
+            var setting = canvas.GetComponent<TitleScene.GameSettingControl>();
             CoreMonoBehaviour.SetComponentAttributes(setting.gameObject);
             var rows = new (string, int, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData>)[] {
                 ("Difficulty", 6, setting.OnDifficulty), ("Berserk", 10, setting.OnBerserk), ("Mode", 2, setting.OnMode),
@@ -108,15 +96,62 @@ namespace Player
             foreach (var (row, count, handler) in rows)
                 for (int i = 0; i < count; i++)
                 {
-                    var button = at("SettingCanvas/Panel/" + row + "/Button" + i);
+                    var button = canvas.transform.Find("Panel/" + row + "/Button" + i).gameObject;
                     button.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
                     Wire(button, "m_OnClick", handler);
                 }
         }
 
-        /// <summary>Save/load: the slots' and the info panel's day and week pictures (missing art: blank).</summary>
+        /// <summary>Save/load: the controller, the info panel's and each slot row's values drawn as text, the rows' and Return's buttons.</summary>
+        static (string, string[])[] SaveloadScene()
+        {
+            return new[] {
+                ("SaveloadScene", new[] { "SaveLoadControl" }),
+                ("SaveloadScene/Panel/InfoBack/Return", new[] { "ButtonExpander" }),
+                ("SaveloadScene/Panel/InfoBack/Info/TextIndex", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/TextTitle", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/Def", new[] { "ValueTextControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource0", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource1", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource2", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/resource3", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/law", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info/panel/chaos", new[] { "ValueSetControl" }),
+                ("SaveloadScene/Panel/InfoBack/Info", new[] { "SaveloadInfoHandler" }) }
+                .Concat(Enumerable.Range(0, 11).SelectMany(i => new[] {
+                    ("SaveloadScene/Panel/ListPanel/saveload_" + i, new[] { "SaveloadButtonHandler", "ButtonExpander" }),
+                    ("SaveloadScene/Panel/ListPanel/saveload_" + i + "/DeleteButton", new[] { "ButtonExpander" }) }
+                    .Concat(new[] { "TextIndex", "TextTitle", "TextDate", "TextTime", "panel/Def" }
+                        .Select(n => ("SaveloadScene/Panel/ListPanel/saveload_" + i + "/" + n, new[] { "ValueTextControl" })))
+                    .Concat(new[] { "panel/Stage", "panel/Turn", "panel/Clear" }
+                        .Select(n => ("SaveloadScene/Panel/ListPanel/saveload_" + i + "/" + n, new[] { "ValueSetControl" }))))).ToArray();
+        }
+
+        /// <summary>
+        /// Save/load: the slots' and the info panel's day and week pictures (missing art: blank). A row's click saves or
+        /// loads its slot (its number on the page), hovering it shows the slot in the info panel, its DeleteButton deletes
+        /// it; the tabs ButtonP0..10 open their page; Return closes the screen.
+        /// </summary>
         static void SaveloadInspector(Func<string, GameObject> at)
         {
+            var control = at("SaveloadScene").GetComponent<SaveLoadControl>();
+            CoreMonoBehaviour.SetComponentAttributes(control.gameObject);
+            Wire(at("SaveloadScene/Panel/InfoBack/Return"), "m_OnClick", control.OnCloseWindow);
+            for (int i = 0; i < 11; i++)
+            {
+                var row = at("SaveloadScene/Panel/ListPanel/saveload_" + i);
+                row.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
+                Wire(row, "m_OnClick", control.OnSaveLoad);
+                Wire(row, "m_OnEnter", control.OnEnter);
+                var delete = row.transform.Find("DeleteButton").gameObject;
+                delete.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
+                Wire(delete, "m_OnClick", control.OnDeletSaveLoad);
+                foreach (var n in new[] { "panel/Stage", "panel/Turn", "panel/Clear" })
+                    SetField(row.transform.Find(n).GetComponent<CoreSystem.Expander.ValueControl>(), "m_max1", 9999999d);
+                var tab = at("SaveloadScene/Panel/ListPanel/Tab/ButtonP" + i);
+                tab.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
+                Wire(tab, "m_OnClick", control.OnPageMove);
+            }
             var dayweeks = ScriptableObject.CreateInstance<DayWeekImageObject>();
             dayweeks.day = new Sprite[DataSetDef.STR_TIME.Count];
             dayweeks.week = new Sprite[DataSetDef.STR_WEEK.Count];
