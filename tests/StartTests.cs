@@ -13,4 +13,14 @@ public class StartTests
         Assert.Contains("TitleScene/UiCanvas/UiPanel/GameText \"Game Version 1.0", run.Out);
         Assert.Contains("RootManager.Enter(rootnode:extra)= Special ExtraScene", run.Log);
     }
+
+    [Fact]
+    public void The_titles_InitStart_opens_the_new_game_settings_and_Decide_goes_past_the_handover_into_the_game()
+    {
+        var run = PlayerRun.Run(null, "wait 6", "click InitStart", "wait 2", "click Decide", "wait 4");
+        Assert.Contains("SettingControl/Panel/Difficulty/Button0 [button]", run.Out);
+        Assert.Contains("Call OnGameStart", run.Log);
+        Assert.DoesNotContain("HandoverScene", run.Log);
+        Assert.Contains("RootManager.Enter(rootnode:s004)= s004 AdvViews", run.Log);
+    }
 }

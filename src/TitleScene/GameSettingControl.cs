@@ -191,7 +191,9 @@ namespace TitleScene
 
 			_events.OnGameStart(_setting);
 
-			CoreModalControl.Instance.RestorModal(null, false);
+			// タイトルの設定ボタン（TitleControl.OnInitStart）から開いたときは、ユーザ引継ぎを経ずに次のノードへ.
+			if (TitleControl.titleMode == TitleControl.TitleMode.setting) CoreModalControl.Instance.RestorModalGoNode("setting");
+			else CoreModalControl.Instance.RestorModal(null, false);
 		}
 
 		//=================================
