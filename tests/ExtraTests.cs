@@ -26,8 +26,9 @@ public class ExtraTests
     public void The_extra_screen_lists_the_unlocked_scenario_not_the_locked_one_and_a_replay_returns_to_it()
     {
         var run = PlayerRun.Run(null, "wait 6", "click SceneRecollection",
-            "call ExtraScene/All OnSelect 0", "wait 2", "click Click", "click Click", "click Click",
-            "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 3", "scene");
+            "click ExtraScene/All/panel/List/Button0", "wait 2", "click Click", "click Click", "click Click",
+            "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 3",
+            "click Tab/BGM", "click ExtraScene/BGM/panel/List/Button0", "scene");
         Assert.Contains("ExtraScene/All/panel/List/Button0/Text \"プロローグ\"", run.Out);
         // s005 is not read yet: its button is there but off and nameless
         Assert.Contains("ExtraScene/All/panel/List/Button1 [button, off]", run.Out);
@@ -36,6 +37,12 @@ public class ExtraTests
         int back = run.Log.IndexOf("RootManager.Enter(rootnode:extra)= Special ExtraScene", Math.Max(replay, 0));
         Assert.True(replay > 0 && back > replay, run.Log);
         Assert.Contains("AdvMain/UiControl/WindowHandler/Text \"――こうして、旅が始まった。\"", run.Out);
+        // the BGM tab lists the shipped BGM, whose entry mounts and plays its (blank) track
+        string bgm = Shown(run).First(s => s.StartsWith("clicked ExtraScene/Tab/BGM"));
+        Assert.Contains("ExtraScene/BGM/panel/List/Button0/Text \"戦闘BGM\"", bgm);
+        Assert.DoesNotContain("ExtraScene/All/panel", bgm);
+        Assert.Contains("Resources/musicaudio/td15_bgm23", run.Log);
+        Assert.DoesNotContain("LoadAsset.error = musicaudio", run.Log);
         Assert.Equal("ExtraScene", Shown(run).Last().Trim());
     }
 
@@ -93,23 +100,37 @@ public class ExtraTests
     [Fact]
     public void The_debug_window_opens_on_F12_and_jumps_to_the_named_branch()
     {
-        var run = PlayerRun.Run(null, "wait 6", "key F12", "click NodeJump", "key E", "key X", "key T", "key R", "key A", "key Return", "scene");
+        var run = PlayerRun.Run(null, "wait 6", "key F12", "click NodeJump", "key E", "key X", "key T", "key R", "key A", "key Return",
+            "click debugLevel", "click Item 2", "click Next", "scene");
         string typing = Shown(run).First(s => s.StartsWith("clicked LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeJump"));
         Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeID \"title\"", typing);
-        string jumped = Shown(run)[^2];
+        // the flag editor lists the user flags; a button for each of the 6 debug events
+        Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/UserFlag/text \"lastMainScenario=", typing);
+        Assert.Contains("DebugCanvasPanel/Posision/Button5/Text \"NextNode\"", typing);
+        Assert.DoesNotContain("DebugCanvasPanel/Posision/Button6", typing);
+        string jumped = Shown(run).First(s => s.StartsWith("clicked LoadScreen2/DebugCanvas/DebugCanvasPanel/debugLevel"));
         Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeJump/Text \"extra\"", jumped);
         Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeID \"extra\"", jumped);
         Assert.Contains("ExtraScene/All/panel/List/Button0/Text \"プロローグ\"", jumped);
-        Assert.Equal("ExtraScene", Shown(run).Last().Trim());
+        // debug level 2 chosen from the list; next leaves the extra screen by its next branch, to the title
+        string next = Shown(run).First(s => s.StartsWith("clicked LoadScreen2/DebugCanvas/DebugCanvasPanel/Next"));
+        Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/debugLevel/Label \"2\"", next);
+        Assert.Contains("LoadScreen2/DebugCanvas/DebugCanvasPanel/NodeID \"title\"", next);
+        Assert.Equal("TitleScene", Shown(run).Last().Trim());
     }
 
     [Fact]
     public void The_debug_monitors_condition_switch_unlocks_the_locked_extra_entry()
     {
-        var run = PlayerRun.Run(null, "wait 6", "click LoadScreen2/enableButtons/Button0", "click SceneRecollection");
+        var run = PlayerRun.Run(null, "wait 6", "click LoadScreen2/enableButtons/Button0", "click SceneRecollection",
+            "click ExtraScene/All/panel/List/Button1", "wait 2");
         Assert.Contains("DebugFunctionSet.SwitchConditions = True", run.Log);
-        Assert.Contains("LoadScreen2/enableButtons/Button0/Text \"条件無視 ON\"", Shown(run).Last());
-        Assert.Contains("ExtraScene/All/panel/List/Button1/Text \"はじまりの戦い\"", Shown(run).Last());
+        string extra = Shown(run)[^3];
+        Assert.Contains("LoadScreen2/enableButtons/Button0/Text \"条件無視 ON\"", extra);
+        Assert.Contains("ExtraScene/All/panel/List/Button1/Text \"はじまりの戦い\"", extra);
+        // its entry replays s005
+        Assert.Contains("RootManager.Enter(rootnode:recollection)= recollection AdvViews", run.Log);
+        Assert.Contains("AdvMain/UiControl/WindowHandler/Text \"谷の奥に、古い砦が見えます。\"", Shown(run).Last());
     }
 }
 

@@ -24,14 +24,16 @@ namespace Player
                 ("cutwin/Help", new[] { "InformationCutinMode", "ButtonExpander" }) } },
             { "InformationCutin/cutwins", new[] { ("cutwins", new[] { "InfoCutwinsView" }), ("cutwins/windowImage/Text", new[] { "ValueTextControl" }) } },
             // a debug build's overlay (GameStarter → LoadScreen.AddLoadScreen): the log, the frame rate, the debug
-            // monitor's event buttons, and the debug window (F12) that jumps to a node and sets the debug switches
+            // monitor's event buttons, and the debug window (F12) that jumps to a node, sets the debug switches and
+            // holds the user flag editor
             { "LoadScreen2Prefab", new[] {
                 ("LoadScreen2", new[] { "LoadScreen" }),
-                ("LoadScreen2/DebugCanvas", new[] { "DebugWindowControl" }) } },
+                ("LoadScreen2/DebugCanvas", new[] { "DebugWindowControl" }),
+                ("LoadScreen2/DebugCanvas/DebugCanvasPanel/UserFlag", new[] { "DebugUserFlagHander" }) } },
         };
 
-        /// <summary>The monitor's event buttons and the debug window's buttons (DebugFunctionSet has 6 events).</summary>
-        const int EVENTS = 8;
+        /// <summary>The monitor's event buttons and the debug window's buttons: one for each event of DebugFunctionSet.</summary>
+        static readonly int EVENTS = new CoreSystem.DebugMonitor.DebugMonitorFunction().GetEventKeysList().Count;
 
         /// <summary>What the prefab held besides its objects' references: the arrays of its children (on the asset).</summary>
         static readonly Dictionary<string, Action<GameObject>> setup = new Dictionary<string, Action<GameObject>>
@@ -54,17 +56,21 @@ namespace Player
                     Scenes.SetField(screen, "_buttonstxt", buttons.Select(b => Scenes.Make("Text", b.transform, typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>()).ToArray());
 
                     var window = root.transform.Find("DebugCanvas").GetComponent(Scenes.GameType("DebugWindowControl"));
-                    var panel = Scenes.Make("DebugCanvasPanel", window.transform);
+                    var panel = window.transform.Find("DebugCanvasPanel").gameObject;
                     var at = Scenes.Make("Posision", panel.transform);
                     Scenes.SetField(window, "_mainpanel", panel);
                     Scenes.SetField(window, "_NodeID", Scenes.Make("NodeID", panel.transform, typeof(Text)).GetComponent<Text>());
                     Scenes.SetField(window, "_NodeName", Scenes.Make("NodeName", panel.transform, typeof(Text)).GetComponent<Text>());
-                    var jump = Scenes.Make("NodeJump", panel.transform, typeof(InputField)).GetComponent<InputField>();
-                    jump.textComponent = Scenes.Make("Text", jump.transform, typeof(Text)).GetComponent<Text>();
-                    Scenes.SetField(window, "_NodeJump", jump);
-                    Scenes.SetField(window, "_debugLevel", Scenes.Make("debugLevel", panel.transform, typeof(Dropdown)).GetComponent<Dropdown>());
-                    Scenes.SetField(window, "_difficulty", Scenes.Make("difficulty", panel.transform, typeof(InputField)).GetComponent<InputField>());
-                    Scenes.SetField(window, "_difficulty2", Scenes.Make("difficulty2", panel.transform, typeof(InputField)).GetComponent<InputField>());
+                    Scenes.SetField(window, "_NodeJump", TextInput("NodeJump", panel.transform));
+                    // the debug levels the game tests (GameDatas.debugLevel > 0, > 1)
+                    var level = Scenes.Make("debugLevel", panel.transform, typeof(Dropdown)).GetComponent<Dropdown>();
+                    Scenes.SetField(level, "m_CaptionText", Scenes.Make("Label", level.transform, typeof(Text)).GetComponent<Text>());
+                    level.options = new[] { "0", "1", "2" }.Select(s => new Dropdown.OptionData(s)).ToList();
+                    Scenes.SetField(window, "_debugLevel", level);
+                    Scenes.SetField(window, "_difficulty", TextInput("difficulty", panel.transform));
+                    Scenes.SetField(window, "_difficulty2", TextInput("difficulty2", panel.transform));
+                    TextInput("JumpId", panel.transform);
+                    foreach (var name in new[] { "Next", "Jump", "Resets" }) Scenes.Make(name, panel.transform, typeof(Button));
                     Scenes.SetField(window, "_text", Scenes.Make("text", panel.transform, typeof(Text)).GetComponent<Text>());
                     Scenes.SetField(window, "_debugSwitchs", Enumerable.Range(0, CoreSystem.GameDatas.debugSwitch.Length).Select(i =>
                     {
@@ -73,6 +79,14 @@ namespace Player
                         return toggle.GetComponent<Toggle>();
                     }).ToArray());
                     for (int i = 0; i < EVENTS; i++) Scenes.Make("Text", Scenes.Make("Button" + i, at.transform, typeof(Button)).transform, typeof(Text));
+
+                    // the user flag editor, its references by these names: the flags' text, the scene log to add or
+                    // remove, the text to find
+                    var flags = panel.transform.Find("UserFlag");
+                    Scenes.Make("text", flags, typeof(Text));
+                    TextInput("addInput", flags);
+                    TextInput("findInput", flags);
+                    foreach (var name in new[] { "AddLog", "RemoveLog" }) Scenes.Make(name, flags, typeof(Button));
                 }
             },
         };
@@ -102,10 +116,32 @@ namespace Player
                         int n = i;
                         at.Find("Toggle" + i).GetComponent<Toggle>().onValueChanged.AddListener(b => window.SetDebugSwitch(n, b));
                     }
-                    window.transform.Find("DebugCanvasPanel/NodeJump").GetComponent<InputField>().onEndEdit.AddListener(s => window.OnJump(s));
+                    var panel = window.transform.Find("DebugCanvasPanel");
+                    panel.Find("NodeJump").GetComponent<InputField>().onEndEdit.AddListener(s => window.OnJump(s));
+                    panel.Find("JumpId").GetComponent<InputField>().onEndEdit.AddListener(window.OnJumpId);
+                    panel.Find("debugLevel").GetComponent<Dropdown>().onValueChanged.AddListener(window.SetDebugLevel);
+                    panel.Find("difficulty").GetComponent<InputField>().onEndEdit.AddListener(window.SetDifficulty);
+                    panel.Find("difficulty2").GetComponent<InputField>().onEndEdit.AddListener(window.SetDifficulty2);
+                    panel.Find("Next").GetComponent<Button>().onClick.AddListener(window.OnNext);
+                    panel.Find("Jump").GetComponent<Button>().onClick.AddListener(window.OnJump);
+                    panel.Find("Resets").GetComponent<Button>().onClick.AddListener(window.OnResets);
+
+                    var flags = panel.Find("UserFlag").GetComponent<DebugUserFlagHander>();
+                    flags.transform.Find("addInput").GetComponent<InputField>().onEndEdit.AddListener(s => flags.OnChange());
+                    flags.transform.Find("findInput").GetComponent<InputField>().onEndEdit.AddListener(s => flags.OnChange());
+                    flags.transform.Find("AddLog").GetComponent<Button>().onClick.AddListener(flags.OnAddLog);
+                    flags.transform.Find("RemoveLog").GetComponent<Button>().onClick.AddListener(flags.OnRemoveLog);
                 }
             },
         };
+
+        /// <summary>An input field with the text that shows what is typed.</summary>
+        static InputField TextInput(string name, Transform parent)
+        {
+            var input = Scenes.Make(name, parent, typeof(InputField)).GetComponent<InputField>();
+            input.textComponent = Scenes.Make("Text", input.transform, typeof(Text)).GetComponent<Text>();
+            return input;
+        }
 
         /// <summary>An expander's click wired to a handler.</summary>
         static void OnClick(CoreSystem.Expander.ExpanderEventBase button, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)

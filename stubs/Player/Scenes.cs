@@ -42,10 +42,7 @@ namespace Player
             { "map102_day", new (string, string[])[0] }, { "map102_night", new (string, string[])[0] },
             { "MoviePlay", new[] { ("MoviePlay", new[] { "MoviePlayControl" }) } },
             { "moviePlay", new[] { ("MoviePlay", new[] { "MoviePlayControl" }) } },
-            { "ExtraScene", new[] {
-                ("ExtraScene", new[] { "ExtraControl" }),
-                ("ExtraScene/All", new[] { "ExtraAllHandler", "ExtraEventHandler" }),
-                ("ExtraScene/CG", new[] { "ExtraDataHandler", "ExtraEventHandler" }) } },
+            { "ExtraScene", ExtraScene() },
             { "BattleScene", BattleScene() },
             { "FinalResultView", new[] { ("FinalResultView", new[] { "FinalResultControl" }) } },   // its parts: BattleScenes.FinalInspector
             { "OperationScene", OperationScene() },
@@ -94,6 +91,7 @@ namespace Player
             { "HandoverScene", SettingInspector },
             { "InfomationScene", InfomationInspector },
             { "HelpScene", HelpInspector },
+            { "ExtraScene", ExtraInspector },
             { "OptionScene", OptionInspector },
         };
 
