@@ -256,6 +256,7 @@ namespace Player
             value.markImage = new List<Sprite>(new Sprite[8]);
             var tactic = C<BattleSystem.TacticalInterfaceControl>("BattleScene/Tactical");
             tactic.tacticsButtons = Row<UnityEngine.UI.Button>(tactic.transform, "tacticsButtons", 4);
+            for (int i = 0; i < 4; i++) { int n = i; tactic.tacticsButtons[i].onClick.AddListener(() => tactic.OnSelect(n)); }
             tactic.tacticsTexts = Row<TMPro.TextMeshProUGUI>(tactic.transform, "tacticsTexts", 4);
 
             foreach (Transform prefab in holder) Wake(prefab.gameObject);
@@ -298,15 +299,21 @@ namespace Player
             foreach (Transform prefab in holder) Wake(prefab.gameObject);
         }
 
-        /// <summary>The debug battle selector: the army lists (each with its three division texts and assist choices), the field list.</summary>
+        /// <summary>
+        /// The debug battle selector: the army lists (each with its three division texts and assist choices, its dominion
+        /// slider and test-divisions toggle), the field list, the difficulty, berserk, week and time sliders, the encount toggle.
+        /// </summary>
         static (string, string[])[] BattleSelector()
         {
             var o = new List<(string, string[])> {
                 ("BattleSelector", new[] { "BattleSelecter" }), ("BattleSelector/StartButton", new[] { "Button" }),
-                ("BattleSelector/field", new[] { "Dropdown", "FieldSelecter" }) };
+                ("BattleSelector/field", new[] { "Dropdown", "FieldSelecter" }), ("BattleSelector/encount", new[] { "Toggle" }) };
+            foreach (var slider in new[] { "difficulty", "berserk", "week", "time" }) o.Add(("BattleSelector/" + slider, new[] { "Slider" }));
             foreach (var side in new[] { "player", "enemy" })
             {
                 o.Add(("BattleSelector/" + side, new[] { "Dropdown", "DivisionSelecter" }));
+                o.Add(("BattleSelector/" + side + "/armyNumbers", new[] { "Slider" }));
+                o.Add(("BattleSelector/" + side + "/testDivisionOnly", new[] { "Toggle" }));
                 o.Add(("BattleSelector/add" + char.ToUpper(side[0]) + side.Substring(1) + "Level/Placeholder", new[] { "Text" }));
                 for (int i = 0; i < 3; i++)
                 {
@@ -328,12 +335,35 @@ namespace Player
             // the level added to an army: typed in, taken when the edit ends
             at("BattleSelector/addPlayerLevel").AddComponent<UnityEngine.UI.InputField>().onEndEdit.AddListener(s => selecter.OnAddPlayerLevel());
             at("BattleSelector/addEnemyLevel").AddComponent<UnityEngine.UI.InputField>().onEndEdit.AddListener(s => selecter.OnAddEnemyLevel());
+            // the sliders (their ranges: the texts each value has, the dominions' list) and the encount toggle
+            void Slider(string path, int max, UnityEngine.Events.UnityAction handler)
+            {
+                var slider = at(path).GetComponent<UnityEngine.UI.Slider>();
+                slider.maxValue = max;
+                slider.wholeNumbers = true;
+                slider.onValueChanged.AddListener(v => handler());
+            }
+            Slider("BattleSelector/difficulty", 5, selecter.OnChangeDifficulty);
+            Slider("BattleSelector/berserk", 9, selecter.OnChangeBerserk);
+            Slider("BattleSelector/week", 5, selecter.OnChangeWeek);
+            Slider("BattleSelector/time", 1, selecter.OnChangTime);
+            at("BattleSelector/encount").GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(b => selecter.OnChangeEncount());
             foreach (var side in new[] { "player", "enemy" })
             {
                 var army = at("BattleSelector/" + side);
                 var divisions = army.GetComponent<BattleSystem.DivisionSelecter>();
                 divisions.side = side == "player" ? 0 : 1;
                 army.GetComponent<UnityEngine.UI.Dropdown>().onValueChanged.AddListener(divisions.OnValueChanged);
+                // the army's dominion (0: all) and test divisions only: the list is read anew
+                Slider("BattleSelector/" + side + "/armyNumbers", 12, divisions.OnChangeArmyNumber);
+                at("BattleSelector/" + side + "/testDivisionOnly").GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(b => divisions.Start());
+                // each division's assist: the unit chosen (player), its use allowed (enemy)
+                for (int i = 0; i < 3; i++)
+                {
+                    int n = i;
+                    at("BattleSelector/" + side + "/assistSelect/" + i).GetComponent<UnityEngine.UI.Dropdown>().onValueChanged.AddListener(v => divisions.AssistSelectValue(n));
+                    at("BattleSelector/" + side + "/assistUse/" + i).GetComponent<UnityEngine.UI.Toggle>().onValueChanged.AddListener(b => divisions.AssistSelectEnemy(n));
+                }
             }
         }
 
