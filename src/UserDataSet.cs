@@ -120,6 +120,8 @@ public class UserDataSet : UserDataSetBase
                 {
                     string b = "unitresource@bfs" + u.image1[0];
                     if (!bundles.Contains(b)) bundles.Add(b);
+                    // アシストのカットイン（AssistCutinControl）は "bf/" + image1 で参照する.
+                    if (!bundles.Contains("bf/" + u.image1[0])) bundles.Add("bf/" + u.image1[0]);
                 }
             }
         }

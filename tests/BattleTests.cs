@@ -30,7 +30,7 @@ public class BattleTests : IDisposable
     /// started. Then as a player plays it: each round started from the menu, each exchange clicked on, the talk clicked
     /// on (a tactic picked from the menu's panel once the menu opens, if one is given); the result closed.
     /// </summary>
-    static string[] SelectorBattle(string level, int[] players, int enemy, string[] settings = null, int tactic = -1)
+    static string[] SelectorBattle(string level, int[] players, int enemy, string[] settings = null, int tactic = -1, int assist = -1)
     {
         var c = new List<string> { "wait 6", "scene BattleSelector", "wait 2" };
         c.AddRange((settings ?? new string[0]).Select(s => "slide BattleSelector/" + s));
@@ -38,6 +38,7 @@ public class BattleTests : IDisposable
         c.AddRange(level.Select(d => "key Alpha" + d));
         c.Add("key Return");
         foreach (int p in players) c.AddRange(new[] { "click BattleSelector/player", "click BattleSelector/player/Dropdown List/Item " + p });
+        if (assist >= 0) c.AddRange(new[] { "click BattleSelector/player/assistSelect/0", "click BattleSelector/player/assistSelect/0/Dropdown List/Item " + assist });
         c.AddRange(new[] { "click BattleSelector/enemy", "click BattleSelector/enemy/Dropdown List/Item " + enemy, "click StartButton", "wait 20" });
         for (int i = 0; i < 60; i++)
         {
@@ -164,14 +165,16 @@ public class BattleTests : IDisposable
     public void A_battle_from_the_selector_plays_its_tags_to_the_result_screen_and_returns_to_the_selector()
     {
         // 第一師団 (its units' level raised) against ゴブリン隊, whose division has talk before and after and tactics;
-        // difficulty 超困難 and the week's day 風 set in the selector, 第一師団's tactic 回復 picked in the battle
-        var run = PlayerRun.Run(null, SelectorBattle("5000", new[] { 1 }, 1, new[] { "difficulty 4", "week 2" }, 1));
+        // difficulty 超困難, the week's day 風 and the assist ヴェラ set in the selector, 第一師団's tactic 回復 picked in the battle
+        var run = PlayerRun.Run(null, SelectorBattle("5000", new[] { 1 }, 1, new[] { "difficulty 4", "week 2" }, 1, 2));
         Assert.Contains("BattleSelector/diffText \"超困難\"", run.Out);
         Assert.Contains("曜日＝風", run.Log);
         Assert.Contains("難度Ⅰ＝4", run.Log);
         Assert.Contains("BattleScene/Tactical/tacticsTexts/1 \"Lv.1 回復 (100)\"", run.Out);
         Assert.Contains("戦術選択パネル消去", run.Log);
         Assert.Matches("AddCue= cutin .* divi=0 .* text=回復！", run.Log);                   // the tactic acts
+        Assert.Contains("アシストユニット：ヴェラ", run.Log);                                  // the assist chosen acts, with its cut-in
+        Assert.Contains("AddCue= assist2 side=0 id=m1068", run.Log);
         Assert.Contains("BattleSelector/player/Dropdown List/Item 1/Item Label \"[000]第一師団\"", run.Out);
         Assert.Contains("BattleSelector/enemy/Dropdown List/Item 1/Item Label \"[004]ゴブリン隊\"", run.Out);
         Assert.Contains("BattleScene/View/WarfarePanle/WarfarePanleText \"開戦\"", run.Out);           // the opening plate

@@ -97,8 +97,9 @@ namespace BattleSystem
                     case "id": id = ToStrings(_s.Value); break;
                     case "unit": unit = ToInts(_s.Value); break;
                     case "image": image = ToStrings(_s.Value); break;
-                    case "text": text = ToStrings(_s.Value); break;
-                    case "voice": voice = ToStrings(_s.Value); break;
+                    // ユニットごとの並び：空のスキル名・音声も一つと数える
+                    case "text": text = _s.Value.Split('/').ToList(); break;
+                    case "voice": voice = _s.Value.Split('/').ToList(); break;
                 }
             }
         }
