@@ -28,7 +28,8 @@ public class ExtraTests
         var run = PlayerRun.Run(null, "wait 6", "click SceneRecollection",
             "click ExtraScene/All/panel/List/Button0", "wait 2", "click Click", "click Click", "click Click",
             "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 3",
-            "click Tab/BGM", "click ExtraScene/BGM/panel/List/Button0", "scene");
+            "click Tab/BGM", "click ExtraScene/BGM/panel/List/Button0",
+            "click Tab/CG", "click ExtraScene/CG/panel/List/Button0", "click ImageViewer/Panel", "click ImageViewer/Panel", "scene");
         Assert.Contains("ExtraScene/All/panel/List/Button0/Text \"プロローグ\"", run.Out);
         // s005 is not read yet: its button is there but off and nameless
         Assert.Contains("ExtraScene/All/panel/List/Button1 [button, off]", run.Out);
@@ -43,6 +44,11 @@ public class ExtraTests
         Assert.DoesNotContain("ExtraScene/All/panel", bgm);
         Assert.Contains("Resources/musicaudio/td15_bgm23", run.Log);
         Assert.DoesNotContain("LoadAsset.error = musicaudio", run.Log);
+        // the CG tab lists the CG of the prologue read; its entry shows its (blank) pictures one a click, then closes
+        Assert.Contains("ExtraScene/CG/panel/List/Button0/Text \"イベントCG 01\"", run.Out);
+        int first = run.Log.IndexOf("Resources/mainimage/ev001\n"), second = run.Log.IndexOf("Resources/mainimage/ev001b");
+        Assert.True(first > 0 && second > first, run.Log);
+        Assert.Contains("RestorModalExec.start= ImageViewer", run.Log);
         Assert.Equal("ExtraScene", Shown(run).Last().Trim());
     }
 

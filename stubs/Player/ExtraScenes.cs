@@ -70,7 +70,7 @@ namespace Player
         }
 
         /// <summary>
-        /// The extra gallery: the BGM list's type; each tab button (its number) opens its list; each list's entries
+        /// The extra gallery: the BGM list's type; the image viewer's picture, whose click goes on; each tab button (its number) opens its list; each list's entries
         /// (numbered by the list) select and name their entry, each page button (its number) turns to its page.
         /// </summary>
         static void ExtraInspector(Func<string, GameObject> at)
@@ -79,6 +79,8 @@ namespace Player
             SetField(at("ExtraScene/BGM").GetComponent<ExtraDataHandler>(), "_type", ExtraControl.TYPE_BGM);
             CoreMonoBehaviour.SetComponentAttributes(extra.gameObject);
             CoreMonoBehaviour.SetComponentAttributes(extra.gameObject); // the page bars' buttons
+            var viewer = extra.transform.Find("ImageViewer").GetComponent<ImageViewerControl>();
+            Wire(Button(Child(viewer.gameObject, "Panel")), "m_OnClick", viewer.OnPointerClick); // the CG shown: a click shows the next
             for (int i = 0; i < ExtraLists.Length; i++)
             {
                 var tab = at("ExtraScene/Tab/" + ExtraLists[i]);
