@@ -100,6 +100,7 @@ namespace Player
                 case "click":
                     GameObject go = Find(arg);
                     if (go == null) return "no active object " + arg;
+                    if (!Reached(go)) return "covered " + Path(go.transform);
                     Point(go); // the mouse is over what it clicks
                     PointerEventData click = CoreModalControl.GetPointerEventData(0);
                     click.clickCount = 1; // as the input module counts a mouse click
@@ -109,6 +110,7 @@ namespace Player
                 case "point":
                     GameObject over = Find(arg);
                     if (over == null) return "no active object " + arg;
+                    if (!Reached(over)) return "covered " + Path(over.transform);
                     Point(over);
                     Run(2f);
                     return "pointed at " + Path(over.transform) + "\n" + Describe();
@@ -116,6 +118,7 @@ namespace Player
                     string[] ft = arg.Split(' ');
                     GameObject dragged = ft.Length > 1 ? Find(ft[0]) : null, dropOn = dragged != null ? Find(ft[1]) : null;
                     if (dropOn == null) return "no active object " + arg;
+                    if (!Reached(dragged)) return "covered " + Path(dragged.transform);
                     Point(dragged);
                     var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerDrag = dragged, dragging = true };
                     ExecuteEvents.Execute(dragged, pointer, ExecuteEvents.beginDragHandler);
@@ -132,6 +135,7 @@ namespace Player
                     var moved = held != null ? held.GetComponentInChildren<UnityEngine.UI.Slider>() : null;
                     float to;
                     if (moved == null || !float.TryParse(sv[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out to)) return "no slider " + arg;
+                    if (!Reached(moved.gameObject)) return "covered " + Path(moved.transform);
                     if (!moved.IsInteractable()) return "slider off " + Path(moved.transform);
                     moved.value = to;
                     Run(2f);
@@ -177,6 +181,17 @@ namespace Player
             GameObject go = GameObject.Find(name);
             if (go != null && go.activeInHierarchy) return go;
             return Actives().FirstOrDefault(g => g.name == name || Path(g.transform).EndsWith("/" + name));
+        }
+
+        /// <summary>
+        /// Whether the mouse reaches an object: Unity's event system hits it only through its canvas's GraphicRaycaster
+        /// (the nearest above it), which the game turns off under an open modal.
+        /// </summary>
+        static bool Reached(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+                if (t.GetComponent<UnityEngine.UI.GraphicRaycaster>() is UnityEngine.UI.GraphicRaycaster r) return r.enabled;
+            return true;
         }
 
         static IEnumerable<GameObject> Actives()
