@@ -40,13 +40,15 @@ public class AdvTests
     [Fact]
     public void The_choice_jumps_to_its_label()
     {
-        var run = PlayerRun.Run(null, Then("click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 1"));
+        // the open choice covers the story: a click on it doesn't go on
+        var run = PlayerRun.Run(null, Then("click Click", "click Click", "click Click", "click Click", "click AdvMain/SelectHandler/BackPanel/Panel/selectButton1"));
         Assert.Contains("AdvMain/SelectHandler/BackPanel/Panel/selectButton0/Text \"ティアについて行く\"", run.Out);
         Assert.Contains("AdvMain/SelectHandler/BackPanel/Panel/selectButton1/Text \"ここで様子を見る\"", run.Out);
-        string chosen = run.Out.Substring(run.Out.IndexOf("called OnSelected"));
+        string chosen = run.Out.Substring(run.Out.IndexOf("clicked AdvMain/SelectHandler/BackPanel/Panel/selectButton1"));
         // "stay" is two cuts on: the "follow" cut between is passed over
         Assert.Contains(Text + "\"もう少し、ここで考えたい。\"", chosen);
         Assert.DoesNotContain("では、参りましょう。", run.Out);
+        Assert.DoesNotContain("[Exception]", run.Log);
     }
 
     [Fact]

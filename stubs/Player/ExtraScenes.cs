@@ -1,10 +1,13 @@
 // The Unity player's part, not the game's code: the objects the information screen and the help scene hold,
-// and the inspector's values and wiring their scene files held.
+// and the inspector's values and wiring their scene files (and the story's) held.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using CoreSystem;
+using CoreSystem.AdvSystem;
 using CoreSystem.Expander;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -45,6 +48,55 @@ namespace Player
                 ("HelpScene", new[] { "HelpControl" }),
                 ("HelpScene/Stage/panel/HelpCancelButton", new[] { "ButtonExpander" }),
                 ("HelpScene/Stage/panel/HelpCancelButton/Text", new[] { "ValueSetControl" }) };
+        }
+
+        /// <summary>
+        /// The story: each choice button (its number) chooses, pointed at it marks itself; the bar's buttons and those its
+        /// keys click (the page button goes on, the log button opens the backlog); the backlog's four rows, its slider
+        /// and its close button; the help button. The choice and the backlog are canvases of their own; the story turns
+        /// off its own and the bar's raycasters while they (or another modal) are open.
+        /// </summary>
+        static void AdvInspector(Func<string, GameObject> at)
+        {
+            var root = at("AdvMain");
+            var adv = root.GetComponent<AdventureControl>();
+            CoreMonoBehaviour.SetComponentAttributes(root);
+            var select = adv.CanvasSelect;
+            for (int i = 0; i < 7; i++)
+            {
+                var button = Child(select.gameObject, "BackPanel/Panel/selectButton" + i);
+                button.GetComponent<ButtonExpander>().buttonIndex = i;
+                Wire(button, "m_OnClick", select.OnSelected);
+                Wire(button, "m_OnEnter", select.OnSelect);
+            }
+            var bar = Child(root, "UiControl/CanvasUIHandler");
+            foreach (var (path, handler) in new (string, UnityEngine.Events.UnityAction<ButtonEventData>)[] {
+                ("ControlButton/AutoButton", adv.OnAutoMode), ("ControlButton/SkipButton", adv.OnSkipMode), ("ControlButton/JumpButton", adv.OnSceneJump),
+                ("SystemButton/SaveButton", adv.OnSaveShow), ("SystemButton/LoadButton", adv.OnLoadShow), ("SystemButton/QSaveButton", adv.OnQuickSave),
+                ("SystemButton/QLoadButton", adv.OnQuickLoad), ("SystemButton/PageButton", adv.OnClick), ("SystemButton/LogButton", adv.OnLogShow) })
+                Wire(Button(Child(bar, path)), "m_OnClick", handler);
+            var log = adv.AdvCanvasLogHandler;
+            var list = Child(log.gameObject, "logObject/ListPanel").GetComponent<SimpleListExpander>();
+            SetField(list, "_ListCounts", new Vector2(1, 4));
+            var slider = Need<Slider>(Child(list.gameObject, "slider"));
+            slider.wholeNumbers = true;
+            slider.onValueChanged.AddListener(list.OnScroll);
+            SetField(list, "_slider", slider);
+            Wire(Button(Child(log.gameObject, "logObject/logButton")), "m_OnClick", log.OnCloseClick);
+            SetField(adv, "_graphicRaycasterList", new List<GraphicRaycaster> { root.GetComponent<GraphicRaycaster>(), adv._GraphicRaycaster });
+            Need<GraphicRaycaster>(select.gameObject);
+            Need<GraphicRaycaster>(log.gameObject);
+            HelpButton(at("AdvMain/Buttons/HelpManuScene"), "adv");
+        }
+
+        /// <summary>A help button: the HelpSceneMode the scenes put on it, with its help data (its pages' names: missing art), opens help.</summary>
+        static void HelpButton(GameObject button, params string[] pages)
+        {
+            var help = Need<HelpSceneMode>(button);
+            var data = ScriptableObject.CreateInstance<HelpImageData>();
+            data.helpfile = pages;
+            SetField(help, "_data", data);
+            Wire(button, "m_OnClick", help.OnHelpScene);
         }
 
         static void HelpInspector(Func<string, GameObject> at)

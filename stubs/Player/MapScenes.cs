@@ -144,8 +144,8 @@ namespace Player
         }
 
         /// <summary>
-        /// The bottom menu both scenes hold: its buttons call its handlers (win and end turn the map's, through its events),
-        /// and its status shows the towns held (player/enemy), the chapter and the turn.
+        /// The bottom menu both scenes hold: its buttons call its handlers (win and end turn the map's, through its events;
+        /// help opens the screen's help pages), and its status shows the towns held (player/enemy), the chapter and the turn.
         /// </summary>
         static void BottomMenu(GameObject canvas, UnityEngine.Events.UnityAction win, UnityEngine.Events.UnityAction turn)
         {
@@ -157,6 +157,7 @@ namespace Player
                 ("Win", bottom.OnWin), ("Turn", bottom.OnTurn), ("Save", bottom.OnSaveShow), ("Load", bottom.OnLoadShow),
                 ("Qsave", bottom.OnQuickSave), ("Qload", bottom.OnQuickLoad), ("System", bottom.OnOptionShow), ("Help", bottom.OnHelpManuScene) })
                 Wire(menu.Find(button).gameObject, "m_OnClick", handler);
+            HelpButton(menu.Find("Help").gameObject, canvas.transform.root.name);
             foreach (var resource in new[] { "food", "magic", "material", "gold" }) // the four resources, above any the game holds
                 SetField(menu.Find("status/" + resource).GetComponent<CoreSystem.Expander.ValueControl>(), "m_max1", 99999999.0);
             var onWin = new UnityEngine.Events.UnityEvent();

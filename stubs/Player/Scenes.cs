@@ -88,6 +88,7 @@ namespace Player
             { "OperationScene", OperationInspector },
             { "EquipScene", EquipInspector },
             { "EmployScene", EmployInspector },
+            { "AdvViews", AdvInspector },
             { "MissionScene", MissionInspector },
             { "MapScene", MapInspector },
             { "SaveloadScene", SaveloadInspector },
