@@ -199,7 +199,7 @@ public class BattleTests : IDisposable
     {
         // a new game to mission Ms101's map, the first division placed in 101 (as MapTests does), the turn ended
         string[] toMap = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4", "click Click", "click Click", "click Click",
-            "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return",
+            "click AdvMain/SelectHandler/BackPanel/Panel/selectButton0", "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return",
             "click MissionScene/EventCanvas/eventlist/plate_list/List/Button0", "click MissionScene/EventCanvas/info/platetop/Button", "wait 4",
             "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4",
             "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0", "click MapScene/playerstatus/paneldivs/buttom/mode0/apply",

@@ -12,7 +12,7 @@ public class ExtraTests
     // title → new-game settings → op → s004 (its choice) → s005 → the mission screen, where the HOW TO cut-in of s005's end shows
     static readonly string[] ToMission = {
         "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
-        "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 2",
+        "click Click", "click Click", "click Click", "click AdvMain/SelectHandler/BackPanel/Panel/selectButton0", "click Click", "click Click", "click Click", "wait 2",
         "click Click", "click Click", "wait 4" };
     const string Cutin = "CoreSystem/InformationCutin/Stage/cutwin/";
     const string Page = "HelpScene/Stage/panel/HelpCancelButton/Text/m_TextTarget ";
@@ -27,7 +27,7 @@ public class ExtraTests
     {
         var run = PlayerRun.Run(null, "wait 6", "click SceneRecollection",
             "click ExtraScene/All/panel/List/Button0", "wait 2", "click Click", "click Click", "click Click",
-            "call AdvMain/SelectHandler OnSelected 0", "click Click", "click Click", "click Click", "wait 3",
+            "click AdvMain/SelectHandler/BackPanel/Panel/selectButton0", "click Click", "click Click", "click Click", "wait 3",
             "click Tab/BGM", "click ExtraScene/BGM/panel/List/Button0",
             "click Tab/CG", "click ExtraScene/CG/panel/List/Button0", "click ImageViewer/Panel", "click ImageViewer/Panel", "scene");
         Assert.Contains("ExtraScene/All/panel/List/Button0/Text \"プロローグ\"", run.Out);

@@ -9,7 +9,7 @@ public class MapTests
 {
     // a new game through the prologue (s004 with its choice, s005) to the mission select, its how-to cut-in dismissed
     internal static readonly string[] ToMissions = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
-        "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0",
+        "click Click", "click Click", "click Click", "click AdvMain/SelectHandler/BackPanel/Panel/selectButton0",
         "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return" };
     const string List = "MissionScene/EventCanvas/eventlist/plate_list/List/";
     const string Go = "click MissionScene/EventCanvas/info/platetop/Button";
