@@ -116,7 +116,13 @@ namespace Player
                     string[] ft = arg.Split(' ');
                     GameObject dragged = ft.Length > 1 ? Find(ft[0]) : null, dropOn = dragged != null ? Find(ft[1]) : null;
                     if (dropOn == null) return "no active object " + arg;
+                    // as the engine: the drag goes to the nearest object up from the pressed one whose drag handler is on, if any
+                    GameObject source = dragged;
+                    while (source != null && !source.GetComponents<Component>().Any(c => c is IDragHandler && (!(c is Behaviour b) || b.isActiveAndEnabled)))
+                        source = source.transform.parent?.gameObject;
+                    if (source == null) return "can't drag " + Path(dragged.transform);
                     Point(dragged);
+                    dragged = source;
                     var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, pointerDrag = dragged, dragging = true };
                     ExecuteEvents.Execute(dragged, pointer, ExecuteEvents.beginDragHandler);
                     ExecuteEvents.Execute(dragged, pointer, ExecuteEvents.dragHandler);

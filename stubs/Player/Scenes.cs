@@ -177,8 +177,9 @@ namespace Player
         /// <summary>
         /// What the scene file would have set in the inspector: a serialized reference to an engine component or object
         /// that is still empty gets a child object made for it (or the child of that name the table made); an asset gets
-        /// a blank one. An empty reference to the game's own component gets that child's, else the one the scene holds;
-        /// an empty list of components, those of that child's children. Sounds and pictures stay empty (missing art).
+        /// a blank one. An empty reference to the game's own component gets that child's, else the one the scene holds
+        /// when it holds just one (of several, the scene's inspector named the one); an empty list of components, those
+        /// of that child's children. Sounds and pictures stay empty (missing art).
         /// </summary>
         static void SceneReferences(MonoBehaviour mb)
         {
@@ -210,7 +211,7 @@ namespace Player
                     else if (typeof(Component).IsAssignableFrom(ft) && ft.Assembly != game)
                         f.SetValue(mb, named != null ? named.GetComponent(ft) ?? named.gameObject.AddComponent(ft) : Make(f.Name.TrimStart('_'), mb.transform, ft).GetComponent(ft));
                     else if (typeof(Component).IsAssignableFrom(ft))
-                        f.SetValue(mb, named != null && named.GetComponent(ft) != null ? named.GetComponent(ft) : InScene(mb, ft).FirstOrDefault());
+                        f.SetValue(mb, named != null && named.GetComponent(ft) != null ? named.GetComponent(ft) : InScene(mb, ft).Take(2).ToArray() is var held && held.Length == 1 ? held[0] : null);
                 }
             }
         }
