@@ -47,17 +47,22 @@ public class ScreensTests
     const string Info = "UnitInfoCanvas/info/panel/unitstatus/";
 
     [Fact]
-    public void A_unit_dragged_into_an_empty_division_leads_it_and_the_map_and_a_save_have_the_new_division()
+    public void A_unit_dragged_into_an_empty_division_leads_it_and_the_map_and_a_save_have_the_new_division_with_its_tactics()
     {
         string userData = NewUserData();
         var run = PlayerRun.Run(userData, [.. ToMap, "click target_101/town", "click DivStatusCanvas/Buttons/Cancel",
             "click MapScene/BottomCanvas/menu/Division", "drag UnitListCanvas/unitlist/unit0 divblock4/panel/units/unit0",
+            "click divblock4/panel/info", "click TacticsSelectCanvas/panel/SkillSelecter/UnitList0/panel/skill0", "click TacticsSelectCanvas/Buttons/Apply",
             "point UnitListCanvas/unitlist/unit1", "point divblock4/panel/units/unit0",
             "click DivisionScene/BottomCanvas/menu/Command", "wait 2", "click target_101/town", "click DivStatusCanvas/Buttons/Cancel", .. Save]);
         string moved = After(run, "dragged"), shown = After(run, "pointed", 1);
         Assert.Contains(Divisions + "divblock0/panel/status/hp/m_TextTarget \"2040/2040\"", moved);  // the goblin (300) left the first
         Assert.Contains(Divisions + "divblock4/panel/units/unit0/panel/hp/m_TextTarget \"300/300\"", moved);
         Assert.Contains(Divisions + "divblock4/panel/info [button]\n", moved);                        // the 5th has a leader
+        Assert.Contains(Divisions + "divblock0/panel/unique/m_TextTarget \"第一師団\"", moved);
+        // its tactics window: the goblin's skill picked, applied
+        Assert.Contains("DivisionScene/TacticsSelectCanvas/panel/SkillSelecter/UnitList0/panel/unique \"ゴブリン\"", After(run, "clicked DivisionScene/DivisionCanvas/divinfo/divblock4/panel/info"));
+        Assert.Contains(Divisions + "divblock4/panel/info/Text \"Lv1 攻撃\"", After(run, "clicked DivisionScene/TacticsSelectCanvas/Buttons/Apply"));
         Assert.Contains("DivisionScene/" + Info + "unique/m_TextTarget \"ゴブリン\"", shown);
         Assert.Contains("DivisionScene/" + Info + "division/m_TextTarget \"第5師団\"", shown);
         Assert.Contains("DivisionScene/UnitInfoCanvas/info/panel/unitskills/leader0 [button]", shown);
@@ -69,6 +74,7 @@ public class ScreensTests
         var loaded = PlayerRun.Run(userData, [.. Load, "click MapScene/BottomCanvas/menu/Division"]);
         Assert.Contains(Divisions + "divblock4/panel/units/unit0/panel/hp/m_TextTarget \"300/300\"", loaded.Out);
         Assert.Contains(Divisions + "divblock4/panel/info [button]\n", loaded.Out);
+        Assert.Contains(Divisions + "divblock4/panel/info/Text \"Lv1 攻撃\"", loaded.Out);
     }
 
     const string Operation = "OperationScene/DivisionCanvas/divinfo/";
@@ -89,6 +95,7 @@ public class ScreensTests
         Assert.Contains(Operation + "divblock0/panel/status/hp/m_TextTarget \"2340/4095\"", before);
         Assert.Contains(Operation + "divblock0/panel/status/cost/m_TextTarget \"5685\"", before);
         Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"10110\"", before);
+        Assert.Contains("OperationScene/OperationCanvas/button/divscost/m_TextTarget \"18105\"", before);  // the four divisions' costs
         Assert.Contains(Operation + "divblock0/panel/status/hp/m_TextTarget \"4095/4095\"", healed);
         Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"4425\"", healed);      // 10110 - 5685
         Assert.Contains(Operation + "divblock1/panel/status/cost/m_TextTarget \"4515\"", refused);           // more than the gold left
@@ -154,6 +161,7 @@ public class ScreensTests
         Assert.Contains("EmployScene/MedalCanvas/panel/list/item1/panel/count/m_TextTarget \"3\"", After(run, "clicked EmployScene/MedalCanvas/panel/list"));
         Assert.Contains(Employ + "unit/panel/unitstatus/titles/m_TextTarget \"剣士\"", titled);
         Assert.Contains(Employ + "unit/panel/unitstatus/pay/m_TextTarget \"272\"", titled);
+        Assert.Contains(Employ + "buttonplate/cost/addlp/m_TextTarget \"2/10\"", titled);             // the LP it costs, of the mother's
         Assert.Contains("EmployScene/EmployUnitEventCanvas/Panel/Text \"ゴブリンを産卵しました。\"", employed);
         Assert.Contains("EmployScene/BottomCanvas/menu/status/food/m_TextTarget \"1728\"", employed);           // 2000 - 272
         Assert.Contains("EmployScene/" + Info + "titles/m_TextTarget \"剣士\"", employed);

@@ -24,7 +24,7 @@ namespace Player
                 .Concat(BottomStatus("MissionScene/BottomCanvas")).ToArray();
         }
 
-        /// <summary>Mission select: a list row's click picks the mission (hover shows it), the start button goes; the category icons.</summary>
+        /// <summary>Mission select: a list row's click picks the mission (hover shows it), the start button goes, the lovers' tabs switch; the category icons.</summary>
         static void MissionInspector(Func<string, GameObject> at)
         {
             var control = at("MissionScene").GetComponent<MissionScene.MissionControl>();
@@ -42,6 +42,12 @@ namespace Player
                 Wire(row, "m_OnExit", control.OnSelectView);
             }
             CoreMonoBehaviour.SetComponentAttributes(at("MissionScene"));
+            for (int i = 0; i < 2; i++) // the lovers' tabs: the story so far, the list
+            {
+                var tab = at("MissionScene/LoveCanvas/lovers/bottom/Button" + i);
+                tab.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
+                Wire(tab, "m_OnClick", control.OnLoverSwicth);
+            }
             var bottom = at("MissionScene/BottomCanvas");
             SetField(bottom.GetComponent<BottomMenuHandler>(), "_menuMode", BottomMenuHandler.MenuMode.mission);
             BottomMenu(bottom, null, null);

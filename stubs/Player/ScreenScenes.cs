@@ -14,15 +14,19 @@ namespace Player
 {
     public static partial class Scenes
     {
-        /// <summary>The division screen: its controller, the values drawn as text.</summary>
+        /// <summary>The division screen: its controller, its tactics window (with the leader's policy and alignment marks), the values drawn as text.</summary>
         static (string, string[])[] DivisionScene()
         {
-            return new[] { ("DivisionScene", new[] { "DivisionControl" }) }
+            return new[] { ("DivisionScene", new[] { "DivisionControl" }), ("DivisionScene/TacticsSelectCanvas", new[] { "OperationTacSkillControl" }) }
+                .Concat(Enumerable.Range(0, 2).Select(i => ("DivisionScene/TacticsSelectCanvas/panel/Menu/Leader/reg" + i, new[] { "Image", "InfoEventHandler" })))
                 .Concat(DivisionTexts("DivisionScene")).Concat(UnitInfoTexts("DivisionScene"))
                 .Concat(UnitListTexts("DivisionScene")).Concat(BottomStatus("DivisionScene/BottomCanvas")).ToArray();
         }
 
-        /// <summary>The division screen: drag a unit from the list onto a division's place (or back), click a unit to see it.</summary>
+        /// <summary>
+        /// The division screen: drag a unit from the list onto a division's place (or back), click a unit to see it;
+        /// a division's delete button clears it, its info button opens its tactics window.
+        /// </summary>
         static void DivisionInspector(Func<string, GameObject> at)
         {
             var root = at("DivisionScene");
@@ -38,23 +42,63 @@ namespace Player
             On(divisions, "_OnSetLeader", control.OnSetLeader);
             On(divisions, "_OnClearDivision", control.OnClearDivision);
             On(divisions, "_OnSetSkill", control.OnSetSkill);
+            for (int d = 0; d < 6; d++)
+            {
+                var block = Child(root, "DivisionCanvas/divinfo/divblock" + d).GetComponent<DivisionsHandler>();
+                Wire(Button(Child(block.gameObject, "panel/divspanel/delete")), "m_OnClick", block.OnClearDivision);
+                var skill = Button(Child(block.gameObject, "panel/info"));
+                SetField(block, "_skillselect", skill.GetComponent<ButtonExpander>()); // shows the chosen skill, numbered by the game
+                Wire(skill, "m_OnClick", block.OnSetSkill);
+            }
+            TacticsSelect(root.transform.Find("TacticsSelectCanvas").GetComponent<OperationScene.OperationTacSkillControl>());
             Menu(root, BottomMenuHandler.MenuMode.division);
         }
 
-        /// <summary>The operation screen: its controller, the values drawn as text.</summary>
+        /// <summary>
+        /// A division's tactics window: the frequency, timing, assist and leader buttons (numbered), each unit's
+        /// tactics skills (a click picks one); its Apply and Cancel buttons are the controller's.
+        /// </summary>
+        static void TacticsSelect(OperationScene.OperationTacSkillControl tactics)
+        {
+            var rows = new (string, int, UnityAction<ButtonEventData>)[] {
+                ("panel/Menu/Permanency", 2, tactics.OnPermanency), ("panel/Menu/Timing", 3, tactics.OnTiming),
+                ("panel/Menu/UnitIcon/face", 6, tactics.OnAssiste), ("panel/Menu/LeaderIcon/face", 6, tactics.OnLeaderSet) };
+            foreach (var (row, count, handler) in rows)
+                for (int i = 0; i < count; i++)
+                {
+                    var button = Button(Child(tactics.gameObject, row + i));
+                    button.GetComponent<ButtonExpander>().buttonIndex = i;
+                    Wire(button, "m_OnClick", handler);
+                }
+            for (int u = 0; u < 6; u++)
+            {
+                var block = Need<OperationScene.OperationTacSkillBlockHandler>(Child(tactics.gameObject, "panel/SkillSelecter/UnitList" + u));
+                SetField(block, "_parent", tactics);
+                for (int i = 0; i < 5; i++)
+                {
+                    var skill = Button(Child(block.gameObject, "panel/skill" + i));
+                    skill.GetComponent<ButtonExpander>().buttonIndex = i;
+                    Wire(skill, "m_OnClick", block.OnSetSkill);
+                }
+            }
+        }
+
+        /// <summary>The operation screen: its controller, the values drawn as text (each city's production and its count, its investment's next cost and rank).</summary>
         static (string, string[])[] OperationScene()
         {
             return new[] {
                 ("OperationScene", new[] { "OperationControl" }),
                 ("OperationScene/OperationCanvas/button/divscost", new[] { "ValueSetControl" }),
                 ("OperationScene/OperationCanvas/button/unitscost", new[] { "ValueSetControl" }) }
+                .Concat(new[] { "infoplate", "controlplate" }.SelectMany(p => Enumerable.Range(0, 6).SelectMany(i => new[] { "value", "count" }
+                    .Select(v => ("OperationScene/OperationCanvas/panel/" + p + "/resource" + i + "/" + v, new[] { "ValueSetControl" })))))
                 .Concat(DivisionTexts("OperationScene")).Concat(UnitInfoTexts("OperationScene"))
                 .Concat(BottomStatus("OperationScene/BottomCanvas")).ToArray();
         }
 
         /// <summary>
         /// The operation screen: each division block's recovery button heals the division for its cost, each place's
-        /// the unit; the health button switches the share healed (100/50/25%).
+        /// the unit; the health button switches the share healed (100/50/25%); each city's investment button (numbered) invests in it.
         /// </summary>
         static void OperationInspector(Func<string, GameObject> at)
         {
@@ -78,6 +122,12 @@ namespace Player
                 }
             }
             Wire(Button(Child(root, "OperationCanvas/button/health")), "m_OnClick", control.SetSwitchPar);
+            for (int i = 0; i < 6; i++)
+            {
+                var invest = Button(Child(root, "OperationCanvas/panel/controlplate/resource" + i + "/investment"));
+                invest.GetComponent<ButtonExpander>().buttonIndex = i;
+                Wire(invest, "m_OnClick", control.OnInvestment);
+            }
             Menu(root, BottomMenuHandler.MenuMode.opration);
         }
 
@@ -110,6 +160,11 @@ namespace Player
                 DragDrop(Child(equips.gameObject, "panel/item" + i), drops[i]);
                 Wire(Button(Child(equips.gameObject, "panel/eject" + i)), "m_OnClick", control.OnUnitEjectEquip);
             }
+            for (int i = 0; i < 6; i++) // the division list's rows: equip the division, take its equipment off
+            {
+                Wire(Button(Child(root, "UnitListCanvas/unitlist/divbutton/set" + i)), "m_OnClick", control.OnDivisionSetEquip);
+                Wire(Button(Child(root, "UnitListCanvas/unitlist/divbutton/drop" + i)), "m_OnClick", control.OnDivisionEjectEquip);
+            }
             ItemList(root, Need<EquipScene.EquipInfoHandler>(Child(root, "ItemInfoCanvas")), "EquipCanvas", false);
             Menu(root, BottomMenuHandler.MenuMode.equipment);
         }
@@ -137,8 +192,8 @@ namespace Player
 
         /// <summary>
         /// The employ screen: the mother button shows the mothers (click one to pick her), a click on a unit in the list
-        /// picks it, the medal button shows the medals (click one for the open place, then one of its titles); the
-        /// unit's Done button employs it and plays the event (a click closes it).
+        /// picks it, the medal button shows the medals (click one for the open place, then one of its titles; a place's
+        /// delete button removes its medal); the unit's Done button employs it and plays the event (a click closes it).
         /// </summary>
         static void EmployInspector(Func<string, GameObject> at)
         {
@@ -174,6 +229,9 @@ namespace Player
                 var place = Button(Child(titles, "medal" + i + "/Button"));
                 place.GetComponent<ButtonExpander>().buttonIndex = i;
                 Wire(place, "m_OnClick", medals.OnSelectMedal);
+                var delete = Button(Child(titles, "medal" + i + "/delete"));
+                delete.GetComponent<ButtonExpander>().buttonIndex = i;
+                Wire(delete, "m_OnClick", medals.OnDeleteMedal);
             }
             for (int i = 0; i < 14; i++)
             {
@@ -248,7 +306,7 @@ namespace Player
 
         /// <summary>
         /// The unit list of a screen: its IUnitListHandler, 36 unit blocks (six rows of six), each a drag source,
-        /// a drop place and a click that shows the unit in the info panel; the six division rows' drag buttons.
+        /// a drop place and a click that shows the unit in the info panel; the six division rows' drag buttons; the tabs.
         /// </summary>
         static UnitListHandler UnitList<T, R>(GameObject root, UnitInfoHandler info) where T : Component where R : InfoReceiverBase
         {
@@ -266,6 +324,15 @@ namespace Player
             }
             SetField(list, "_block", blocks);
             for (int i = 0; i < 6; i++) Drag(Child(canvas, "unitlist/divbutton/stor" + i));
+            SetField(list, "_divbuton", Child(canvas, "unitlist/divbutton")); // the rows' buttons, shown in the division and store modes
+            // the list's tabs, numbered as its menu modes
+            foreach (var (tab, mode) in new[] { ("Sub0", UnitListHandler.MenuMode.cate0), ("Sub1", UnitListHandler.MenuMode.cate1), ("Sub2", UnitListHandler.MenuMode.cate2),
+                ("favorite", UnitListHandler.MenuMode.favorite), ("Division", UnitListHandler.MenuMode.division), ("Stor", UnitListHandler.MenuMode.stor) })
+            {
+                var button = Button(Child(canvas, "buttonplate/" + tab));
+                button.GetComponent<ButtonExpander>().buttonIndex = (int)mode;
+                Wire(button, "m_OnClick", list.SetMenuSwitch);
+            }
             return list;
         }
 
@@ -278,6 +345,7 @@ namespace Player
             var canvas = Child(root, "DivisionCanvas");
             var divisions = Need<DivisionsListHandler>(canvas);
             SetField(divisions, "drugEnable", drag);
+            Listen<UnityEvent>(info, "_LeaderUpdate").AddListener(divisions.UpdateData); // a leader set in the info panel
             for (int d = 0; d < 6; d++)
             {
                 var block = Need<DivisionsHandler>(Child(canvas, "divinfo/divblock" + d));
@@ -293,13 +361,19 @@ namespace Player
             return divisions;
         }
 
-        /// <summary>The unit info panel: its favourite button tints its own picture.</summary>
+        /// <summary>
+        /// The unit info panel: its favourite button marks the unit (and tints its own picture), the leader mark beside
+        /// the division makes the unit its leader.
+        /// </summary>
         static UnitInfoHandler UnitInfo(GameObject root)
         {
             var canvas = Child(root, "UnitInfoCanvas");
-            var fav = Child(canvas, "info/panel/unitimage/Fav");
+            var info = Need<UnitInfoHandler>(canvas);
+            var fav = Button(Child(canvas, "info/panel/unitimage/Fav"));
             Need<UnityEngine.UI.Button>(fav).targetGraphic = Need<UnityEngine.UI.Image>(fav);
-            return Need<UnitInfoHandler>(canvas);
+            Wire(fav, "m_OnClick", info.OnSetFavorite);
+            Wire(Button(Child(canvas, "info/panel/unitstatus/division/leader")), "m_OnClick", info.OnSetLeader);
+            return info;
         }
 
         /// <summary>The bottom menu of a screen in its mode, its buttons wired.</summary>
@@ -352,13 +426,15 @@ namespace Player
         }
 
         /// <summary>
-        /// The values the table made: "now/max" for HP, an item's held/limit (inf3), LP and the medals needed/held;
-        /// the others a plain number (with a ceiling above any the game shows, as the scene's was).
+        /// The values the table made: "now/max" for HP, an item's held/limit (inf3) and LP; the LP and the medals
+        /// needed/held (the game's first and second value); the others a plain number (with a ceiling above any the game
+        /// shows, as the scene's was).
         /// </summary>
         static void ValueTexts(GameObject root)
         {
             foreach (var v in root.GetComponentsInChildren<ValueSetControl>(true))
-                if (new[] { "hp", "inf3", "lp", "addlp", "addmedal" }.Contains(v.name)) SetField(v, "m_fix", "{0}/{1}");
+                if (new[] { "hp", "inf3", "lp" }.Contains(v.name)) SetField(v, "m_fix", "{0}/{1}");
+                else if (new[] { "addlp", "addmedal" }.Contains(v.name)) SetField(v, "m_fix", "{4}/{7}");
                 else SetField(v, "m_max1", 99999999.0);
         }
 
