@@ -134,13 +134,13 @@ public class BattleTests : IDisposable
     [Fact]
     public void An_ailment_tactics_poisons_the_enemy_but_an_immune_tribe_a_fallen_unit_and_a_cured_division()
     {
-        void Poison(BattleCalc c)
+        void Poison(BattleCalc c, string id = "TCS060", params string[] tribe)
         {
             var from = c.BTL_Player[0];
-            c.TacticsAilment(from, from.unit[0], "TCS060", "毒化付与", 30, "敵軍全体", from.unit[0].index,
-                SkillConfig.SkillBase.SkillTiming.チャージ後即発動, new[] { "死", "毒", "超" });   // TCS060's immune tribes
+            c.TacticsAilment(from, from.unit[0], id, "毒化付与", 30, "敵軍全体", from.unit[0].index,
+                SkillConfig.SkillBase.SkillTiming.チャージ後即発動, tribe.Length > 0 ? tribe : new[] { "死", "毒", "超" });   // TCS060's immune tribes
         }
-        int[] Poisoned(BattleCalc c) => Units(c.BTL_Enemy[0]).Select(u => u.skills.skills.GetSkillIdActiveCount("H103")).ToArray();
+        int[] Poisoned(BattleCalc c, string ailment = "H103") => Units(c.BTL_Enemy[0]).Select(u => u.skills.skills.GetSkillIdActiveCount(ailment)).ToArray();
 
         var calc = Arena(new[] { 0 }, new[] { 5 });
         Units(calc.BTL_Enemy[0])[3].hp.now = 0;                 // インプ has fallen
@@ -151,6 +151,15 @@ public class BattleTests : IDisposable
         calc.BTL_Enemy[0].work.CalcG001[0] = 1;                 // the division's poison cure
         Poison(calc);
         Assert.Equal(new[] { 0, 0, 0, 0 }, Poisoned(calc));
+
+        // 凍結 (TCS067, H114): the division's freeze cure (G005) blocks it, as it blocks a hit's 凍結
+        calc = Arena(new[] { 0 }, new[] { 5 });
+        Poison(calc, "TCS067", "氷", "超");
+        Assert.Equal(new[] { 1, 1, 1, 1 }, Poisoned(calc, "H114"));
+        calc = Arena(new[] { 0 }, new[] { 5 });
+        calc.BTL_Enemy[0].work.CalcG005[0] = 1;
+        Poison(calc, "TCS067", "氷", "超");
+        Assert.Equal(new[] { 0, 0, 0, 0 }, Poisoned(calc, "H114"));
     }
 
     [Fact]

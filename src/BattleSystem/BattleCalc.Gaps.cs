@@ -118,11 +118,12 @@ namespace BattleSystem
                 if (udf.Count == 0 || tdd == null || tdd.index == DataSetDef.NONINDEX) continue;
                 targetDivision.Add(GetDivisionLocation(tdd, false));
 
-                // 師団の異常治療（G001～G004）
+                // 師団の異常治療（G001～G005）
                 int guard = ailment == "H103" ? tdd.work.CalcG001[0]
                           : ailment == "H105" ? tdd.work.CalcG002[0]
                           : ailment == "H104" ? tdd.work.CalcG003[0]
                           : ailment == "H108" ? tdd.work.CalcG004[0]
+                          : ailment == "H114" ? tdd.work.CalcG005[0]
                           : 0;
                 foreach (UnitData ud in udf)
                 {
