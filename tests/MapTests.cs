@@ -49,13 +49,21 @@ public class MapTests
     [Fact]
     public void The_mission_list_shows_the_shipped_missions_and_the_chosen_one_goes_to_its_node()
     {
-        var run = PlayerRun.Run(null, [.. ToMissions, "click " + List + "Button0", Go, "wait 2"]);
+        string userData = GameInProcess.NewFolder();
+        var run = PlayerRun.Run(userData, [.. ToMissions, "click " + List + "Button0", Go, "wait 2"]);
+        Assert.Contains("MissionScene/BottomCanvas/menu/status/chapter/m_TextTarget \"第1章\"", run.Out);   // the node graph's nowChapter (s005)
         Assert.Contains(List + "Button0/Panel/name \"ゴルド城塞攻略\"", run.Out);
         Assert.Contains(List + "Button1/Panel/name \"魔女の塔\"", run.Out);
         Assert.Contains("MissionScene/EventCanvas/force/plate/value2/m_TextTarget \"10\"", run.Out);   // action points
         Assert.Contains("MissionScene/EventCanvas/infomission/plate/winConditions/m_TextTarget \"敵本拠地の制圧\"", run.Out);
         Assert.Contains("Call OnMissionStart", run.Log);
         Assert.Contains("RootManager.Enter(Ms101:Ms101)= SubStart", run.Log);
+        // the mission select's autosave is slot 100 + chapter with the chapter's name; loading it keeps the chapter
+        var loaded = PlayerRun.Run(userData, "wait 6", "click LoadShow", "wait 2", "click SaveloadScene/Buttons/PageMoveCountSub",
+            "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 12");
+        Assert.Contains("SaveloadScene/Panel/ListPanel/saveload_1/TextIndex/m_TextTarget \"No. 101\"", loaded.Out);
+        Assert.Contains("SaveloadScene/Panel/ListPanel/saveload_1/TextTitle/m_TextTarget \"Chapter1 Chapter1 天を裂く雷光\"", loaded.Out);
+        Assert.Contains("MissionScene/BottomCanvas/menu/status/chapter/m_TextTarget \"第1章\"", loaded.Out);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ namespace CoreSystem.RootManager
 {
 	/// <summary>
 	/// ノードグラフ（nodedatas）に沿ってゲームの流れを進める
-	/// ノードに入る：ノードイベント → シーン別の開始処理 → シーンを読む（シーンなしはそのまま次へ）
+	/// ノードに入る：ノードイベント（パラメータ → イベント関数） → シーン別の開始処理 → シーンを読む（シーンなしはそのまま次へ）
 	/// ノードを出る：タグ処理・後始末イベント → 分岐を選んで次のノードへ
 	/// 今のノードはセーブ（RootManagerSaveSet）に残り、ロード時はそこから再開する
 	/// </summary>
@@ -365,6 +365,7 @@ namespace CoreSystem.RootManager
 
 			CallIf(_root, "OnNodePreEvent");
 			_event.OnNodePreEvent();
+			SetParameters(_current.parameters);
 			CallEvents(_current.events);
 
 			MethodInfo starter;
@@ -501,6 +502,25 @@ namespace CoreSystem.RootManager
 				{
 					Debug.LogWarning("RootManager: イベント " + ev + " がありません");
 				}
+			}
+		}
+
+		/// <summary>
+		/// ノードのパラメータをイベントクラスに渡す（ParameterSetter の今の値の型で）
+		/// </summary>
+		void SetParameters(List<RootManagerDataNode.Parameter> parameters)
+		{
+			if (parameters == null || parameters.Count == 0)
+			{
+				return;
+			}
+			Dictionary<string, object> pam = new Dictionary<string, object>();
+			_event.ParameterSetter(pam);
+			foreach (RootManagerDataNode.Parameter p in parameters)
+			{
+				object now;
+				object value = pam.TryGetValue(p.name, out now) && now != null ? Convert.ChangeType(p.value, now.GetType()) : p.value;
+				_event.ParameterGetter(p.name, value);
 			}
 		}
 

@@ -46,6 +46,15 @@ namespace CoreSystem.RootManager
 			public string guid = string.Empty;
 		}
 
+		/// <summary>
+		/// 入るときイベントクラスに渡すパラメータ（値は今の値の型にする）
+		/// </summary>
+		public class Parameter
+		{
+			public string name = string.Empty;
+			public string value = string.Empty;
+		}
+
 		/// <summary> 全ファイルで一意のID </summary>
 		public string guid = string.Empty;
 		/// <summary> ノード名（ADVはシナリオファイル名） </summary>
@@ -69,6 +78,8 @@ namespace CoreSystem.RootManager
 		public string[] events = new string[0];
 		/// <summary> ノードを出るとき呼ぶイベント関数 </summary>
 		public string[] postEvents = new string[0];
+		/// <summary> 入るとき ParameterGetter に渡すパラメータ（nowChapter / route / ユーザーフラグ） </summary>
+		public List<Parameter> parameters = new List<Parameter>();
 		public List<Branch> branches = new List<Branch>();
 		/// <summary> ノードのあるファイル名（読込時に入る） </summary>
 		public string file = string.Empty;
