@@ -114,6 +114,7 @@ public class MapTests
         int clear = run.Log.IndexOf("RootManager.Enter(Ms101:Ms101_clear)= MissionClear");
         Assert.True(clear > run.Log.IndexOf("Call OnMapSceneEnd"), run.Log);
         Assert.True(run.Log.IndexOf("RootManager.Enter(Ms101:Ms101_s105)= s105 AdvViews") > clear);
+        Assert.Contains("FinalResultView/treasures/Treasure(Clone)/text \"無のラグナ\"", run.Out);    // an E15 item: its name and のラグナ
         Assert.Contains("AdvMain/UiControl/WindowHandler/Text \"ゴルド城塞を制圧しました。\"", run.Out);
         // back at the mission select: the mission done is gone, one action point spent
         string select = run.Out.Substring(run.Out.LastIndexOf("MissionScene/BottomCanvas"));
