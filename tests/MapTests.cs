@@ -16,8 +16,9 @@ public class MapTests
     // ... Ms101 chosen, its scenario s103 read, the map's cut-ins dismissed
     internal static readonly string[] ToMap = [.. ToMissions, "click " + List + "Button0", Go, "wait 4",
         "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4"];
-    // ... the first division placed in the head town 101 (a placed division moves from the next turn)
-    static readonly string[] Placed = [.. ToMap, "click target_101/town", "click MapScene/playerstatus/paneldivs/dpdivs0",
+    // ... mission Ms102 chosen instead, its scenario s107 read, the first division placed in its head town 201 (a placed division moves from the next turn)
+    static readonly string[] Placed = [.. ToMissions, "click " + List + "Button1", Go, "wait 4", "click Click", "click Click", "wait 12",
+        "key Return", "key Return", "key Return", "key Return", "wait 4", "click target_201/town", "click MapScene/playerstatus/paneldivs/dpdivs0",
         "click MapScene/playerstatus/paneldivs/buttom/mode0/apply", "wait 3", "click DivStatusCanvas/Buttons/Cancel", "wait 2"];
     const string EndTurn = "click MapScene/BottomCanvas/menu/Turn";
     const string NextTurn = "click FinalResultView/Buttons/Next";
@@ -79,16 +80,21 @@ public class MapTests
     [Fact]
     public void On_the_map_a_division_is_placed_and_ending_the_turn_runs_the_enemy_turn_into_the_next_turn()
     {
-        var run = PlayerRun.Run(null, [.. Placed, EndTurn, "wait 6", "scene", NextTurn, "wait 8", "scene"]);
-        Assert.Contains("MapScene/TownstatusCanvas/panel/BaseName \"アルテナ砦\"", run.Out);
-        Assert.Contains("MapScene/TargetCanvas/info_101_0/life", run.Out);               // the placed division
-        Assert.Contains("MapScene/BottomCanvas/menu/status/Value/m_TextTarget \"<color=#00A0FFFF>02</color>/<color=#FF0000>03</color>\"", run.Out);
+        var run = PlayerRun.Run(null, [.. Placed, EndTurn, "wait 16", "scene", NextTurn, "wait 8", "scene"]);   // the enemy's battle plays
+        Assert.Contains("MapScene/TownstatusCanvas/panel/BaseName \"ミル村\"", run.Out);
+        Assert.Contains("MapScene/TargetCanvas/info_201_0/life/m_TextTarget \"2340\"", run.Out);   // the placed division
+        Assert.Contains("MapScene/BottomCanvas/menu/status/Value/m_TextTarget \"<color=#00A0FFFF>01</color>/<color=#FF0000>02</color>\"", run.Out);
         int enemy = run.Log.IndexOf("Call OnEnemyTurnStart");
-        Assert.True(enemy >= 0 && run.Log.IndexOf("EnemyAttack(ゴブリン隊)", enemy) > enemy, run.Log);
+        Assert.True(enemy >= 0 && run.Log.IndexOf("EnemyAttack(獣人の部隊)", enemy) > enemy, run.Log);
+        // the enemy attacks the placed division's town: the battle plays, the final result shows it held
+        Assert.True(run.Log.IndexOf("state = enemybattle", enemy) > enemy, run.Log);
         Assert.Contains("\nFinalResultView\n", run.Out);
+        Assert.Contains("FinalResultView/battles/Battle(Clone)/battleField \"【<color=#ffff7f>ミル村</color>】に『<color=#d7003a>アルトン軍</color>』が侵攻！\"", run.Out);
+        Assert.Contains("FinalResultView/battles/Battle(Clone)/winlose \"防衛\"", run.Out);
         Assert.True(run.Log.IndexOf("Call OnTurnStart") > enemy);
-        Assert.Contains("MapScene, map101_night", run.Out);                                  // the next turn is at night
+        Assert.Contains("MapScene, map102_night", run.Out);                                  // the next turn is at night
         Assert.Contains("MapScene/BottomCanvas/menu/status/turn/m_TextTarget \"2\"", run.Out);
+        Assert.Contains("MapScene/TargetCanvas/info_201_0/life/m_TextTarget \"1027\"", run.Out);   // the division held the town, wounded
     }
 
     [Fact]
@@ -218,7 +224,8 @@ public class MapTests
     {
         var user = Ms101();
         var loop = FunctionSet.Instance.gameloop;
-        Assert.Empty(loop.EnemyAttack());                 // the shipped divisions have no progress: they hold
+        foreach (var d in UserDataSet.enemyDivisions) d.progress = 0;
+        Assert.Empty(loop.EnemyAttack());                 // divisions without progress hold
 
         UserDataSet.enemyDivisions.Find(d => d.id == "e0101").progress = 100;
         var attacks = loop.EnemyAttack();
