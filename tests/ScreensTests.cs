@@ -13,7 +13,7 @@ public class ScreensTests
 {
     // a new game through the prologue and mission select into Ms101's scenario and onto its map (its cut-ins dismissed)
     static readonly string[] ToMap = { "wait 6", "click Start", "wait 2", "click Decide", "wait 4",
-        "click Click", "click Click", "click Click", "call AdvMain/SelectHandler OnSelected 0",
+        "click Click", "click Click", "click Click", "click AdvMain/SelectHandler/BackPanel/Panel/selectButton0",
         "click Click", "click Click", "click Click", "click Click", "wait 2", "key Return",
         "click MissionScene/EventCanvas/eventlist/plate_list/List/Button0", "click MissionScene/EventCanvas/info/platetop/Button", "wait 4",
         "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4" };

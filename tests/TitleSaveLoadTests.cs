@@ -74,7 +74,8 @@ public class TitleSaveLoadTests : IClassFixture<NewGameSaved>
         Assert.Contains("saveload_2/TextTitle/m_TextTarget \"セーブデータがありません\"", yes[2]);
         Assert.False(File.Exists(Path.Combine(saves, "userdata22.dat")));
         // Return closes the save screen, back to the story
-        string back = After(run, "clicked ").Last();
+        string back = After(run, "clicked SaveloadScene/Panel/InfoBack/Return").Single();
+        back = back.Substring(back.IndexOf('\n'));   // what it shows
         Assert.DoesNotContain("SaveloadScene", back);
         Assert.Contains("AdvMain/Buttons/SaveShow [button]", back);
     }

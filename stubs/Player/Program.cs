@@ -104,9 +104,10 @@ namespace Player
                     Point(go); // the mouse is over what it clicks
                     PointerEventData click = CoreModalControl.GetPointerEventData(0);
                     click.clickCount = 1; // as the input module counts a mouse click
+                    string clicked = Path(go.transform); // before the click may unload its scene
                     ExecuteEvents.Execute(go, click, ExecuteEvents.pointerClickHandler);
                     Run(2f);
-                    return "clicked " + Path(go.transform) + "\n" + Describe();
+                    return "clicked " + clicked + "\n" + Describe();
                 case "point":
                     GameObject over = Find(arg);
                     if (over == null) return "no active object " + arg;
