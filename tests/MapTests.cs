@@ -60,8 +60,8 @@ public class MapTests
         Assert.Contains("Call OnMissionStart", run.Log);
         Assert.Contains("RootManager.Enter(Ms101:Ms101)= SubStart", run.Log);
         // the mission select's autosave is slot 100 + chapter with the chapter's name; loading it keeps the chapter
-        var loaded = PlayerRun.Run(userData, "wait 6", "click LoadShow", "wait 2", "click SaveloadScene/Buttons/PageMoveCountSub",
-            "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 12");
+        var loaded = PlayerRun.Run(userData, "wait 6", "click LoadShow", "wait 2", "click ButtonP10",
+            "click saveload_1", "click yesButton", "wait 12");
         Assert.Contains("SaveloadScene/Panel/ListPanel/saveload_1/TextIndex/m_TextTarget \"No. 101\"", loaded.Out);
         Assert.Contains("SaveloadScene/Panel/ListPanel/saveload_1/TextTitle/m_TextTarget \"Chapter1 Chapter1 天を裂く雷光\"", loaded.Out);
         Assert.Contains("MissionScene/BottomCanvas/menu/status/chapter/m_TextTarget \"第1章\"", loaded.Out);

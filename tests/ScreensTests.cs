@@ -18,9 +18,9 @@ public class ScreensTests
         "click MissionScene/EventCanvas/eventlist/plate_list/List/Button0", "click MissionScene/EventCanvas/info/platetop/Button", "wait 4",
         "click Click", "click Click", "click Click", "wait 12", "key Return", "key Return", "key Return", "key Return", "wait 4" };
     // the map's save menu, to slot 1
-    static readonly string[] Save = { "click MapScene/BottomCanvas/menu/Save", "wait 2", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 2" };
+    static readonly string[] Save = { "click MapScene/BottomCanvas/menu/Save", "wait 2", "click saveload_1", "click yesButton", "wait 2" };
     // a restart that loads slot 1 from the title (back onto the map)
-    static readonly string[] Load = { "wait 6", "click LoadShow", "wait 2", "call SaveloadScene OnSaveLoad 1", "call CoreSystem/Dialog OnApply", "wait 12" };
+    static readonly string[] Load = { "wait 6", "click LoadShow", "wait 2", "click saveload_1", "click yesButton", "wait 12" };
 
     static string NewUserData() => Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
 
