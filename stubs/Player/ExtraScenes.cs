@@ -70,6 +70,7 @@ namespace Player
                 Wire(button, "m_OnClick", select.OnSelected);
                 Wire(button, "m_OnEnter", select.OnSelect);
             }
+            Wire(Button(Child(select.gameObject, "BackPanel/SystemButton/LogButton")), "m_OnClick", adv.OnLogShow); // F4 during a choice
             var bar = Child(root, "UiControl/CanvasUIHandler");
             foreach (var (path, handler) in new (string, UnityEngine.Events.UnityAction<ButtonEventData>)[] {
                 ("ControlButton/AutoButton", adv.OnAutoMode), ("ControlButton/SkipButton", adv.OnSkipMode), ("ControlButton/JumpButton", adv.OnSceneJump),
