@@ -65,9 +65,7 @@ namespace Player
             var select = adv.CanvasSelect;
             for (int i = 0; i < 7; i++)
             {
-                var button = Child(select.gameObject, "BackPanel/Panel/selectButton" + i);
-                button.GetComponent<ButtonExpander>().buttonIndex = i;
-                Wire(button, "m_OnClick", select.OnSelected);
+                var button = Numbered(Child(select.gameObject, "BackPanel/Panel/selectButton" + i), i, select.OnSelected);
                 Wire(button, "m_OnEnter", select.OnSelect);
             }
             Wire(Button(Child(select.gameObject, "BackPanel/SystemButton/LogButton")), "m_OnClick", adv.OnLogShow); // F4 during a choice
@@ -136,9 +134,7 @@ namespace Player
             Wire(Button(Child(viewer.gameObject, "Panel")), "m_OnClick", viewer.OnPointerClick); // the CG shown: a click shows the next
             for (int i = 0; i < ExtraLists.Length; i++)
             {
-                var tab = at("ExtraScene/Tab/" + ExtraLists[i]);
-                tab.GetComponent<ButtonExpander>().buttonIndex = i;
-                Wire(tab, "m_OnClick", extra.OnTab);
+                Numbered(at("ExtraScene/Tab/" + ExtraLists[i]), i, extra.OnTab);
                 string panel = "ExtraScene/" + ExtraLists[i] + "/panel/";
                 var list = at("ExtraScene/" + ExtraLists[i]).GetComponent<ExtraEventHandler>();
                 for (int n = 0; n < ExtraEventHandler.PAGE_COUNT; n++)
@@ -147,11 +143,7 @@ namespace Player
                     Wire(at(panel + "List/Button" + n), "m_OnEnter", list.OnEnter);
                 }
                 var page = at(panel + "Page").GetComponent<ExtraPageHandler>();
-                for (int n = 0; n < 10; n++)
-                {
-                    at(panel + "Page/Pages/Button" + n).GetComponent<ButtonExpander>().buttonIndex = n;
-                    Wire(at(panel + "Page/Pages/Button" + n), "m_OnClick", page.SetPages);
-                }
+                for (int n = 0; n < 10; n++) Numbered(at(panel + "Page/Pages/Button" + n), n, page.SetPages);
             }
         }
     }

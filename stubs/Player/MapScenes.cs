@@ -43,11 +43,7 @@ namespace Player
             }
             CoreMonoBehaviour.SetComponentAttributes(at("MissionScene"));
             for (int i = 0; i < 2; i++) // the lovers' tabs: the story so far, the list
-            {
-                var tab = at("MissionScene/LoveCanvas/lovers/bottom/Button" + i);
-                tab.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
-                Wire(tab, "m_OnClick", control.OnLoverSwicth);
-            }
+                Numbered(at("MissionScene/LoveCanvas/lovers/bottom/Button" + i), i, control.OnLoverSwicth);
             var bottom = at("MissionScene/BottomCanvas");
             SetField(bottom.GetComponent<BottomMenuHandler>(), "_menuMode", BottomMenuHandler.MenuMode.mission);
             BottomMenu(bottom, null, null);
@@ -139,12 +135,7 @@ namespace Player
             var place = at("DivStatusCanvas").GetComponent<MapScene.DivStatusControl>();
             var list = at("MapScene/playerstatus/paneldivs");
             for (int i = 0; i < 6; i++) Wire(list.transform.Find("dpdivs" + i).gameObject, "m_OnClick", place.OnAddDivision);
-            for (int i = 0; i < 3; i++)
-            {
-                var remove = list.transform.Find("bdivs" + i).GetComponent<CoreSystem.Expander.ButtonExpander>();
-                remove.buttonIndex = i;
-                Wire(remove.gameObject, "m_OnClick", place.OnRemoveDivision);
-            }
+            for (int i = 0; i < 3; i++) Numbered(list.transform.Find("bdivs" + i).gameObject, i, place.OnRemoveDivision);
             for (int i = 0; i < 2; i++) Wire(list.transform.Find("buttom/mode" + i + "/apply").gameObject, "m_OnClick", place.OnApply);
             BottomMenu(at("MapScene/BottomCanvas"), map.OnWin, map.OnTurn);
         }

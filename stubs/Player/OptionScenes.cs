@@ -20,12 +20,7 @@ namespace Player
             var root = at("OptionScene");
             var option = root.GetComponent<OptionControl>();
             CoreMonoBehaviour.SetComponentAttributes(root);
-            for (int i = 0; i < 4; i++)
-            {
-                var menu = Child(root, "BackPanel/Header/menu" + i);
-                menu.GetComponent<ButtonExpander>().buttonIndex = i;
-                Wire(menu, "m_OnClick", option.OnOpenShift);
-            }
+            for (int i = 0; i < 4; i++) Numbered(Child(root, "BackPanel/Header/menu" + i), i, option.OnOpenShift);
             Wire(Child(root, "BackPanel/ButtonPanels/TitleButton"), "m_OnClick", option.OnTitleGoback);
             var close = Button(Child(root, "BackPanel/ButtonPanels/CloseButton"));
             Wire(close, "m_OnClick", e => option.Hide());
@@ -67,13 +62,7 @@ namespace Player
         {
             var selector = Child(page.gameObject, name).GetComponent<SidesSelector>();
             var buttons = new ButtonExpander[count];
-            for (int i = 0; i < count; i++)
-            {
-                var button = Button(Child(selector.gameObject, "Button" + i));
-                buttons[i] = button.GetComponent<ButtonExpander>();
-                buttons[i].buttonIndex = i;
-                Wire(button, "m_OnClick", selector.OnSelecter);
-            }
+            for (int i = 0; i < count; i++) buttons[i] = Numbered(Child(selector.gameObject, "Button" + i), i, selector.OnSelecter).GetComponent<ButtonExpander>();
             SetField(selector, "_buttonSelect", buttons);
             Listen<ButtonSelectorEvent>(selector, "_OnChanged").AddListener(((IOptionHandler)page).OnSetParam);
         }
@@ -83,13 +72,7 @@ namespace Player
         {
             var selector = Child(page.gameObject, name).GetComponent<TextToggleSelector>();
             var buttons = new ButtonExpander[count];
-            for (int i = 0; i < count; i++)
-            {
-                var button = Button(Child(selector.gameObject, "Button" + i));
-                buttons[i] = button.GetComponent<ButtonExpander>();
-                buttons[i].buttonIndex = i;
-                Wire(button, "m_OnClick", selector.OnChanged);
-            }
+            for (int i = 0; i < count; i++) buttons[i] = Numbered(Child(selector.gameObject, "Button" + i), i, selector.OnChanged).GetComponent<ButtonExpander>();
             selector.select = new bool[count];
             SetField(selector, "_button", buttons);
             Listen<ButtonSelectorEvent>(selector, "_OnChanged").AddListener(((IOptionHandler)page).OnSetParam);

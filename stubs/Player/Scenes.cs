@@ -93,12 +93,7 @@ namespace Player
                 ("Difficulty", 6, setting.OnDifficulty), ("Berserk", 10, setting.OnBerserk), ("Mode", 2, setting.OnMode),
                 ("Week", 6, setting.OnWeek), ("Day", 2, setting.OnDay), ("Over", 2, setting.OnOver), ("Bonus", 5, setting.OnBonus) };
             foreach (var (row, count, handler) in rows)
-                for (int i = 0; i < count; i++)
-                {
-                    var button = canvas.transform.Find("Panel/" + row + "/Button" + i).gameObject;
-                    button.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
-                    Wire(button, "m_OnClick", handler);
-                }
+                for (int i = 0; i < count; i++) Numbered(canvas.transform.Find("Panel/" + row + "/Button" + i).gameObject, i, handler);
         }
 
         /// <summary>Save/load: the controller, the info panel's and each slot row's values drawn as text, the rows' and Return's buttons.</summary>
@@ -138,18 +133,12 @@ namespace Player
             Wire(at("SaveloadScene/Panel/InfoBack/Return"), "m_OnClick", control.OnCloseWindow);
             for (int i = 0; i < 11; i++)
             {
-                var row = at("SaveloadScene/Panel/ListPanel/saveload_" + i);
-                row.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
-                Wire(row, "m_OnClick", control.OnSaveLoad);
+                var row = Numbered(at("SaveloadScene/Panel/ListPanel/saveload_" + i), i, control.OnSaveLoad);
                 Wire(row, "m_OnEnter", control.OnEnter);
-                var delete = row.transform.Find("DeleteButton").gameObject;
-                delete.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
-                Wire(delete, "m_OnClick", control.OnDeletSaveLoad);
+                Numbered(row.transform.Find("DeleteButton").gameObject, i, control.OnDeletSaveLoad);
                 foreach (var n in new[] { "panel/Stage", "panel/Turn", "panel/Clear" })
                     SetField(row.transform.Find(n).GetComponent<CoreSystem.Expander.ValueControl>(), "m_max1", 9999999d);
-                var tab = at("SaveloadScene/Panel/ListPanel/Tab/ButtonP" + i);
-                tab.GetComponent<CoreSystem.Expander.ButtonExpander>().buttonIndex = i;
-                Wire(tab, "m_OnClick", control.OnPageMove);
+                Numbered(at("SaveloadScene/Panel/ListPanel/Tab/ButtonP" + i), i, control.OnPageMove);
             }
             var dayweeks = ScriptableObject.CreateInstance<DayWeekImageObject>();
             dayweeks.day = new Sprite[DataSetDef.STR_TIME.Count];
@@ -167,6 +156,14 @@ namespace Player
             var expander = go.GetComponent<CoreSystem.Expander.ExpanderEventBase>();
             ((CoreSystem.Expander.ExpanderButtonEvent)typeof(CoreSystem.Expander.ExpanderEventBase)
                 .GetField(ev, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(expander)).AddListener(handler);
+        }
+
+        /// <summary>A button numbered as the inspector held it (its ButtonEventData.buttonIndex), its click wired to a handler.</summary>
+        static GameObject Numbered(GameObject go, int index, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
+        {
+            Need<CoreSystem.Expander.ButtonExpander>(go).buttonIndex = index;
+            Wire(go, "m_OnClick", handler);
+            return go;
         }
 
         static readonly Assembly game = typeof(CoreMonoBehaviour).Assembly;

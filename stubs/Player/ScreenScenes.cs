@@ -64,22 +64,12 @@ namespace Player
                 ("panel/Menu/Permanency", 2, tactics.OnPermanency), ("panel/Menu/Timing", 3, tactics.OnTiming),
                 ("panel/Menu/UnitIcon/face", 6, tactics.OnAssiste), ("panel/Menu/LeaderIcon/face", 6, tactics.OnLeaderSet) };
             foreach (var (row, count, handler) in rows)
-                for (int i = 0; i < count; i++)
-                {
-                    var button = Button(Child(tactics.gameObject, row + i));
-                    button.GetComponent<ButtonExpander>().buttonIndex = i;
-                    Wire(button, "m_OnClick", handler);
-                }
+                for (int i = 0; i < count; i++) Numbered(Child(tactics.gameObject, row + i), i, handler);
             for (int u = 0; u < 6; u++)
             {
                 var block = Need<OperationScene.OperationTacSkillBlockHandler>(Child(tactics.gameObject, "panel/SkillSelecter/UnitList" + u));
                 SetField(block, "_parent", tactics);
-                for (int i = 0; i < 5; i++)
-                {
-                    var skill = Button(Child(block.gameObject, "panel/skill" + i));
-                    skill.GetComponent<ButtonExpander>().buttonIndex = i;
-                    Wire(skill, "m_OnClick", block.OnSetSkill);
-                }
+                for (int i = 0; i < 5; i++) Numbered(Child(block.gameObject, "panel/skill" + i), i, block.OnSetSkill);
             }
         }
 
@@ -122,12 +112,7 @@ namespace Player
                 }
             }
             Wire(Button(Child(root, "OperationCanvas/button/health")), "m_OnClick", control.SetSwitchPar);
-            for (int i = 0; i < 6; i++)
-            {
-                var invest = Button(Child(root, "OperationCanvas/panel/controlplate/resource" + i + "/investment"));
-                invest.GetComponent<ButtonExpander>().buttonIndex = i;
-                Wire(invest, "m_OnClick", control.OnInvestment);
-            }
+            for (int i = 0; i < 6; i++) Numbered(Child(root, "OperationCanvas/panel/controlplate/resource" + i + "/investment"), i, control.OnInvestment);
             Menu(root, BottomMenuHandler.MenuMode.opration);
         }
 
@@ -226,12 +211,8 @@ namespace Player
             var titles = Child(medals.gameObject, "panel/titlelist");
             for (int i = 0; i < 2; i++)
             {
-                var place = Button(Child(titles, "medal" + i + "/Button"));
-                place.GetComponent<ButtonExpander>().buttonIndex = i;
-                Wire(place, "m_OnClick", medals.OnSelectMedal);
-                var delete = Button(Child(titles, "medal" + i + "/delete"));
-                delete.GetComponent<ButtonExpander>().buttonIndex = i;
-                Wire(delete, "m_OnClick", medals.OnDeleteMedal);
+                Numbered(Child(titles, "medal" + i + "/Button"), i, medals.OnSelectMedal);
+                Numbered(Child(titles, "medal" + i + "/delete"), i, medals.OnDeleteMedal);
             }
             for (int i = 0; i < 14; i++)
             {
@@ -271,10 +252,8 @@ namespace Player
             var tabs = new ButtonExpander[DataSetDef.STR_EQUIPTYPE_NAME.Count];
             for (int i = 0; i < tabs.Length; i++)
             {
-                var tab = Button(Child(canvas, "tabs/tab" + i));
+                var tab = Numbered(Child(canvas, "tabs/tab" + i), i, list.OnFilter);
                 tabs[i] = tab.GetComponent<ButtonExpander>();
-                tabs[i].buttonIndex = i;
-                Wire(tab, "m_OnClick", list.OnFilter);
                 CoreMonoBehaviour.SetComponentAttributes(tab);
                 tabs[i].MLabelTarget.text = DataSetDef.STR_EQUIPTYPE_NAME[i];
             }
@@ -328,11 +307,7 @@ namespace Player
             // the list's tabs, numbered as its menu modes
             foreach (var (tab, mode) in new[] { ("Sub0", UnitListHandler.MenuMode.cate0), ("Sub1", UnitListHandler.MenuMode.cate1), ("Sub2", UnitListHandler.MenuMode.cate2),
                 ("favorite", UnitListHandler.MenuMode.favorite), ("Division", UnitListHandler.MenuMode.division), ("Stor", UnitListHandler.MenuMode.stor) })
-            {
-                var button = Button(Child(canvas, "buttonplate/" + tab));
-                button.GetComponent<ButtonExpander>().buttonIndex = (int)mode;
-                Wire(button, "m_OnClick", list.SetMenuSwitch);
-            }
+                Numbered(Child(canvas, "buttonplate/" + tab), (int)mode, list.SetMenuSwitch);
             return list;
         }
 
