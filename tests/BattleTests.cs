@@ -43,7 +43,8 @@ public class BattleTests : IDisposable
         for (int i = 0; i < 60; i++)
         {
             c.AddRange(new[] { "click BattleStart", "click WaitButton", "click WaitButton", "click Next" });
-            if (i == 0 && tactic >= 0) c.AddRange(new[] { "click BattleScene/Ui/menuButtons/Tactical", "click BattleScene/Tactical/tacticsButtons/" + tactic });
+            if (i == 0 && tactic >= 0) c.AddRange(new[] { "click BattleScene/Ui/menuButtons/Tactical", "click BattleScene/Tactical/Window/tacticsButtons/" + tactic,
+                "click BattleScene/Tactical/Window/tacticsButtons/" + tactic });
         }
         c.AddRange(new[] { "wait 6", "show", "click close", "wait 6", "scene" });
         return c.ToArray();
@@ -179,8 +180,9 @@ public class BattleTests : IDisposable
         Assert.Contains("BattleSelector/diffText \"超困難\"", run.Out);
         Assert.Contains("曜日＝風", run.Log);
         Assert.Contains("難度Ⅰ＝4", run.Log);
-        Assert.Contains("BattleScene/Tactical/tacticsTexts/1 \"Lv.1 回復 (100)\"", run.Out);
+        Assert.Contains("BattleScene/Tactical/Window/tacticsTexts/1 \"Lv.1 回復 (100)\"", run.Out);
         Assert.Contains("戦術選択パネル消去", run.Log);
+        Assert.Contains("no active object BattleScene/Tactical/Window/tacticsButtons/1", run.Out);   // the closed panel's buttons
         Assert.Matches("AddCue= cutin .* divi=0 .* text=回復！", run.Log);                   // the tactic acts
         Assert.Contains("アシストユニット：ヴェラ", run.Log);                                  // the assist chosen acts, with its cut-in
         Assert.Contains("AddCue= assist2 side=0 id=m1068", run.Log);

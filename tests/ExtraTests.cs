@@ -69,13 +69,14 @@ public class ExtraTests
     [Fact]
     public void Help_from_the_cut_in_turns_its_pages_and_closes()
     {
-        var run = PlayerRun.Run(null, Then(ToMission, "click " + Cutin + "Help", "key Return",
+        var run = PlayerRun.Run(null, Then(ToMission, "click " + Cutin + "Help", "key Return", "click MissionScene/BottomCanvas/menu/Help",
             "click HelpScene/Buttons/NextDone", "click HelpScene/Buttons/NextDone", "click HelpScene/Buttons/NextDone",
             "click HelpScene/Buttons/RevDone", "click HelpCancelButton", "scene"));
         var pages = Shown(run).Select(s => s.Split('\n').FirstOrDefault(l => l.StartsWith(Page))).Where(l => l != null)
             .Select(l => l.Substring(Page.Length)).ToArray();
         // opened at the first page; next twice, a third time stays at the last; back one
         Assert.Equal(new[] { "\"1/3\"", "\"2/3\"", "\"3/3\"", "\"3/3\"", "\"2/3\"" }, pages);
+        Assert.Contains("covered MissionScene/BottomCanvas/menu/Help", run.Out);   // help covers the screen beneath
         Assert.Equal("MissionScene", Shown(run).Last().Trim());
     }
 

@@ -51,10 +51,11 @@ public class MapTests
     public void The_mission_list_shows_the_shipped_missions_and_the_chosen_one_goes_to_its_node()
     {
         string userData = GameInProcess.NewFolder();
-        var run = PlayerRun.Run(userData, [.. ToMissions, "click " + List + "Button0", Go, "wait 2"]);
+        var run = PlayerRun.Run(userData, [.. ToMissions, "click " + List + "Button0", "click " + List + "Button2", Go, "wait 2"]);
         Assert.Contains("MissionScene/BottomCanvas/menu/status/chapter/m_TextTarget \"第1章\"", run.Out);   // the node graph's nowChapter (s005)
         Assert.Contains(List + "Button0/Panel/name \"ゴルド城塞攻略\"", run.Out);
         Assert.Contains(List + "Button1/Panel/name \"魔女の塔\"", run.Out);
+        Assert.Contains("covered " + List + "Button2", run.Out);   // an empty row takes no click
         Assert.Contains("MissionScene/EventCanvas/force/plate/value2/m_TextTarget \"10\"", run.Out);   // action points
         Assert.Contains("MissionScene/EventCanvas/infomission/plate/winConditions/m_TextTarget \"敵本拠地の制圧\"", run.Out);
         Assert.Contains("Call OnMissionStart", run.Log);

@@ -54,6 +54,7 @@ public class ScreensTests
             "click MapScene/BottomCanvas/menu/Division", "drag UnitListCanvas/unitlist/unit0 divblock4/panel/units/unit0",
             "click divblock4/panel/info", "click TacticsSelectCanvas/panel/SkillSelecter/UnitList0/panel/skill0", "click TacticsSelectCanvas/Buttons/Apply",
             "point UnitListCanvas/unitlist/unit1", "point divblock4/panel/units/unit0",
+            "click divblock0/panel/units/unit1", "point divblock0/panel/units/unit0", "point divblock0/panel/units/unit1",
             "click DivisionScene/BottomCanvas/menu/Command", "wait 2", "click target_101/town", "click DivStatusCanvas/Buttons/Cancel", .. Save]);
         string moved = After(run, "dragged"), shown = After(run, "pointed", 1);
         Assert.Contains(Divisions + "divblock0/panel/status/hp/m_TextTarget \"2040/2040\"", moved);  // the goblin (300) left the first
@@ -67,6 +68,9 @@ public class ScreensTests
         Assert.Contains("DivisionScene/" + Info + "division/m_TextTarget \"第5師団\"", shown);
         Assert.Contains("DivisionScene/UnitInfoCanvas/info/panel/unitskills/leader0 [button]", shown);
         Assert.DoesNotContain("disleader0", shown);
+        // a unit place's click makes its unit the leader: the old leader's skill is off, the new one's on
+        Assert.Contains("unitskills/disleader0 [button]", After(run, "pointed", 2));
+        Assert.Contains("unitskills/leader0 [button]", After(run, "pointed", 3));
         // the map's division list for placing: the 5th division now in it
         Assert.DoesNotContain("pdivs4/panel/unique", After(run, "clicked MapScene/Towns/target_101/town", 0));
         Assert.Contains("MapScene/playerstatus/paneldivs/pdivs4/panel/unique \"第5師団\"", After(run, "clicked MapScene/Towns/target_101/town", 1));

@@ -17,8 +17,9 @@ public class StartTests
     [Fact]
     public void The_titles_InitStart_opens_the_new_game_settings_and_Decide_goes_past_the_handover_into_the_game()
     {
-        var run = PlayerRun.Run(null, "wait 6", "click InitStart", "wait 2", "click Decide", "wait 4");
+        var run = PlayerRun.Run(null, "wait 6", "click InitStart", "wait 2", "click LoadShow", "click Decide", "wait 4");
         Assert.Contains("SettingControl/Panel/Difficulty/Button0 [button]", run.Out);
+        Assert.Contains("covered TitleScene/Buttons/LoadShow", run.Out);   // the open settings cover the title
         Assert.Contains("Call OnGameStart", run.Log);
         Assert.DoesNotContain("HandoverScene", run.Log);
         Assert.Contains("RootManager.Enter(rootnode:s004)= s004 AdvViews", run.Log);

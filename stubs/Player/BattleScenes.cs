@@ -255,9 +255,12 @@ namespace Player
             value.rewardText = Row<TMPro.TextMeshProUGUI>(value.transform, "rewardText", 5);
             value.markImage = new List<Sprite>(new Sprite[8]);
             var tactic = C<BattleSystem.TacticalInterfaceControl>("BattleScene/Tactical");
-            tactic.tacticsButtons = Row<UnityEngine.UI.Button>(tactic.transform, "tacticsButtons", 4);
+            var window = Make("Window", tactic.transform).transform;   // the panel View shows and Close hides
+            window.gameObject.SetActive(false);
+            tactic.diviName = Make("diviName", window, typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>();
+            tactic.tacticsButtons = Row<UnityEngine.UI.Button>(window, "tacticsButtons", 4);
             for (int i = 0; i < 4; i++) { int n = i; tactic.tacticsButtons[i].onClick.AddListener(() => tactic.OnSelect(n)); }
-            tactic.tacticsTexts = Row<TMPro.TextMeshProUGUI>(tactic.transform, "tacticsTexts", 4);
+            tactic.tacticsTexts = Row<TMPro.TextMeshProUGUI>(window, "tacticsTexts", 4);
 
             foreach (Transform prefab in holder) Wake(prefab.gameObject);
         }

@@ -36,6 +36,10 @@ namespace Player
             {
                 var row = at("MissionScene/EventCanvas/eventlist/plate_list/List/Button" + i);
                 SetField(row.GetComponent<MissionScene.ListButtonHandler>(), "_cates", new Sprite[4]);
+                // the row is seen and hit through its panel: its button's label and icon are the panel's
+                var button = Need<CoreSystem.Expander.ButtonExpander>(row);
+                SetField(button, "m_LabelTarget", Need<TMPro.TextMeshProUGUI>(Child(row, "Panel/name")));
+                SetField(button, "m_IconTarget", Need<UnityEngine.UI.Image>(Child(row, "Panel/cate")));
                 CoreMonoBehaviour.SetComponentAttributes(row);
                 Wire(row, "m_OnClick", control.OnSelectSet);
                 Wire(row, "m_OnEnter", control.OnInfoView);

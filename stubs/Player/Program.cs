@@ -192,10 +192,16 @@ namespace Player
 
         /// <summary>
         /// Whether the mouse reaches an object: Unity's event system hits it only through its canvas's GraphicRaycaster
-        /// (the nearest above it), which the game turns off under an open modal.
+        /// (the nearest above it), which the game turns off under an open modal, and through its graphics (its own or
+        /// its children's: one with none made stands for missing art); a scene the game loads over another (help,
+        /// save/load, options) covers the scenes beneath it while it is the active modal.
         /// </summary>
         static bool Reached(GameObject go)
         {
+            var top = CoreModalControl.Instance != null ? CoreModalControl.Instance.avtiveGameObject : null;
+            if (top != null && go.scene.handle >= 0 && go.scene.handle < top.scene.handle) return false;
+            var graphics = go.GetComponentsInChildren<UnityEngine.UI.Graphic>(true);
+            if (graphics.Length > 0 && !graphics.Any(g => g.isActiveAndEnabled)) return false;
             for (Transform t = go.transform; t != null; t = t.parent)
                 if (t.GetComponent<UnityEngine.UI.GraphicRaycaster>() is UnityEngine.UI.GraphicRaycaster r) return r.enabled;
             return true;

@@ -150,10 +150,16 @@ namespace Player
                 SetField(at("SaveloadScene/Panel/InfoBack/Info/panel/" + n).GetComponent<CoreSystem.Expander.ValueControl>(), "m_max1", 9999999d);
         }
 
+        /// <summary>The handlers that the controls of the scene being made carry data to (a number, a list's data): no generic button stands for them.</summary>
+        static readonly List<Delegate> wired = new List<Delegate>();
+
+        /// <summary>The generic buttons made for the scene being made, each with the handler it calls.</summary>
+        static readonly List<(GameObject button, Delegate handler)> generic = new List<(GameObject, Delegate)>();
+
         /// <summary>An expander's event (m_OnClick, m_OnEnter, m_OnExit) wired to a handler, as the inspector held it.</summary>
         static void Wire(GameObject go, string ev, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
         {
-            var expander = go.GetComponent<CoreSystem.Expander.ExpanderEventBase>();
+            var expander = (CoreSystem.Expander.ExpanderEventBase)go.GetComponent<CoreSystem.Expander.ButtonExpander>() ?? go.GetComponent<CoreSystem.Expander.ExpanderEventBase>();
             ((CoreSystem.Expander.ExpanderButtonEvent)typeof(CoreSystem.Expander.ExpanderEventBase)
                 .GetField(ev, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(expander)).AddListener(handler);
         }
@@ -162,6 +168,7 @@ namespace Player
         static GameObject Numbered(GameObject go, int index, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
         {
             Need<CoreSystem.Expander.ButtonExpander>(go).buttonIndex = index;
+            wired.Add(handler);
             Wire(go, "m_OnClick", handler);
             return go;
         }
@@ -255,7 +262,7 @@ namespace Player
 
         /// <summary>
         /// The buttons the scene file wired to a controller: each public handler of a ButtonEventData gets a button
-        /// "Buttons/<name>" (the handler's name less "On") whose click calls it.
+        /// "Buttons/<name>" (the handler's name less "On") whose click calls it, unless a control of the scene carries data to it.
         /// </summary>
         static void Buttons(Component controller)
         {
@@ -269,7 +276,9 @@ namespace Player
                 var button = Make(name, list.transform, expander).GetComponent(expander);
                 object ev = expander.GetField("m_OnClick", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button);
                 Type action = typeof(UnityEngine.Events.UnityAction<>).MakeGenericType(data);
-                ev.GetType().GetMethod("AddListener").Invoke(ev, new object[] { Delegate.CreateDelegate(action, controller, m) });
+                var handler = Delegate.CreateDelegate(action, controller, m);
+                ev.GetType().GetMethod("AddListener").Invoke(ev, new object[] { handler });
+                generic.Add((button.gameObject, handler));
             }
         }
 
@@ -310,6 +319,8 @@ namespace Player
                 {
                     if (GameObject.Find("CoreSystem") == null) CoreSystemObject(false);
                     var made = new List<GameObject>();
+                    generic.Clear();
+                    wired.Clear();
                     foreach (var (path, types) in objects)
                     {
                         var ts = types.Select(n => GameType(n)).ToArray();
@@ -323,7 +334,11 @@ namespace Player
                     }
                     if (inspector.TryGetValue(entry.Key, out var values))
                         values(path => { string[] n = path.Split(new[] { '/' }, 2); var r = made.First(g => g.name == n[0]); return n.Length > 1 ? r.transform.Find(n[1]).gameObject : r; });
+                    foreach (var (button, handler) in generic) if (wired.Contains(handler)) UnityEngine.Object.DestroyImmediate(button);
                     foreach (var go in made) Wake(go);
+                    // each controller's canvas has its raycaster, which the game turns off while a modal covers it (the map is 3D: its own PhysicsRaycaster)
+                    foreach (var c in made.SelectMany(g => g.GetComponentsInChildren<ControlBase>(true)).Where(c => !(c is MapScene.MapSceneControl)))
+                        Need<UnityEngine.UI.GraphicRaycaster>(c.gameObject);
                 };
             }
         }

@@ -49,6 +49,8 @@ namespace Player
                 var skill = Button(Child(block.gameObject, "panel/info"));
                 SetField(block, "_skillselect", skill.GetComponent<ButtonExpander>()); // shows the chosen skill, numbered by the game
                 Wire(skill, "m_OnClick", block.OnSetSkill);
+                for (int u = 0; u < 6; u++) // a unit place's click makes its unit the leader
+                    Wire(Button(Child(block.gameObject, "panel/units/unit" + u)), "m_OnClick", block.OnSetLeader);
             }
             TacticsSelect(root.transform.Find("TacticsSelectCanvas").GetComponent<OperationScene.OperationTacSkillControl>());
             Menu(root, BottomMenuHandler.MenuMode.division);
@@ -448,6 +450,7 @@ namespace Player
             var ev = (ExpanderButtonEvent)f.GetValue(owner);
             if (ev == null) f.SetValue(owner, ev = new ExpanderButtonEvent());
             ev.AddListener(call);
+            wired.Add(call);
         }
 
         /// <summary>A component's UnityEvent field (made if still empty).</summary>
