@@ -97,6 +97,7 @@ public class ScreensTests
         Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"10110\"", before);
         Assert.Contains("OperationScene/OperationCanvas/button/divscost/m_TextTarget \"18105\"", before);  // the four divisions' costs
         Assert.Contains(Operation + "divblock0/panel/status/hp/m_TextTarget \"4095/4095\"", healed);
+        Assert.Contains("OperationScene/OperationCanvas/button/divscost/m_TextTarget \"12420\"", healed);  // the totals follow at once
         Assert.Contains("OperationScene/BottomCanvas/menu/status/gold/m_TextTarget \"4425\"", healed);      // 10110 - 5685
         Assert.Contains(Operation + "divblock1/panel/status/cost/m_TextTarget \"4515\"", refused);           // more than the gold left
         Assert.Contains("CoreSystem/Dialog/Panel/Frame/Text \"コストが足りません。\"", refused);
@@ -125,7 +126,9 @@ public class ScreensTests
         Assert.Contains("EquipScene/BottomCanvas/menu/status/gold/m_TextTarget \"9000\"", bought);
         Assert.Contains("EquipScene/EquipCanvas/list/item0/panel/count/m_TextTarget \"2\"", bought);
         Assert.Contains("EquipScene/" + Info + "unique/m_TextTarget \"ゴブリン\"", unit);
-        Assert.Contains("EquipScene/" + Info + "pow/m_TextTarget \"40\"", unit);
+        Assert.Contains("EquipScene/" + Info + "pow/m_TextTarget \"45\"", unit);
+        Assert.DoesNotContain("UnitEquipItems/panel", After(run, "clicked MapScene/BottomCanvas/menu/Equipment"));  // no slots before a pick
+        Assert.Contains("EquipScene/UnitListCanvas/UnitEquipItems/panel/eject0 [button, off]", unit);             // the picked unit's: empty
         Assert.Contains("EquipScene/" + Info + "pow/m_TextTarget \"55\"", equipped);
         Assert.Contains("EquipScene/" + Info + "equips0/m_TextTarget \"ブロンズソード\"", equipped);
         Assert.Contains("EquipScene/EquipCanvas/list/item0/panel/count/m_TextTarget \"1\"", equipped);  // one left unequipped

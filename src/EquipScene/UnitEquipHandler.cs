@@ -23,6 +23,7 @@ namespace EquipScene {
 
     // Use this for initialization
     void Start() {
+      UpdateData();
     }
 
     // Update is called once per frame

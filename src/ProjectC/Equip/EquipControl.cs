@@ -240,6 +240,7 @@ namespace EquipScene
 		public void SetUnitStack( object e )
 		{
 			SetUnitEquip();
+			_UnitEquip.UpdateData();
 		}
 
 		public void SetUnitEquip()

@@ -921,6 +921,7 @@ namespace CoreSystem.RootManager
                     }
                 }
             }
+            _userData.unitData.RefreshAll();
             if (0 < mes.Length)
             {
                 SetQueueInfo(1, name + "が" + mes + "ました！", icon, 1);

@@ -133,6 +133,7 @@ namespace OperationScene
             FunctionSet.Instance.recovery.DivisionRecovery(division);
             PlaySound(_recoveryAudio);
             _DivisionCanvas.UpdateData();
+            _OperationBaseHandler.UpdateData();
             _BottomCanvas.UpdateData();
         }
         public void OnAllUnitRecovery(ButtonEventData e)
