@@ -21,6 +21,8 @@ namespace Player
                     .Select(p => ("MissionScene/EventCanvas/infomission/" + p, new[] { "ValueTextControl" })))
                 .Concat(Enumerable.Range(0, 3).Select(i => ("MissionScene/EventCanvas/force/plate/value" + i, new[] { "ValueSetControl" })))
                 .Concat(Enumerable.Range(0, 5).Select(i => ("MissionScene/EventCanvas/eventlist/plate_list/List/Button" + i, new[] { "ListButtonHandler" })))
+                .Concat(Enumerable.Range(0, 14).SelectMany(i => new[] { "name", "values0", "values1", "lp" }.Select(v => // the lovers list's rows
+                    ("MissionScene/LoveCanvas/lovers/List/block" + i + "/panel/" + v, new[] { v == "name" ? "ValueTextControl" : "ValueSetControl" }))))
                 .Concat(BottomStatus("MissionScene/BottomCanvas")).ToArray();
         }
 
@@ -44,6 +46,8 @@ namespace Player
             CoreMonoBehaviour.SetComponentAttributes(at("MissionScene"));
             for (int i = 0; i < 2; i++) // the lovers' tabs: the story so far, the list
                 Numbered(at("MissionScene/LoveCanvas/lovers/bottom/Button" + i), i, control.OnLoverSwicth);
+            foreach (var v in at("MissionScene/LoveCanvas/lovers/List").GetComponentsInChildren<CoreSystem.Expander.ValueSetControl>(true)) // the list's LP now/max, counts
+                if (v.name == "lp") SetField(v, "m_fix", "{0}/{1}"); else SetField(v, "m_max1", 99999999.0);
             var bottom = at("MissionScene/BottomCanvas");
             SetField(bottom.GetComponent<BottomMenuHandler>(), "_menuMode", BottomMenuHandler.MenuMode.mission);
             BottomMenu(bottom, null, null);
