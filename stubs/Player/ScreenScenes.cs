@@ -141,6 +141,7 @@ namespace Player
             UnitList<EquipScene.UnitListEquipHandler, UnitInfoReceiver>(root, info);
             var equips = Need<EquipScene.UnitEquipHandler>(Child(root, "UnitListCanvas/UnitEquipItems"));
             SetField(equips, "_unitInfo", info);
+            Listen<InfoHandlerBase.InfoHandlerBaseStackEvent>(info, "_stackEvent").AddListener(_ => equips.UpdateData()); // the picked unit's slots
             var drops = new UnityAction<ButtonEventData>[] { control.OnDropEquip0, control.OnDropEquip1 };
             for (int i = 0; i < 2; i++)
             {

@@ -240,7 +240,6 @@ namespace EquipScene
 		public void SetUnitStack( object e )
 		{
 			SetUnitEquip();
-			_UnitEquip.UpdateData();
 		}
 
 		public void SetUnitEquip()
