@@ -115,7 +115,8 @@ public class MapTests
     public void Taking_the_last_enemy_head_town_ends_the_mission_into_the_final_result_and_MissionClear()
     {
         var run = PlayerRun.Run(null, [.. Attacked(), EndTurn, "wait 6", NextTurn, "wait 8", .. Attack(103, 105), "scene",
-            "click FinalResultView/Buttons/Next", "wait 4", "click Click", "click Click", "click Click", "wait 4"]);
+            "click FinalResultView/Buttons/Next", "wait 4", "click Click", "click Click", "click Click", "wait 4",
+            "click MissionScene/LoveCanvas/lovers/bottom/Button1"]);
         Assert.Contains("Call OnEndCheck = 1", run.Log);
         Assert.Contains("FinalResultView/battles/Battle(Clone)/battleField \"【<color=#ffff7f>ゴルド城塞</color>】に『<color=#84c1ff>ティア軍</color>』が侵攻！\"", run.Out);
         int clear = run.Log.IndexOf("RootManager.Enter(Ms101:Ms101_clear)= MissionClear");
@@ -128,6 +129,7 @@ public class MapTests
         Assert.Contains(List + "Button0/Panel/name \"魔女の塔\"", select);
         Assert.DoesNotContain("ゴルド城塞攻略", select);
         Assert.Contains("MissionScene/EventCanvas/force/plate/value2/m_TextTarget \"9\"", select);
+        Assert.Contains("MissionScene/LoveCanvas/lovers/List/block0/panel/name/m_TextTarget \"アリシア\"", select);   // the lovers list
     }
 
     /// <summary>A new game on mission Ms101's map (as the SLG node loads it) with the first division placed in the player's head town 101.</summary>
