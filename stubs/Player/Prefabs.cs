@@ -97,7 +97,7 @@ namespace Player
             { "InformationCutin/cutwin", root =>
                 {
                     var help = root.transform.Find("Help");
-                    OnClick(help.GetComponent<CoreSystem.Expander.ButtonExpander>(), help.GetComponent<CoreSystem.InformationCutinMode>().OnHelpScene);
+                    Scenes.Wire(help.gameObject, "m_OnClick", help.GetComponent<CoreSystem.InformationCutinMode>().OnHelpScene);
                 }
             },
             { "LoadScreen2Prefab", root =>
@@ -141,13 +141,6 @@ namespace Player
             var input = Scenes.Make(name, parent, typeof(InputField)).GetComponent<InputField>();
             input.textComponent = Scenes.Make("Text", input.transform, typeof(Text)).GetComponent<Text>();
             return input;
-        }
-
-        /// <summary>An expander's click wired to a handler.</summary>
-        static void OnClick(CoreSystem.Expander.ExpanderEventBase button, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
-        {
-            ((CoreSystem.Expander.ExpanderButtonEvent)typeof(CoreSystem.Expander.ExpanderEventBase)
-                .GetField("m_OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(button)).AddListener(handler);
         }
 
         /// <summary>Registers a builder for every prefab of the table.</summary>

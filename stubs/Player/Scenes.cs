@@ -157,7 +157,7 @@ namespace Player
         static readonly List<(GameObject button, Delegate handler)> generic = new List<(GameObject, Delegate)>();
 
         /// <summary>An expander's event (m_OnClick, m_OnEnter, m_OnExit) wired to a handler, as the inspector held it.</summary>
-        static void Wire(GameObject go, string ev, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
+        internal static void Wire(GameObject go, string ev, UnityEngine.Events.UnityAction<CoreSystem.Expander.ButtonEventData> handler)
         {
             var expander = (CoreSystem.Expander.ExpanderEventBase)go.GetComponent<CoreSystem.Expander.ButtonExpander>() ?? go.GetComponent<CoreSystem.Expander.ExpanderEventBase>();
             ((CoreSystem.Expander.ExpanderButtonEvent)typeof(CoreSystem.Expander.ExpanderEventBase)
