@@ -633,7 +633,6 @@ namespace DataSet
 		{
 			InitLevelData();						// レベルをリセットゾーン
 			loyalty	= INIT_UNITDATA_LOYALTY;
-			SetValor();
 		}
 		#endregion
 
