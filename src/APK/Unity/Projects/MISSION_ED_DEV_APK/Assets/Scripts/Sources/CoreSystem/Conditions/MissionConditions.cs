@@ -81,7 +81,7 @@ namespace CoreSystem.Conditions
         //　検索用ディクショナリ
         static Dictionary<string, int> UNIT_ADV_ID_TO_INDEX = new Dictionary<string, int>()
         {
-            {null, 0},
+            {"null", 0},
             {"a", 1},
             {"b", 2},
             {"c", 3},
@@ -481,7 +481,7 @@ namespace CoreSystem.Conditions
                         case "ye01":
                             return checkSceneLog("ue03h");
                         case "yj04":
-                            he = _userData.heroineData.Find(x => x != null && x.advId == "f");
+                            he = _userData.heroineData.Find(x => x.advId == "f");
                             return checkSceneLog("uj09") && (he != null && he.joinedAdv);
 
                         default:
