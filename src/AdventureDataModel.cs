@@ -956,7 +956,7 @@ namespace CoreSystem.AdvSystem
                 }
                 if (!string.IsNullOrEmpty(enableSelectors[n].jumpfile))
                 {
-                    controlData.filename = enableSelectors[n].jumpfile;
+                    controlData.jumpfile = enableSelectors[n].jumpfile;
                 }
 
                 if (stage.preEvent != null)
