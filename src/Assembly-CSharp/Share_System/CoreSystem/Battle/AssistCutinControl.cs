@@ -121,6 +121,8 @@ namespace BattleSystem
                 cutinBG[i].GetComponent<UVScroll>().Play(code[i].divi);
 
                 cutins[i].SetActive(true);
+                unit = new CutinUnitData(code[i].divi, CutinOffset.GetOffset(code[i].id)[1]);
+                script = new CutinScriptData(code[i].text, code[i].divi);
 
                 //ラインと顔画像の演出
                 DG.Tweening.Sequence _img = DG.Tweening.DOTween.Sequence()
