@@ -318,14 +318,14 @@ namespace DataSet
 		}
 		public void SetM050(BattleSkillWork dat)
 		{
-			_CalcM050 = DataSetDef.ListCopy<int>(dat.CalcM051);
+			_CalcM050 = DataSetDef.ListCopy<int>(dat.CalcM050);
 			_CalcM051 = DataSetDef.ListCopy<int>(dat.CalcM051);
 			_CalcM052 = DataSetDef.ListCopy<int>(dat.CalcM052);
 			_CalcM053 = DataSetDef.ListCopy<int>(dat.CalcM053);
 		}
 		public void SetM060(BattleSkillWork dat)
 		{
-			_CalcM060 = DataSetDef.ListCopy<int>(dat.CalcM061);
+			_CalcM060 = DataSetDef.ListCopy<int>(dat.CalcM060);
 			_CalcM061 = DataSetDef.ListCopy<int>(dat.CalcM061);
 			_CalcM062 = DataSetDef.ListCopy<int>(dat.CalcM062);
 			_CalcM063 = DataSetDef.ListCopy<int>(dat.CalcM063);
