@@ -157,7 +157,7 @@ namespace SkillConfig
                 if (bsLst != null && bsLst.Count > 0)
                 {
                     int tmpPow = (args[0] > -1) ? args[0] : dat.power;
-                    int tmpCon = (args[5] > -1) ? args[5] : dat.count;
+                    int tmpCon = (args[4] > -1) ? args[4] : dat.count;
                     for (int i = 0; i < bsLst.Count; i++)
                     {
                         if (bsLst[i].power > tmpPow ||
