@@ -196,6 +196,9 @@ namespace DataSet {
 			_name = dat.name;
 			_difficulty = dat.difficulty;
 			_difficulty2 = dat.difficulty2;
+			_clash = dat.clash;
+			_wins = dat.wins;
+			_lose = dat.lose;
 			_rank = dat.rank;
 			_rate = dat.rate;
 			_log = dat.log;
