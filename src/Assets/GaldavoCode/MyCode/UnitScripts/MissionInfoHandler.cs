@@ -41,7 +41,7 @@ namespace MissionScene
             if(m != null)
             {
                 {
-                    if(!m.missionFace.IsEmpty())
+                    if(!m.image.IsEmpty())
                     {
                         var path = "missionimage@{0}".Params(m.image);
                         _image.sprite = AssetLoad.Load<Sprite>(path);
