@@ -65,9 +65,11 @@ namespace OperationScene
                 _statusselect.interactable = true;
                 _statusselect.buttonIndex = _data.index;
                 _statusselect.MLabelTarget.text = DataSetDef.STR_DIVISIONDATA_STATE[_data.state];
+                _targetselect.interactable = true;
                 _targetselect.buttonIndex = _data.index;
                 _targetselect.MLabelTarget.text = DataSetDef.STR_DIVISIONDATA_TARGET[_data.target];
                 
+                _skillselect.interactable = true;
                 _skillselect.buttonIndex = _data.index;
                 if(_data.tactics != null && _data.tactics.user >= 0 )
                 {
