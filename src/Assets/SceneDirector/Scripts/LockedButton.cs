@@ -22,8 +22,8 @@ public class LockedButton : MonoBehaviour
 	}
 	public bool interactable
 	{
-		set{ SetButton(value); }
-		get { return islocked; }
+		set{ SetButton(!value); }
+		get { return !islocked; }
 	}
 	void Start ()
 	{
