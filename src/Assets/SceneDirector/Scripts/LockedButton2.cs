@@ -21,8 +21,8 @@ public class LockedButton2 : MonoBehaviour
 	}
 	public bool buttonEnabled
 	{
-		set{ SetButton(value); }
-		get { return islocked; }
+		set{ SetButton(!value); }
+		get { return !islocked; }
 	}
 	public bool activeSelf {
 		get { return this.gameObject.activeSelf; }
