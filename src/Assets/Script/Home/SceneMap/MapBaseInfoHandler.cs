@@ -110,7 +110,7 @@ public class MapBaseInfoHandler : StatusHandlerBase
             _Image.sprite = _towns.sprites[m.structure];
         }
 
-        if(m.dominion < _flags.sprites.Length)
+        if(m.dominion + 1 < _flags.sprites.Length)
         {
             _Flag.sprite = _flags.sprites[m.dominion+1];
         }
