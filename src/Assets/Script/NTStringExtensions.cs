@@ -305,6 +305,7 @@ public static class MyStringExtensions {
 		if (startIndex > -1) {
 			int tmpIndex = NTCountIndexOf(st, searchSt, searcStratIndex, searchCnt + 1);
 			int tmpcnt = (tmpIndex > -1 ? (tmpIndex - startIndex -1) : st.Length - startIndex - 1);
+			if (tmpIndex < 0) tmpIndex = st.Length;
 			if (searchCnt == 0) {
 				tmpSt = tmpSt.Substring(0, startIndex) + insertSt + tmpSt.Substring(tmpIndex, (st.Length - tmpIndex));
 			} else {
