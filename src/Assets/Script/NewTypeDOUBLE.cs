@@ -62,13 +62,13 @@ public class DOUBLE : System.IComparable {
 		public static bool operator == (DOUBLE a, DOUBLE b)
 		{
 			bool result;
-			if ((object)a == null || (object)b == null)
-			{
-				result = false;
-			}
-			else if (object.ReferenceEquals(a,b))
+			if (object.ReferenceEquals(a,b))
 			{
 				result = true;
+			}
+			else if ((object)a == null || (object)b == null)
+			{
+				result = false;
 			}
 			else
 			{
@@ -78,7 +78,7 @@ public class DOUBLE : System.IComparable {
 		}
 		public static bool operator != (DOUBLE a, DOUBLE b)
 		{
-			return !(a.val == b.val);
+			return !(a == b);
 		}
 		public static bool operator > (DOUBLE a, DOUBLE b)
 		{
@@ -161,7 +161,7 @@ public class DOUBLE : System.IComparable {
 		}
 		public static bool operator !=(DOUBLE a, double b)
 		{
-			return !(a.val == b);
+			return !(a == b);
 		}
 		public static bool operator >(DOUBLE a, double b)
 		{
@@ -294,11 +294,11 @@ public class DOUBLE : System.IComparable {
 		// Increment / decrement operator overloads
 		public static DOUBLE operator ++(DOUBLE dat)
 		{
-			return new DOUBLE( dat.val += 1 );
+			return new DOUBLE( dat.val + 1 );
 		}
 		public static DOUBLE operator --(DOUBLE dat)
 		{
-			return new DOUBLE( dat.val -= 1 );
+			return new DOUBLE( dat.val - 1 );
 		}
 
 		/// <summary>
