@@ -64,7 +64,7 @@ public class FLOAT : System.IComparable {
 			bool result;
 			if ((object)a == null || (object)b == null)
 			{
-				result = false;
+				result = (object)a == (object)b;
 			}
 			else if (object.ReferenceEquals(a,b))
 			{
@@ -78,7 +78,7 @@ public class FLOAT : System.IComparable {
 		}
 		public static bool operator != (FLOAT a, FLOAT b)
 		{
-			return !(a.val == b.val);
+			return !(a == b);
 		}
 		public static bool operator > (FLOAT a, FLOAT b)
 		{
@@ -161,7 +161,7 @@ public class FLOAT : System.IComparable {
 		}
 		public static bool operator !=(FLOAT a, float b)
 		{
-			return !(a.val == b);
+			return !(a == b);
 		}
 		public static bool operator >(FLOAT a, float b)
 		{
@@ -211,7 +211,7 @@ public class FLOAT : System.IComparable {
 						break;
 					case "System.Single":// float
 						float f = (Mathf.Round((float)obj * NTNewTypeDef.RATE) / NTNewTypeDef.RATE);
-						result = this.val == f;
+						result = (Mathf.Round(this.val * NTNewTypeDef.RATE) / NTNewTypeDef.RATE) == f;
 						break;
 					case "System.Double":// double
 						double d = (double)obj;
@@ -294,11 +294,11 @@ public class FLOAT : System.IComparable {
 		// Increment / decrement operator overloads
 		public static FLOAT operator ++(FLOAT dat)
 		{
-			return new FLOAT( dat.val += 1 );
+			return new FLOAT( dat.val + 1 );
 		}
 		public static FLOAT operator --(FLOAT dat)
 		{
-			return new FLOAT( dat.val -= 1 );
+			return new FLOAT( dat.val - 1 );
 		}
 
 		/// <summary>
