@@ -39,6 +39,7 @@ public class SaveloadButtonHandler: StatusHandlerBase {
   [SerializeField,SetComponent("panel")]
   GameObject _panel;
   int m_number;
+  Texture2D m_snapTexture;
   void Awake() {
   }
   public void Hide() {
@@ -84,7 +85,11 @@ public class SaveloadButtonHandler: StatusHandlerBase {
 			_TextTitle.text = string.Format("{0}", datas.name);
 			_NewImage.enabled = isNew;
 			if(h_datas.image != null && h_datas.image.Length > 0) {
+				if(m_snapTexture != null) {
+					UnityEngine.Object.Destroy(m_snapTexture);
+				}
 				Texture2D h_texture = new Texture2D(0,0, TextureFormat.RGB24, false);	// TextureFormat.ARGB32, TextureFormat.RGB24
+				m_snapTexture = h_texture;
 	  			h_texture.LoadImage(h_datas.image);
 	  			h_texture.Apply();
 				_SnapImage.texture = h_texture;

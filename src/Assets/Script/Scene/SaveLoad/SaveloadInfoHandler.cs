@@ -46,6 +46,7 @@ public class SaveloadInfoHandler: StatusHandlerBase {
 	[SerializeField,SetComponent("panel")]
 	GameObject _panel;
 	int _number;
+	Texture2D _snapTexture;
 
 	public void Hide() {
 	}
@@ -107,7 +108,11 @@ public class SaveloadInfoHandler: StatusHandlerBase {
 		_Stage.value1 = progress;
 		_Stage.min1 = missionIndex;
 		if(h_datas.image != null && h_datas.image.Length > 0) {
+			if(_snapTexture != null) {
+				UnityEngine.Object.Destroy(_snapTexture);
+			}
 			Texture2D h_texture = new Texture2D(0,0, TextureFormat.RGB24, false);	// TextureFormat.ARGB32, TextureFormat.RGB24
+			_snapTexture = h_texture;
   			h_texture.LoadImage(h_datas.image);
   			h_texture.Apply();
 			_SnapImage.texture = h_texture;
