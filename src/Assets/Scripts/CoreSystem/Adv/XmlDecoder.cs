@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System;
 using System.Text;
 using System.Reflection;
+using System.Globalization;
 
 namespace CoreSystem.AdvSystem
 {
@@ -147,7 +148,7 @@ namespace CoreSystem.AdvSystem
         public int valueSetter(int s, string tg, System.Xml.XmlNode n)
         { return (n.Attributes[tg] != null && !string.IsNullOrEmpty(n.Attributes[tg].Value)) ? int.Parse(n.Attributes[tg].Value) : s; }
         public float valueSetter(float s, string tg, System.Xml.XmlNode n)
-        { return (n.Attributes[tg] != null && !string.IsNullOrEmpty(n.Attributes[tg].Value)) ? float.Parse(n.Attributes[tg].Value) : s; }
+        { return (n.Attributes[tg] != null && !string.IsNullOrEmpty(n.Attributes[tg].Value)) ? float.Parse(n.Attributes[tg].Value, CultureInfo.InvariantCulture) : s; }
 
         public string valueSetter(string s, string tg, System.Xml.XmlAttributeCollection xa)
         { return (xa[tg] != null && !string.IsNullOrEmpty(xa[tg].Value)) ? xa[tg].Value : s; }
@@ -156,7 +157,7 @@ namespace CoreSystem.AdvSystem
         public int valueSetter(int s, string tg, System.Xml.XmlAttributeCollection xa)
         { return (xa[tg] != null && !string.IsNullOrEmpty(xa[tg].Value)) ? int.Parse(xa[tg].Value) : s; }
         public float valueSetter(float s, string tg, System.Xml.XmlAttributeCollection xa)
-        { return (xa[tg] != null && !string.IsNullOrEmpty(xa[tg].Value)) ? float.Parse(xa[tg].Value) : s; }
+        { return (xa[tg] != null && !string.IsNullOrEmpty(xa[tg].Value)) ? float.Parse(xa[tg].Value, CultureInfo.InvariantCulture) : s; }
 
         public string valueSetterInner(System.Xml.XmlNode n)
         { return (n.InnerText != null && !string.IsNullOrEmpty(n.InnerText)) ? n.InnerText : string.Empty; }
@@ -302,7 +303,7 @@ namespace CoreSystem.AdvSystem
                         _xmlPostProcessPri.OnProcess(new object[] { resetdata });
                     }
 
-                    if (exp_flag)
+                    if (p_type == "exp")
                     {
                         tempdata = new ViewControlDataLoad(resetdata);
                         continue;
@@ -1411,6 +1412,7 @@ namespace CoreSystem.AdvSystem
             }
             else if (nd["init"] != null)
             {
+                int idx = d.IndexOf(stage);
                 string iv = nd["init"].Value;
                 if (iv == "new")
                 {
@@ -1425,6 +1427,7 @@ namespace CoreSystem.AdvSystem
                     stage = new ViewImageData(kh);
                     stage.id = n;
                 }
+                d[idx] = stage;
             }
             getAvgViewImageData(stage, nd);
         }
@@ -1604,7 +1607,7 @@ namespace CoreSystem.AdvSystem
                 float[] n = new float[t.Length];
                 for (int i = 0; i < t.Length; i++)
                 {
-                    n[i] = float.Parse(t[i]);
+                    n[i] = float.Parse(t[i], CultureInfo.InvariantCulture);
                 }
                 return n;
             }
