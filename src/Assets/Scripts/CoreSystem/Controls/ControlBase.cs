@@ -34,7 +34,7 @@ public abstract class ControlBase : ComponentsBase, ICoreModalControl
     [SerializeField]
     private PhysicsRaycaster _physicsRaycaster;
 
-    public List<ICallUpdareDraw> callUpdareDrawList;
+    public List<ICallUpdareDraw> callUpdareDrawList = new List<ICallUpdareDraw>();
 
     /// <summary>
     /// フォーカスを制御するフラグ
