@@ -169,7 +169,7 @@ public class SaveLoadMode : CoreMonoBehaviour
 		if (_seobj != null)
 		{
 			var _fv = _seobj.GetComponent<FrontView>();
-			yield return _fv.CloseMotion(10.4f);
+			yield return _fv.CloseMotion(0.4f);
 		}
 		var i = OptionSaveSet.Save.GetSaveNumber(n);
 		GameDatas.Instance.LoadProcess(i);
