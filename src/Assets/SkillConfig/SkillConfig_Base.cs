@@ -807,7 +807,7 @@ namespace SkillConfig
 	            var idx = btlCalc.GetDivisionLocation(unitFrom.DIVISION);
 	            if (idx > DataSetDef.NONINDEX)
 	            {
-	                btlCalc.SkillExecN1(divTo[idx], unitFrom, DataSetDef.NULL, power, value);
+	                btlCalc.SkillExecN1(divTo[idx], unitFrom, DataSetDef.NULL, power / 2, value);
 	            }
 	        }
 		    return ret;
