@@ -444,7 +444,7 @@ namespace FunctionSets
             Debug.Log("Call SetMissionPhase".Yellow());
 
             _user.mapData.firstMapScene = true;
-            _user.mapData.missionPhase = 0;
+            _user.mapData.missionPhase = n;
         }
     }
 }
