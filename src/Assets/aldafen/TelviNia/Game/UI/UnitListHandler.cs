@@ -460,7 +460,7 @@ public class UnitListHandler : CoreSystem.CoreMonoBehaviour, IModalStartDelay
                       bool b1 = false;
                       for (int mi = 0; mi < 13; mi++)
                       {
-                          bool bmo = _motherOpen ? hdt[mi].spawns.open : true;
+                          bool bmo = _motherOpen ? (hdt[mi] != null && hdt[mi].spawns.open) : true;
                           if (hdt[mi] != null && bmo == true && switchs.mothers[mi] && rdt.mother[mi]>-1)
                           {
                               if (switchs.compti[0] && rdt.mother[mi] <= 1) b1 = true;
