@@ -179,7 +179,7 @@ namespace MapScene {
 			_unit.transform.DOKill();
 			_unit.transform.localPosition = _unit.transform.localPosition + new Vector3( 0,4,0 );
 			_unit.color = new Color( 1,1,1,0 );
-			_unit.transform.DOLocalMoveZ( 0, t ).SetEase( Ease.OutCubic ).SetDelay(dl+(i?(0):(0))).OnComplete( OnStanby );
+			_unit.transform.DOLocalMoveY( 0, t ).SetEase( Ease.OutCubic ).SetDelay(dl+(i?(0):(0))).OnComplete( OnStanby );
 			_unit.transform.DOScaleX( 1, t ).SetEase( Ease.OutCubic ).SetDelay(dl);
 			_unit.DOFade( 1, t ).SetEase( Ease.OutQuart ).SetDelay(dl);
 		}
