@@ -94,6 +94,7 @@ namespace DataSet {
 			Init(n);
 		}
 		public MapData(MapData d) {
+			_idx = d._idx;
 			this.Set(d);
 		}
 		void Init(int n) {
