@@ -455,6 +455,7 @@ namespace BattleSystem {
 			List<DataSet.BattleSelectTarget> selectTarget = divFrom.SetSelectTarget(player, enemy, DataSetDef.STR_EFFECT_TARGET[0], locationFrom, indexFrom, targetFrom1, targetFrom2, timing);
 			DataSet.DivisionData divTo;
 			List<DataSet.UnitData> tud = selectTarget[0].GetTargetUnitData(player, enemy, out divTo);
+			if (tud.Count == 0) return;
 			// 返信
 			List<DataSet.BattleSelectTarget> selectTarget2 = divFrom.SetSelectTarget(enemy, player, DataSetDef.STR_EFFECT_TARGET[0], this.GetDivisionLocation(divTo), divTo.GetDivsIndex(tud[0].index), targetTo1, targetTo2, timing);
 			DataSet.DivisionData divTo2;
@@ -559,6 +560,7 @@ namespace BattleSystem {
 			List<DataSet.BattleSelectTarget> selectTarget = divFrom.SetSelectTarget(player, enemy, DataSetDef.STR_EFFECT_TARGET[0], locationFrom, indexFrom, targetFrom1, targetFrom2, timing);
 			DataSet.DivisionData divTo;
 			List<DataSet.UnitData> tud = selectTarget[0].GetTargetUnitData(player, enemy, out divTo);
+			if (tud.Count == 0) return;
 			// 返信
 			List<DataSet.BattleSelectTarget> selectTarget2 = divFrom.SetSelectTarget(enemy, player, DataSetDef.STR_EFFECT_TARGET[0], this.GetDivisionLocation(divTo), divTo.GetDivsIndex(tud[0].index), targetTo1, targetTo2, timing);
 			DataSet.DivisionData divTo2;
