@@ -37,7 +37,7 @@ namespace CoreSystem.Expander
             {
                 Color color = Color.white;
                 string str = string.Empty;
-                for (int i = 0; i < m_ClassName.Count; i++)
+                for (int i = 0; i < m_ClassNum.Count; i++)
                 {
                     if (count < m_ClassNum[i])
                     {
