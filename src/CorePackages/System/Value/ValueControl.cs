@@ -442,7 +442,7 @@ namespace CoreSystem.Expander
         public void StartValue2(float t)
         {
             DoValue2 =
-            DOTween.To(() => value2, x => { value2 = x; }, max1, t).SetEase(Ease.Linear);
+            DOTween.To(() => value2, x => { value2 = x; }, max2, t).SetEase(Ease.Linear);
         }
 
         public void StopValue2()
@@ -473,7 +473,7 @@ namespace CoreSystem.Expander
         {
             if (countupCoroutine != null)
             {
-                StopCoroutine(countupCoroutine);
+                StopAnimeted();
             }
             if (m_value1 == num)
             {
