@@ -121,8 +121,8 @@ public partial class InformationCutinControl : ControlBase
 			{
 				foreach (var t in asm.GetTypes())
 				{
-					//InformationCutinCallbackAttributeを持っていなければContinue
-					if (t.GetCustomAttributes(typeof(InformationCutinCallbackAttribute), true).Length == 0)
+					//InformationCutinCallbackAttributeを持つメソッドがなければContinue
+					if (!t.GetMethods().Any(m => m.GetCustomAttributes(typeof(InformationCutinCallbackAttribute), true).Length > 0))
 					{
 						continue;
 					}
