@@ -277,8 +277,11 @@ public class DivisionControl : ControlBase, IModalStartDelay
             switch(f.token)
             {
                 case "divunit":
-                    PlaySound(_SetAudio);
-                    f.unit.favorite = true;
+                    if (f.unit != null)
+                    {
+                        PlaySound(_SetAudio);
+                        f.unit.favorite = true;
+                    }
                     break;
             }
 
@@ -291,9 +294,12 @@ public class DivisionControl : ControlBase, IModalStartDelay
             switch (f.token)
             {
                 case "divunit":
-                    PlaySound(_DropAudio);
-                    FunctionSet.Instance.division.RejectUnitDivision(f.unit.index);
-                    FunctionSet.Instance.division.SetLeaderIntegrityAll();
+                    if (f.unit != null && f.unit.IsStandbyEnable)
+                    {
+                        PlaySound(_DropAudio);
+                        FunctionSet.Instance.division.RejectUnitDivision(f.unit.index);
+                        FunctionSet.Instance.division.SetLeaderIntegrityAll();
+                    }
                     break;
             }
             //表示リフレッシュ・再描画指示
