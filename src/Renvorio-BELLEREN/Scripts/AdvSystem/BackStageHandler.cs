@@ -239,6 +239,7 @@ namespace CoreSystem.AdvSystem {
 				data.point.enable = this.Pointlight.lights.enabled;
 				data.point.position = new Vector3Serialize(this.Pointlight.transform.localPosition);
 				data.point.intensity = this.Pointlight.lights.intensity;
+				data.point.color = new ColorSerializer(this.Pointlight.lights.color);
 				data.point.range = this.Pointlight.lights.range;
 			}
 			if (this.SpotlightL != null)
@@ -247,6 +248,7 @@ namespace CoreSystem.AdvSystem {
 				data.spotL.position = new Vector3Serialize(this.SpotlightL.transform.localPosition);
 				data.spotL.rotation = new Vector3Serialize(this.SpotlightL.transform.eulerAngles);
 				data.spotL.intensity = this.SpotlightL.lights.intensity;
+				data.spotL.color = new ColorSerializer(this.SpotlightL.lights.color);
 				data.spotL.range = this.SpotlightL.lights.range;
 				data.spotL.angle = this.SpotlightL.lights.spotAngle;
 			}
@@ -256,6 +258,7 @@ namespace CoreSystem.AdvSystem {
 				data.spotR.position = new Vector3Serialize(this.SpotlightR.transform.localPosition);
 				data.spotR.rotation = new Vector3Serialize(this.SpotlightR.transform.eulerAngles);
 				data.spotR.intensity = this.SpotlightR.lights.intensity;
+				data.spotR.color = new ColorSerializer(this.SpotlightR.lights.color);
 				data.spotR.range = this.SpotlightR.lights.range;
 				data.spotR.angle = this.SpotlightR.lights.spotAngle;
 			}
