@@ -56,7 +56,6 @@ namespace CoreSystem.AdvSystem
 		public void Show()
 		{
 			if(this.IsShow) return;
-			this.IsShow = true;
 			CoreModalControl.Instance.ActiveModal(this.gameObject);
 		}
 		protected void ShowEnd()
