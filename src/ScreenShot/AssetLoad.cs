@@ -308,6 +308,11 @@ namespace CoreSystem
                         }
                         else
                         { 
+                            if(assetDB.ContainsKey(callback.bundle)){
+                            	assetDB[callback.bundle].Unload(true);
+                            	assetDB[callback.bundle]=null;
+                            	assetDB.Remove(callback.bundle);
+                            }
                             AssetDBElement elm = new AssetDBElement(callback.bundle);
                             elm.bundle=www.assetBundle;
                             assetDB.Add(callback.bundle,elm);
