@@ -408,7 +408,7 @@ namespace CoreSystem.AdvSystem
             //  タグ群をループで処理
             foreach (string s in tags)
             {
-                if (tg.IndexOf(op.sceneSkipSaveS) != -1)
+                if (s.IndexOf(op.sceneSkipSaveS) != -1)
                 {
                     if (op.sceneSkipS > 0)
                     {
@@ -425,7 +425,7 @@ namespace CoreSystem.AdvSystem
                         }
                     }
                 }
-                else if (tg.IndexOf(op.sceneSkipSaveH) != -1 && op.sceneSkipH > 0)
+                else if (s.IndexOf(op.sceneSkipSaveH) != -1 && op.sceneSkipH > 0)
                 {
                     if (op.sceneSkipH > 1)
                     {
@@ -468,7 +468,7 @@ namespace CoreSystem.AdvSystem
             //  タグ群をループで処理
             foreach (string s in tags)
             {
-                if (tg.IndexOf(op.sceneSkipSaveS) != -1)
+                if (s.IndexOf(op.sceneSkipSaveS) != -1)
                 {
                     if (op.sceneSkipS == 1)
                     {
@@ -479,7 +479,7 @@ namespace CoreSystem.AdvSystem
                         check = true;
                     }
                 }
-                else if (tg.IndexOf(op.sceneSkipSaveH) != -1)
+                else if (s.IndexOf(op.sceneSkipSaveH) != -1)
                 {
                     if (op.sceneSkipH == 1)
                     {
