@@ -136,9 +136,7 @@ using ExtraScene;
 			titleMode = TitleMode.setting;
 
 			// ロード画面に移行する.
-			_ViewBase.StartSettingMotion();
-
-			CoreModalControl.Instance.ActiveModal("SettingControl");
+			StartCoroutine(InitStart());
 		}
 
 		//----------------------------------
