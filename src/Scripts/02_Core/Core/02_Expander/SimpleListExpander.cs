@@ -440,7 +440,7 @@ namespace CoreSystem.Expander
             int m = n / (int)_ListCounts.x;
             m = m < MaxLine ? m : MaxLine;
 
-            int y = n - m;
+            int y = n - m * (int)_ListCounts.x;
             return _buff[y];
         }
         /// <summary>
@@ -496,7 +496,7 @@ namespace CoreSystem.Expander
         /// </summary>
         public object GetListData()
         {
-            if (viewCount< MaxCount)
+            if (_List != null && viewCount < _List.Count)
             {
                 return _List[viewCount];
             }
