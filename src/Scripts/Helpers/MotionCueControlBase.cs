@@ -44,7 +44,7 @@ public abstract class MotionCueControlBase <T>: CoreMonoBehaviour
     public IEnumerator CueStartWait()
     {
         _cueCoroutine = StartCoroutine(CueStartExec());
-        yield return new WaitUntil(() => _cueCoroutine == null);
+        yield return _cueCoroutine;
     }
 
     public class CUE
