@@ -652,10 +652,10 @@ namespace SkillConfig
                 if(divFrom == null) Debug.Log("divFrom == null");
                 else Debug.Log("divFrom == " + divFrom.unique);
 
-                if(unitFrom.DIVISION == null) Debug.Log("unitFrom.DIVISION == null");
+                if(unitFrom == null || unitFrom.DIVISION == null) Debug.Log("unitFrom.DIVISION == null");
                 else Debug.Log("unitFrom.DIVISION == " + unitFrom.DIVISION.unique);
 
-                if(divFrom == null) fromDiv = unitFrom.DIVISION;
+                if(divFrom == null && unitFrom != null) fromDiv = unitFrom.DIVISION;
 
                 if(divFrom != null
                     && divFrom.ENABLE 
