@@ -30,7 +30,7 @@ namespace CoreSystem.Expander
                 int var1_int = GetInt(var1);
                 int max1_int = GetInt(max1);
                 int var2_int = GetInt(var2);
-                int max2_int = GetInt(max1);
+                int max2_int = GetInt(m_max2);
 
                 if (plusOne)
                 {
