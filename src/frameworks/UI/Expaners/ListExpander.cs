@@ -286,11 +286,11 @@ namespace CoreSystem.Expander
 
             if (lockMode)
             {
-                viewLine = (int)(Mathf.Floor((s + preSize.y / 2f) / preSize.y) * _RowCount);
+                viewLine = (int)Mathf.Floor((s + preSize.y / 2f) / preSize.y);
                 viewCount = viewLine * _RowCount;
             }
             else {
-                viewLine = (int)(Mathf.Floor(s / preSize.y) * _RowCount) - _RowCount;
+                viewLine = (int)Mathf.Floor(s / preSize.y) - 1;
                 viewCount = viewLine * _RowCount;
             }
 
@@ -307,15 +307,15 @@ namespace CoreSystem.Expander
                     else {
                         ob.anchoredPosition = GetPrePos(preSize, i, _RowCount, sy);
                     }
-                    int ii = viewLine + i;
+                    int ii = viewCount + i;
                     if (_VaRev) {
-                        if(MaxLine < _buff.Count)
+                        if(MaxCount < _buff.Count)
                         {
                             ii = _buff.Count - 1 - i;
                         }
                         else
                         {
-                            ii = MaxLine - 1 - (viewLine + i);
+                            ii = MaxCount - 1 - (viewCount + i);
                         }
                     }
                     var l = _buff[i].GetComponent<ListExpanderReciever>();
@@ -467,7 +467,7 @@ namespace CoreSystem.Expander
                 a[0].x = target.anchoredPosition.x;
                 a[0].y = -target.anchoredPosition.y;
                 a[1].x = target.anchoredPosition.x + preSize.x;
-                a[1].y = -target.anchoredPosition.x + preSize.y;
+                a[1].y = -target.anchoredPosition.y + preSize.y;
 
                 Vector2[] b = new Vector2[2];
                 b[0].x = _targetList.anchoredPosition.x;
