@@ -240,4 +240,14 @@ public class MapTests
         loop.OnEnemyTurnStart();
         Assert.True(user.mapData.IsEnemyCue);
     }
+
+    [Fact]
+    public void A_map_motion_cue_with_nothing_queued_as_an_enemy_turn_without_reinforcements_ends_at_once()
+    {
+        var cue = new UnityEngine.GameObject("cue").AddComponent<MapScene.MapMotionCueControl>();
+        bool done = false;
+        System.Collections.IEnumerator Rein() { yield return cue.CueStartWait(); done = true; }
+        cue.StartCoroutine(Rein());
+        Assert.True(done);
+    }
 }
