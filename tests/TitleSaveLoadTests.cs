@@ -56,7 +56,7 @@ public class TitleSaveLoadTests : IClassFixture<NewGameSaved>
         string saves = Path.Combine(saved.UserData, "Documents", "DefaultCompany", "Game", "SaveDatas");
         Assert.True(File.Exists(Path.Combine(saves, "userdata21.dat")));
         var run = PlayerRun.Run(saved.UserData, "wait 6", "click LoadShow", "wait 2",
-            "click saveload_2", "click saveload_1", "click yesButton", "wait 12",
+            "click saveload_2", "click saveload_1", "click yesButton", "wait 3",
             "click AdvMain/Buttons/SaveShow", "click saveload_2", "click yesButton", "wait 2",
             "click saveload_2/DeleteButton", "click yesButton", "wait 2", "click Return");
 
