@@ -62,13 +62,13 @@ public class DOUBLE : System.IComparable {
 		public static bool operator == (DOUBLE a, DOUBLE b)
 		{
 			bool result;
-			if (object.ReferenceEquals(a,b))
+			if ((object)a == null || (object)b == null)
+			{
+				result = (object)a == (object)b;
+			}
+			else if (object.ReferenceEquals(a,b))
 			{
 				result = true;
-			}
-			else if ((object)a == null || (object)b == null)
-			{
-				result = false;
 			}
 			else
 			{
