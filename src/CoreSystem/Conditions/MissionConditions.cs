@@ -481,7 +481,7 @@ namespace CoreSystem.Conditions
                         case "ye01":
                             return checkSceneLog("ue03h");
                         case "yj04":
-                            he = _userData.heroineData.Find(x => x.advId == "f");
+                            he = _userData.heroineData.Find(x => x != null && x.advId == "f");
                             return checkSceneLog("uj09") && (he != null && he.joinedAdv);
 
                         default:
