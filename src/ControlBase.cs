@@ -579,11 +579,11 @@ public abstract class ViewBaseC : ComponentsBase
     {
         Debug.Log("ViewBase." + gameObject.name + ".ExecCueUpdate.End= " + callback);
         m_isCueExec = false;
+        ResetCue();
         if (callback != null)
         {
             callback();
         }
-        ResetCue();
         m_isState = ViewStatus.StandBy;
     }
 

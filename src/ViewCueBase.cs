@@ -200,13 +200,13 @@ public abstract class ViewCueBase : ViewBase
 	{
 		Debug.Log("ViewBase." + gameObject.name + ".ExecCueUpdate.End= " + callback);
 		_isCueExec = false;
+		ResetCue();
 
                            //外部で再び走らすことが出来る
 		if (callback != null)
 		{
 			callback();
 		}
-		ResetCue();
 		_isState = ViewStatus.StandBy;
 
 	}

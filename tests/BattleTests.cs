@@ -138,6 +138,13 @@ public class BattleTests : IDisposable
         calc.BTL_Player[0].unit[3].hp.now = 0;
         calc.DawnSkillIgnition();
         Assert.All(Units(calc.BTL_Enemy[0]), u => Assert.Equal(0, u.work.BattleDamages));
+
+        // a skill made by id or by name with a power has that power and keeps its use count
+        var list = new SkillConfig.SkillListControl();
+        var plain = list.getClassFindId("H103");
+        var byId = list.getClassFindId("H103", null, null, null, null, 30);
+        var byName = list.getClassFindName(plain.name, null, null, null, null, 30);
+        Assert.Equal((plain.count, 30, plain.count, 30), (byId.count, byId.power, byName.count, byName.power));
     }
 
     [Fact]
@@ -269,6 +276,32 @@ public class BattleTests : IDisposable
         Assert.Contains("継続(放射)スキル効果", run.Log);
         Assert.Matches("=貫通攻撃\\n(.*\\n){1,3}.*toUnit数：2", run.Log);
         Assert.DoesNotContain("[Exception]", run.Log);
+    }
+
+    [Fact]
+    public void Ingots_dropped_against_two_enemy_divisions_are_sold_once_and_counted_once_in_the_results_gold()
+    {
+        var calc = Arena(new[] { 0 }, new[] { 4, 5 });
+        calc.BTL_Player[0].work.CalcR004[0] = 10;              // crush money: rank 1 ingots at each enemy division
+        int winnings = calc.BTL_Enemy.Sum(d => d.GetWinings());
+        UserDataSet.Save.gameData.battleData.result = -1;
+        var res = new ResultCode();
+        calc.GetComponent<BattleExec>().CreateResultTag(ref res);
+        var ingots = res.materials.Select(m => UserDataSet.Save.itemData.Find(i => i.id == m)).Where(i => i.equipType.id == 13).ToList();
+        Assert.True(ingots.Count > 10, ingots.Count.ToString());
+        int sale = ingots.Sum(i => i.price / 4) / 2;            // half a quarter of their price
+        Assert.Equal((sale, winnings + sale), (calc.saleIngot, res.gold));
+    }
+
+    [Fact]
+    public void A_cue_callback_may_queue_and_start_the_next_cues_and_they_run()
+    {
+        var view = new UnityEngine.GameObject("BattleScene").AddComponent<BattleView>();
+        var ran = new List<string>();
+        view.AddCue("waitTagReset");
+        view.ExecCue(() => { ran.Add("first"); view.AddCue("waitTagReset"); view.ExecCue(() => ran.Add("second")); });
+        for (int i = 0; i < 4; i++) typeof(BattleView).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, null);
+        Assert.Equal(new[] { "first", "second" }, ran);
     }
 
     /// <summary>

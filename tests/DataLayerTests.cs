@@ -128,6 +128,13 @@ public class DataLayerTests
             Debug.isDebugBuild = true;
             GameInProcess.Boot(folder);
             Assert.NotNull(GameDatas.Instance.savedataList[2]);
+
+            // a header that holds another kind of object is refused as it is read (nothing of it is made), and not listed
+            byte[] other = BinaryLoad.ObjectToBinary(new List<int> { 1 });
+            File.WriteAllBytes(BinaryLoad.GetSaveUserPath(3), BitConverter.GetBytes(other.Length).Concat(other).ToArray());
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => BinaryLoad.ReadToJsonSaveHead(BinaryLoad.GetSaveUserPath(3)));
+            GameInProcess.Boot(folder);
+            Assert.Null(GameDatas.Instance.savedataList[3]);
         }
         finally { Debug.isDebugBuild = debug; }
     }

@@ -331,6 +331,8 @@ public class ScreensTests
         Assert.Equal((held - 1, before - pay, lp - unit.cost), (medal.max, resource.now, mother.spawns.pointNow));
         Assert.Equal((1, mother.mother, title.name), (unit.release, unit.parent, unit.titles[0].name));
         Assert.Equal("すでに産卵済みです。", employ.ErrorCheck());
+        // the mother's picture goes up a step at 5, 11, 16 and 21 spawns
+        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, new[] { 4, 5, 11, 16, 21 }.Select(n => { mother.spawns.count = n; return employ.GetEmployState(mother); }));
     }
 
     [Fact]

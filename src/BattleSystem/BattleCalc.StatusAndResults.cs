@@ -969,10 +969,10 @@ namespace BattleSystem
                     material.AddRange(CheckMedallion());
                     //余剰ドロップ
                     material.AddRange(CheckCrushMoney());
-                    //売却判定
-                    this.AutoSale(material);
 				}
 			}
+            //売却判定
+            this.AutoSale(material);
         }
     }
 }

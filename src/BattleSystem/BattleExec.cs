@@ -1169,11 +1169,12 @@ namespace BattleSystem {
 				{
 					if (div.CheckUnit() > 0)
 					{
-						calc.gold += div.GetWinings() + calc.saleIngot;
+						calc.gold += div.GetWinings();
 						div.SetRelocationCounter();
 						div.SetStandby(3);
 					}
 				}
+				calc.gold += calc.saleIngot;
 			}
 			if (gamedata.battleData.result == -3)
 			{

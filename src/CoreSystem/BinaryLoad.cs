@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -312,9 +314,24 @@ namespace CoreSystem
             using (MemoryStream ms = new MemoryStream(byt))
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new SaveHeadBinder();
                 result = bf.Deserialize(ms);
             }
             return result as T;
+        }
+
+        //--セーブヘッダーとその中身の型だけを復元する（ほかの型は壊れたセーブとして例外）
+        class SaveHeadBinder : SerializationBinder
+        {
+            static readonly Type[] types = { typeof(GameDataSaveSetHeader), typeof(UserSavedataAttach), typeof(DataFlagSetBf), typeof(Dictionary<string, string>),
+                typeof(KeyValuePair<string, string>), Type.GetType("System.Collections.Generic.GenericEqualityComparer`1[[System.String]]") };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName);
+                if (Array.IndexOf(types, type) < 0) throw new SerializationException(typeName);
+                return type;
+            }
         }
 
         //--オブジェクトあバイト配列に変換

@@ -82,7 +82,7 @@ namespace DataSet {
 			get { return dataset.admin; }
 		}
 		[IgnoreDataMember] public int difficulty {
-			get { return dataset.difficulty; }
+			get { return _difficulty; }
 		}
 		#endregion
 

@@ -201,7 +201,7 @@ namespace FunctionSets
             }
             else if (_user.heroineData[n].spawns.count >= 11)
             {
-                return 4;
+                return 2;
             }
             else if (_user.heroineData[n].spawns.count >= 5)
             {
@@ -227,7 +227,7 @@ namespace FunctionSets
             }
             else if (hd.spawns.count >= 11)
             {
-                return 4;
+                return 2;
             }
             else if (hd.spawns.count >= 5)
             {

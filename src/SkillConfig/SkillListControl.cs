@@ -113,7 +113,7 @@ public class SkillListControl
 		
 		if(sb != null)
 		{
-			sb.setBase(fd, td, f, d, p);
+			sb.setBase(fd, td, f, d, -1, p);
 		}
 		return sb;
 	}
@@ -147,7 +147,7 @@ public class SkillListControl
 		
 		if(sb != null)
 		{
-			sb.setBase(fd, td, f, d, p);
+			sb.setBase(fd, td, f, d, -1, p);
 		}
 		return sb;
 	}
