@@ -131,8 +131,9 @@ public class DataLayerTests
 
             // a header that holds another kind of object is refused as it is read (nothing of it is made), and not listed
             byte[] other = BinaryLoad.ObjectToBinary(new List<int> { 1 });
-            File.WriteAllBytes(BinaryLoad.GetSaveUserPath(3), BitConverter.GetBytes(other.Length).Concat(other).ToArray());
-            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => BinaryLoad.ReadToJsonSaveHead(BinaryLoad.GetSaveUserPath(3)));
+            string path = BinaryLoad.GetSaveUserPath(3);
+            File.WriteAllBytes(path, BitConverter.GetBytes(other.Length).Concat(other).ToArray());
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => BinaryLoad.ReadToJsonSaveHead(path));
             GameInProcess.Boot(folder);
             Assert.Null(GameDatas.Instance.savedataList[3]);
         }

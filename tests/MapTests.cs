@@ -151,12 +151,12 @@ public class MapTests
         Assert.Equal(new[] { 101, 102, 103, 104, 105 }, towns.Select(t => t.id));
         Assert.Equal(new[] { 0, 0, 1, 1, 1 }, towns.Select(t => t.dominion));
         Assert.Equal("e0103", user.mapData.GetID(105).corps[0]);
-        // a town overridden by a harder difficulty's entry has that difficulty, also in a copy (a save's)
+        // a town overridden by a harder difficulty's entry has that difficulty, also as a save's JSON reads it back
         var town = user.mapData.GetID(101);
         var harder = CoreSystem.BinaryLoad.JsonToObject<MapBaseDataSet>(CoreSystem.BinaryLoad.ObjectToJson(town.dataset, false));
         harder.difficulty = 2;
         town.Override(harder);
-        Assert.Equal((2, 2), (town.difficulty, new MapData(town).difficulty));
+        Assert.Equal((2, 2), (town.difficulty, CoreSystem.BinaryLoad.JsonToObject<MapData>(CoreSystem.BinaryLoad.ObjectToJson(town, false)).difficulty));
         // each enemy division of the map gets its units (the battle and the map's figures need them)
         Assert.Equal(new[] { "e0101", "e0102", "e0103" }, user.divisions.enemy.Select(d => d.id));
         Assert.All(user.divisions.enemy, d => Assert.True(d.CheckUnit() > 0 && d.GetLeaderUnit() != null, d.id));
